@@ -1,0 +1,9 @@
+namespace QuataTro.UI.Reports
+{
+	#region Enumeration SymbolListObjType
+	public enum SymbolListObjType
+	{
+		SYMBOL,
+	}
+	#endregion	//Enumeration SymbolListObjType
+}
