@@ -1,0 +1,8 @@
+// Stand-in for the toolbox's automation API (AutomationInterfaces): assembly attributes.
+using System.Reflection;
+using System.Runtime.CompilerServices;
+
+// The auto-reconfiguration reports read the toolbox version from this attribute of ISystem's assembly.
+[assembly: AssemblyInformationalVersion("1.0.0.0")]
+// A ReportQuery column "IEnumeration.Name" is looked up in this assembly.
+[assembly: TypeForwardedTo(typeof(QuataTro.Automation.IEnumeration))]
