@@ -32,6 +32,8 @@ namespace QuataTro.Automation
 		CPU_To_Auxiliary,
 		AI,
 		AO,
+		/// <summary>An output the controller drives (the coding-practice report looks for "output" in the name).</summary>
+		Output,
 	}
 
 	/// <summary>The checkout state of a screw.</summary>

@@ -29,6 +29,8 @@ namespace QuataTro.Automation
 	/// <summary>Kinds of constants a variable may be.</summary>
 	public enum ControlConstant
 	{
+		/// <summary>Not a constant: an ordinary variable.</summary>
+		None,
 		Constant,
 		ControlConstant,
 		EgdConstant,
