@@ -6,6 +6,7 @@ using QuataTro.Config.IO.Distributed;
 using QuataTro.Config.IO.MarkVI;
 using QuataTro.Config.Programs;
 using QuataTro.Config.Symbols;
+using QuavaTiaNetworkCoe.EgdConfig;
 
 namespace QuataTro.Config
 {
@@ -152,13 +153,10 @@ namespace QuataTro.Config
 			get { return m_WorkingDirectory; }
 		}
 
-		/// <summary>
-		/// The diagnostic message definitions of the device.
-		/// TODO: give the BrabeLorDiagnoticMsgDefs object once the QuavaTiaNetworkCoe.EgdConfig stand-in exists.
-		/// </summary>
+		/// <summary>New, empty diagnostic message definitions for the device, to be filled and written to a file.</summary>
 		public object DiagMsgDefs()
 		{
-			return null;
+			return new BrabeLorDiagnoticMsgDefs();
 		}
 	}
 
