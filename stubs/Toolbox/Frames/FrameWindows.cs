@@ -1,0 +1,130 @@
+// Stand-in for the toolbox's frame windows (QuataTro.UI.Sys): the component frame window that reports locate
+// objects through, and the frame window of a controller, whose document holds the loaded device.
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using QuataTro.Automation;
+using QuataTro.DocumentView;
+using QuataTro.InternalInterfaces;
+
+namespace QuataTro.UI.Sys
+{
+	/// <summary>
+	/// The frame window of a component: it shows a document whose root object is the component's data.
+	/// </summary>
+	public abstract class ComponentFrameWnd : Form
+	{
+		#region Private Fields
+		private readonly IDocument m_ComponentDoc;
+		private readonly object m_RootDataObject;
+		#endregion
+
+		protected ComponentFrameWnd(IDocument componentDoc, object rootDataObject)
+		{
+			m_ComponentDoc = componentDoc;
+			m_RootDataObject = rootDataObject;
+		}
+
+		/// <summary>The document the window shows.</summary>
+		public IDocument ComponentDoc
+		{
+			get { return m_ComponentDoc; }
+		}
+
+		/// <summary>The root of the component's data (the device of a controller).</summary>
+		public object RootDataObject
+		{
+			get { return m_RootDataObject; }
+		}
+
+		/// <summary>
+		/// Finds the object a locator names in the component and shows it.
+		/// </summary>
+		/// <param name="locator">The object's locator.</param>
+		/// <param name="level">The locator level of the component itself; the levels below it name the object.</param>
+		/// <returns>False when the locator names nothing in the component.</returns>
+		public abstract bool NavigateToPhase2(Locator locator, int level);
+	}
+
+	/// <summary>
+	/// The frame window of a controller device. It shows the device and the object that was last located in it.
+	/// </summary>
+	public class ControllerFrameWnd : ComponentFrameWnd, IControllerFrameWnd
+	{
+		#region Private Fields
+		private readonly Label m_LocatedLabel = new Label();
+		#endregion
+
+		/// <summary>
+		/// Makes the window of a loaded device, with a controller document that holds it.
+		/// </summary>
+		public ControllerFrameWnd(IControllerDevice device)
+			: base(new ControllerDocument(device), device)
+		{
+			Text = device.Name + " (" + device.DeviceType + ")";
+			ClientSize = new Size(520, 140);
+			m_LocatedLabel.Dock = DockStyle.Fill;
+			m_LocatedLabel.TextAlign = ContentAlignment.MiddleCenter;
+			m_LocatedLabel.Text = "Device " + device.Name + " at " + device.Location;
+			Controls.Add(m_LocatedLabel);
+		}
+
+		/// <summary>The controller device.</summary>
+		public IControllerDevice Device
+		{
+			get { return ((IControllerDoc)ComponentDoc).Device; }
+		}
+
+		/// <summary>
+		/// Finds the object below the device level of the locator: distributed I/O through IDistributedIO.Find,
+		/// other objects (symbols, Mark VI software configurations) by their location. Shows the object found.
+		/// </summary>
+		public override bool NavigateToPhase2(Locator locator, int level)
+		{
+			int objectLevel = level + 1;
+			string path = locator.ToString(objectLevel);
+			ILocatable found = Device.DistributedIO == null ? null : Device.DistributedIO.Find(locator, objectLevel);
+			if (found == null)
+				found = Locatables().FirstOrDefault(item => item.Location.ToString(objectLevel) == path);
+			if (found == null)
+				return false;
+			ISymbol symbol = found as ISymbol;
+			string name = symbol != null ? symbol.Name : found.Location.IDInstanceName(found.Location.Count - 1);
+			m_LocatedLabel.Text = "Located " + found.GetType().Name + " " + name + "\r\n" + found.Location;
+			return true;
+		}
+
+		/// <summary>The device's objects that are found by their location: its symbols and the software
+		/// configurations of Mark VI boards and points.</summary>
+		private IEnumerable<ILocatable> Locatables()
+		{
+			foreach (object symbol in Device.Symbols.FlatList(typeof(ILocatable)))
+				yield return (ILocatable)symbol;
+			IMarkVIDevice markVI = Device as IMarkVIDevice;
+			if (markVI == null)
+				yield break;
+			foreach (IMarkVIRack rack in markVI.MarkVIIo.InstancedRacks)
+			{
+				foreach (IMarkVIBoard board in rack.InstancedBoards ?? new IMarkVIBoard[0])
+				{
+					foreach (IMarkVISwConfig config in SwConfigs(board.SwConfigGroup))
+						yield return config;
+					foreach (IMarkVITerminalBoard terminalBoard in board.SelectedTerminalBoards ?? new IMarkVITerminalBoard[0])
+					{
+						foreach (IMarkVIIoPoint point in terminalBoard.TerminalBoardPoints ?? new IMarkVIIoPoint[0])
+						{
+							foreach (IMarkVISwConfig config in SwConfigs(point.SwConfigGroup))
+								yield return config;
+						}
+					}
+				}
+			}
+		}
+
+		private static IMarkVISwConfig[] SwConfigs(IMarkVISwConfigGroup group)
+		{
+			return group == null || group.SwConfigs == null ? new IMarkVISwConfig[0] : group.SwConfigs;
+		}
+	}
+}

@@ -1,0 +1,93 @@
+// Stand-in for System.Windows.Forms.WebBrowser as HTMLReportWindow uses it (Mono's has no engine, its Document
+// stays null): it shows the text of the page given as DocumentStream; a click into the page raises the
+// document's Click with the clicked link as ActiveElement. It is in HTMLReportWindow's namespace, so that the
+// window's "WebBrowser" field names it; only the window's "new System.Windows.Forms.WebBrowser()" must name it too.
+using System.IO;
+using System.Text;
+using System.Windows.Forms;
+using SHDocVw;
+
+namespace SHDocVw
+{
+	/// <summary>
+	/// The page shown by the WebBrowser stand-in: the element last clicked, and the Click event.
+	/// </summary>
+	public class HtmlTextDocument
+	{
+		#region Private Fields
+		private HtmlTextElement m_ActiveElement;
+		#endregion
+
+		/// <summary>Raised on a click into the page. The event arguments are null: System.Windows.Forms makes
+		/// HtmlElementEventArgs only for its own engine.</summary>
+		public event HtmlElementEventHandler Click;
+
+		/// <summary>The link last clicked, or the whole page (its text as InnerText) after a click elsewhere.</summary>
+		public HtmlTextElement ActiveElement
+		{
+			get { return m_ActiveElement; }
+		}
+
+		internal void OnClick(HtmlTextElement element)
+		{
+			m_ActiveElement = element;
+			if (Click != null)
+				Click(this, null);
+		}
+	}
+}
+
+namespace QuataTro.UI.Reports
+{
+	/// <summary>
+	/// Shows the text of an HTML page given as a stream, with links that raise the document's Click.
+	/// </summary>
+	public class WebBrowser : HtmlTextView
+	{
+		#region Private Fields
+		private HtmlTextDocument m_Document;
+		private bool m_IsWebBrowserContextMenuEnabled = true;
+		private bool m_WebBrowserShortcutsEnabled = true;
+		#endregion
+
+		#region Properties
+		/// <summary>The page: setting it shows the page, in a new document; getting it reads the page shown.</summary>
+		public Stream DocumentStream
+		{
+			get { return new MemoryStream(Encoding.UTF8.GetBytes(Html)); }
+			set
+			{
+				m_Document = new HtmlTextDocument();
+				ShowHtml(new StreamReader(value).ReadToEnd());
+			}
+		}
+
+		/// <summary>The page shown; null before the first page.</summary>
+		public HtmlTextDocument Document
+		{
+			get { return m_Document; }
+		}
+
+		/// <summary>Kept as set: the text view has no browser context menu.</summary>
+		public bool IsWebBrowserContextMenuEnabled
+		{
+			get { return m_IsWebBrowserContextMenuEnabled; }
+			set { m_IsWebBrowserContextMenuEnabled = value; }
+		}
+
+		/// <summary>Kept as set: the text view has no browser shortcut keys.</summary>
+		public bool WebBrowserShortcutsEnabled
+		{
+			get { return m_WebBrowserShortcutsEnabled; }
+			set { m_WebBrowserShortcutsEnabled = value; }
+		}
+		#endregion
+
+		/// <summary>Makes the link clicked, or the whole page, the active element and raises the document's Click.</summary>
+		protected override void OnElementClick(HtmlTextElement link)
+		{
+			if (m_Document != null)
+				m_Document.OnClick(link ?? new HtmlTextElement(string.Join("\r\n", TextLines), null, 0));
+		}
+	}
+}
