@@ -308,6 +308,7 @@ namespace GlacialComponents.Controls.GlacialTreeList
 		private bool m_DrawToEnd;
 		private int m_UpdateDepth;
 		private GTLTreeNode m_SelectedNode;
+		private Point m_PaintedScrollPosition;
 		#endregion
 
 		public GlacialTreeList()
@@ -471,6 +472,12 @@ namespace GlacialComponents.Controls.GlacialTreeList
 		protected override void OnPaint(PaintEventArgs e)
 		{
 			base.OnPaint(e);
+			// Scrolling moves the drawn rows and headings and repaints only the uncovered strip: draw it all again.
+			if (AutoScrollPosition != m_PaintedScrollPosition)
+			{
+				m_PaintedScrollPosition = AutoScrollPosition;
+				Invalidate();
+			}
 			Graphics g = e.Graphics;
 			int[] edges = ColumnEdges();
 			int rowHeight = RowHeight;
@@ -571,12 +578,6 @@ namespace GlacialComponents.Controls.GlacialTreeList
 			int row = RowAt(e.Location, shown);
 			if (row >= 0 && shown[row].Nodes.Count > 0)
 				shown[row].SetExpanded(false, !shown[row].IsExpanded);
-		}
-
-		protected override void OnScroll(ScrollEventArgs se)
-		{
-			base.OnScroll(se);
-			Invalidate();
 		}
 
 		protected override void OnGotFocus(EventArgs e)
