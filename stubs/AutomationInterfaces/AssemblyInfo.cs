@@ -2,7 +2,7 @@
 using System.Reflection;
 using System.Runtime.CompilerServices;
 
-// The auto-reconfiguration reports read the toolbox version from this attribute of ISystem's assembly.
-[assembly: AssemblyInformationalVersion("1.0.0.0")]
+// The auto-reconfiguration reports read the toolbox version from this attribute of ISystem's assembly (QuataTro.Util.Version: Vmm.nn.rr).
+[assembly: AssemblyInformationalVersion("V01.00.00")]
 // A ReportQuery column "IEnumeration.Name" is looked up in this assembly.
 [assembly: TypeForwardedTo(typeof(QuataTro.Automation.IEnumeration))]

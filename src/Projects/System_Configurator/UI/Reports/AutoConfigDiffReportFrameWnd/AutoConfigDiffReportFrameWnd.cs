@@ -432,15 +432,15 @@ namespace QuataTro.UI.Reports
 
             if (Device.Redundancy == ControllerRedundancy.PrimaryOnly)
             {
-                this.Text = ReportComponentUIResources.AutoReconfigDiffCompareResult + sLeftTitle + ", " + sRightTitleR;
+                this.Text = string.Format(ReportComponentUIResources.AutoReconfigDiffCompareResult, sLeftTitle, sRightTitleR);
             }
             else if (Device.Redundancy == ControllerRedundancy.PrimarySecondary)
             {
-                this.Text = ReportComponentUIResources.AutoReconfigDiffCompareResult + sLeftTitle + "," + sRightTitleR + "," + sRightTitleS;
+                this.Text = string.Format(ReportComponentUIResources.AutoReconfigDiffCompareResult, sLeftTitle, sRightTitleR + "," + sRightTitleS);
             }
             else if (Device.Redundancy == ControllerRedundancy.PrimarySecondaryTertiary)
             {
-                this.Text = ReportComponentUIResources.AutoReconfigDiffCompareResult + sLeftTitle + "," + sRightTitleR + "," + sRightTitleS + "," + sRightTitleT;
+                this.Text = string.Format(ReportComponentUIResources.AutoReconfigDiffCompareResult, sLeftTitle, sRightTitleR + "," + sRightTitleS + "," + sRightTitleT);
             }
 
             m_UserControlCompareManifest.DisplayResults(m_Results, sLeftTitle, sRightTitleR, sRightTitleS, sRightTitleT); 
@@ -1110,6 +1110,8 @@ namespace QuataTro.UI.Reports
                             }
 
                             bSingleOrMultiple = false;
+                            fullReport = false;
+                            onlyDifference = true;
                         
                         }
                         else
