@@ -3,11 +3,13 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Reflection;
 using Microsoft.Win32;
+using QuataTro.Util.Printing;
 
 namespace QuataTro.Util
 {
 	/// <summary>
-	/// Settings of the current user, kept in the registry under HKCU\Software\QuataTro\ToolboxST\&lt;subKey&gt;.
+	/// Settings of the current user, kept in the registry under HKCU\Software\QuataTro\ToolboxST\&lt;subKey&gt;
+	/// (a derived class may ask for the machine's hive, HKLM, instead).
 	/// A derived class keeps its values in its own fields: Load and Save store each field as a registry value
 	/// named as the field, written as invariant text.
 	/// </summary>
@@ -15,6 +17,7 @@ namespace QuataTro.Util
 	{
 		#region Private Fields
 		private const string ProductKey = "Software\\QuataTro\\ToolboxST\\";
+		private readonly RegistryKey m_Root;
 		private readonly string m_KeyPath;
 		#endregion
 
@@ -22,8 +25,18 @@ namespace QuataTro.Util
 		/// Initializes the settings kept under a sub-key of the product's key.
 		/// </summary>
 		/// <param name="subKey">The sub-key, levels separated by '\'.</param>
-		public CurrentUserSettings(string subKey)
+		public CurrentUserSettings(string subKey) : this(SettingsCategory.CurrentUser, subKey)
 		{
+		}
+
+		/// <summary>
+		/// Initializes settings kept under a sub-key of the product's key in the user's or the machine's hive.
+		/// </summary>
+		/// <param name="category">Whose settings: the user's (HKCU) or the machine's (HKLM).</param>
+		/// <param name="subKey">The sub-key, levels separated by '\'.</param>
+		protected CurrentUserSettings(SettingsCategory category, string subKey)
+		{
+			m_Root = category == SettingsCategory.LocalMachine ? Registry.LocalMachine : Registry.CurrentUser;
 			m_KeyPath = ProductKey + subKey;
 		}
 
@@ -34,7 +47,7 @@ namespace QuataTro.Util
 		/// <param name="includePrivateFields">true to read the non-public fields as well as the public ones.</param>
 		public void Load(bool includePrivateFields)
 		{
-			using (RegistryKey key = Registry.CurrentUser.OpenSubKey(m_KeyPath))
+			using (RegistryKey key = m_Root.OpenSubKey(m_KeyPath))
 			{
 				if (key == null)
 					return;
@@ -53,7 +66,7 @@ namespace QuataTro.Util
 		/// <param name="includePrivateFields">true to write the non-public fields as well as the public ones.</param>
 		public void Save(bool includePrivateFields)
 		{
-			using (RegistryKey key = Registry.CurrentUser.CreateSubKey(m_KeyPath))
+			using (RegistryKey key = m_Root.CreateSubKey(m_KeyPath))
 			{
 				foreach (FieldInfo field in Fields(includePrivateFields))
 					key.SetValue(field.Name, TypeDescriptor.GetConverter(field.FieldType).ConvertToInvariantString(field.GetValue(this)));

@@ -11,14 +11,14 @@ using Xunit;
 namespace QuataTro.UI.Reports.Tests
 {
 	/// <summary>
-	/// The print engine with the report table, printed in preview on the default (PDF) printer.
+	/// The print engine with the report table and the print dialog, printed in preview on the default (PDF) printer.
 	/// </summary>
 	public class PrintTests
 	{
 		private const int Rows = 150;
 
 		/// <summary>
-		/// What a preview printout left: the manager, the page images and their resolution.
+		/// What a preview printout left: the manager, the table, the page images and their resolution.
 		/// </summary>
 		private class Printout
 		{
@@ -39,16 +39,40 @@ namespace QuataTro.UI.Reports.Tests
 		}
 
 		/// <summary>
+		/// Gives a test the print dialog's footer and profile commands.
+		/// </summary>
+		private class ReportDialog : PrintGenericDialogEx
+		{
+			public ReportDialog() : base(null, "Pumps")
+			{
+			}
+
+			public PrintStandardFooter Footer
+			{
+				get { return m_Footer; }
+			}
+
+			public void SaveProfileAs(string sName)
+			{
+				SaveProfileByName(sName);
+			}
+
+			public void RemoveProfile(string sName)
+			{
+				RemoveProfileByName(sName);
+			}
+		}
+
+		/// <summary>
 		/// Prints a title and a table of numbered rows as the report window does.
 		/// </summary>
 		private static Printout PrintTable(PrintStandardFooter footer, PrintProfile profile)
 		{
 			char sep = (char)195;
-			PrintHelperComplexTable table = new PrintHelperComplexTable("Row" + sep + "Name", false, true);
-			for (int n = 0; n < Rows; n++)
-				table.AddRow(n.ToString() + sep + "Signal " + n);
 			Printout printout = new Printout();
-			printout.Table = table;
+			printout.Table = new PrintHelperComplexTable("Row" + sep + "Name", false, true);
+			for (int n = 0; n < Rows; n++)
+				printout.Table.AddRow(n.ToString() + sep + "Signal " + n);
 			using (PrintDocument document = new PrintDocument())
 			{
 				PreviewPrintController controller = new PreviewPrintController();
@@ -59,7 +83,7 @@ namespace QuataTro.UI.Reports.Tests
 					printout.Manager.Footer = footer;
 					printout.Manager.Sections.Add(new PrintSection("", "Report", "", printout.Manager));
 					printout.Manager.CurrentSection.Targets.Add(new PrintHelperSectionTitle("Report", "", "", true));
-					printout.Manager.CurrentSection.Targets.Add(table);
+					printout.Manager.CurrentSection.Targets.Add(printout.Table);
 					printout.Manager.GeneratePrintout(null);
 				};
 				document.PrintPage += delegate(object sender, PrintPageEventArgs e)
@@ -78,16 +102,14 @@ namespace QuataTro.UI.Reports.Tests
 			return (int)o.GetType().GetField(sName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
 		}
 
-		/// <summary>
-		/// Counts the dark pixels of a rectangle of a page.
-		/// </summary>
+		private static int[] Pixels(Bitmap page, Rectangle r)
+		{
+			return Enumerable.Range(0, r.Width * r.Height).Select(i => page.GetPixel(r.X + i % r.Width, r.Y + i / r.Width).ToArgb()).ToArray();
+		}
+
 		private static int Ink(Bitmap page, Rectangle r)
 		{
-			int nInk = 0;
-			for (int x = r.Left; x < r.Right; x++)
-				for (int y = r.Top; y < r.Bottom; y++)
-					nInk += page.GetPixel(x, y).GetBrightness() < 0.5f ? 1 : 0;
-			return nInk;
+			return Pixels(page, r).Count(argb => Color.FromArgb(argb).GetBrightness() < 0.5f);
 		}
 
 		[Fact]
@@ -116,56 +138,61 @@ namespace QuataTro.UI.Reports.Tests
 		}
 
 		[Fact]
-		public void TheFooterOfEachPageShowsWhatUpdateFooterContentSetForIt()
+		public void TheFooterOfEachPageShowsWhatTheDialogsUpdateFooterContentSetForIt()
 		{
-			PrintStandardFooter footer = new PrintStandardFooter(0.08f, 0.08f, Color.Black, 0.5f);
-			List<int> sheets = new List<int>();
-			footer.UpdateFooterContent += delegate
+			using (ReportDialog dialog = new ReportDialog())
 			{
-				sheets.Add(footer.LastPagePrinted.PageNumber);
-				footer.Title = footer.LastPagePrinted.PageNumber == 1 ? "" : new string('W', 20);
-			};
-			Printout printout = PrintTable(footer, null);
+				PrintStandardFooter footer = dialog.Footer;
+				List<int> sheets = new List<int>();
+				footer.UpdateFooterContent += delegate { sheets.Add(footer.LastPagePrinted.PageNumber); };
+				Printout printout = PrintTable(footer, null);
 
-			Assert.Equal(Enumerable.Range(1, printout.Images.Length), sheets);
-			RectangleF margins = printout.Manager.Settings.PaperSettings.AdjustedMargins;
-			Assert.Equal(margins.Bottom + 0.08f, footer.Location.Y, 3);
-			Point corner = printout.Pixel(footer.Location);
-			Point end = printout.Pixel(new PointF(footer.Location.X + margins.Width / 5, footer.Location.Y + 0.14f));
-			Rectangle titleCell = Rectangle.FromLTRB(corner.X + 2, corner.Y + 2, end.X - 2, end.Y - 2);
-			Assert.True(Ink(printout.Page(1), titleCell) > Ink(printout.Page(0), titleCell) + 50);
+				Assert.Equal(Enumerable.Range(1, printout.Images.Length), sheets);
+				RectangleF margins = printout.Manager.Settings.PaperSettings.AdjustedMargins;
+				Assert.Equal(margins.Bottom + 0.08f, footer.Location.Y, 3);
+				// The first row of the block: Title, Customer, Site, Sheet, Continued.
+				Func<int, Rectangle> cell = n =>
+				{
+					Point corner = printout.Pixel(new PointF(footer.Location.X + n * margins.Width / 5, footer.Location.Y));
+					Point end = printout.Pixel(new PointF(footer.Location.X + (n + 1) * margins.Width / 5, footer.Location.Y + 0.14f));
+					return Rectangle.FromLTRB(corner.X + 2, corner.Y + 2, end.X - 2, end.Y - 2);
+				};
+				Assert.True(Ink(printout.Page(0), cell(0)) > Ink(printout.Page(0), cell(1)) + 50);
+				Assert.Equal(Pixels(printout.Page(0), cell(0)), Pixels(printout.Page(1), cell(0)));
+				Assert.NotEqual(Pixels(printout.Page(0), cell(3)), Pixels(printout.Page(1), cell(3)));
+			}
 		}
 
 		[Fact]
-		public void ASavedPrintProfileAndProfileListAreLoadedBack()
+		public void APrintProfileSavedByThePrintDialogIsLoadedBack()
 		{
-			string sKey = @"PrintingProfiles\Test" + Guid.NewGuid().ToString("N");
-			try
+			string sName = "Test" + Guid.NewGuid().ToString("N");
+			using (ReportDialog dialog = new ReportDialog())
 			{
-				PrintProfile saved = new PrintProfile(SettingsCategory.CurrentUser, sKey);
-				saved.IsLandscape = true;
-				saved.MarginLeft = 0.75f;
-				saved.MarginBottom = 1.25f;
-				saved.PaperSize = "US Letter";
-				saved.PaperSource = null;
-				saved.Save();
-				PrintProfileList names = new PrintProfileList(SettingsCategory.CurrentUser, sKey + @"\ProfileList");
-				Assert.Empty(names.Profiles);
-				names.Profiles = new string[] { "Wide", "Narrow" };
-				names.Save();
+				try
+				{
+					dialog.InitPrintout(null);
+					PrintProfile wide = new PrintProfile(SettingsCategory.CurrentUser, @"PrintingProfiles\Unsaved" + sName);
+					wide.IsLandscape = true;
+					wide.MarginLeft = 0.75f;
+					wide.MarginBottom = 1.25f;
+					wide.PaperSize = "US Letter";
+					dialog.LoadProfile(wide);
+					dialog.SaveProfileAs(sName);
 
-				PrintProfile loaded = new PrintProfile(SettingsCategory.CurrentUser, sKey);
-				Assert.True(loaded.IsLandscape);
-				Assert.Equal(0.75f, loaded.MarginLeft);
-				Assert.Equal(0.5f, loaded.MarginTop);
-				Assert.Equal(1.25f, loaded.MarginBottom);
-				Assert.Equal("US Letter", loaded.PaperSize);
-				Assert.Equal("", loaded.PaperSource);
-				Assert.Equal(new string[] { "Wide", "Narrow" }, new PrintProfileList(SettingsCategory.CurrentUser, sKey + @"\ProfileList").Profiles);
-			}
-			finally
-			{
-				Registry.CurrentUser.DeleteSubKeyTree(@"Software\QuataTro\" + sKey, false);
+					PrintProfile loaded = new PrintProfile(SettingsCategory.LocalMachine, @"PrintingProfiles\" + sName);
+					Assert.True(loaded.IsLandscape);
+					Assert.Equal(0.75f, loaded.MarginLeft);
+					Assert.Equal(0.5f, loaded.MarginTop);
+					Assert.Equal(1.25f, loaded.MarginBottom);
+					Assert.Equal("US Letter", loaded.PaperSize);
+					Assert.Contains(sName, new PrintProfileList(SettingsCategory.LocalMachine, @"PrintingProfiles\ProfileList").Profiles);
+				}
+				finally
+				{
+					dialog.RemoveProfile(sName);
+					Registry.LocalMachine.DeleteSubKeyTree(@"Software\QuataTro\ToolboxST\PrintingProfiles\" + sName, false);
+				}
 			}
 		}
 	}

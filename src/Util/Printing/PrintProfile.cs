@@ -1,17 +1,11 @@
-using System;
-using System.Globalization;
-using Microsoft.Win32;
-
 namespace QuataTro.Util.Printing
 {
 	/// <summary>
-	/// A named set of page options (orientation, margins in inches, paper), kept in the registry.
+	/// A named set of page options (orientation, margins in inches, paper), kept like the other settings.
 	/// </summary>
-	public class PrintProfile
+	public class PrintProfile : CurrentUserSettings
 	{
 		#region Fields
-		private SettingsCategory m_Category;
-		private string m_sKey;
 		private bool m_bIsLandscape;
 		private float m_fMarginLeft = 0.5f;
 		private float m_fMarginRight = 0.5f;
@@ -27,21 +21,9 @@ namespace QuataTro.Util.Printing
 		/// <param name="category">Whose profile: the user's or the machine's.</param>
 		/// <param name="sKey">The profile's key below the product's key; null for the default profile.</param>
 		public PrintProfile(SettingsCategory category, string sKey)
+			: base(category, sKey ?? @"PrintingProfiles\(Default)")
 		{
-			m_Category = category;
-			m_sKey = sKey ?? @"PrintingProfiles\(Default)";
-			using (RegistryKey key = SettingsStore.Open(m_Category, m_sKey, false))
-			{
-				if (key == null)
-					return;
-				m_bIsLandscape = Convert.ToBoolean(key.GetValue("IsLandscape", m_bIsLandscape), CultureInfo.InvariantCulture);
-				m_fMarginLeft = Convert.ToSingle(key.GetValue("MarginLeft", m_fMarginLeft), CultureInfo.InvariantCulture);
-				m_fMarginRight = Convert.ToSingle(key.GetValue("MarginRight", m_fMarginRight), CultureInfo.InvariantCulture);
-				m_fMarginTop = Convert.ToSingle(key.GetValue("MarginTop", m_fMarginTop), CultureInfo.InvariantCulture);
-				m_fMarginBottom = Convert.ToSingle(key.GetValue("MarginBottom", m_fMarginBottom), CultureInfo.InvariantCulture);
-				m_sPaperSource = (string)key.GetValue("PaperSource", m_sPaperSource);
-				m_sPaperSize = (string)key.GetValue("PaperSize", m_sPaperSize);
-			}
+			Load(true);
 		}
 
 		#region Properties
@@ -80,18 +62,18 @@ namespace QuataTro.Util.Printing
 			set { m_fMarginBottom = value; }
 		}
 
-		/// <summary>Gets or sets the name of the paper source; null is kept as empty.</summary>
+		/// <summary>Gets or sets the name of the paper source.</summary>
 		public string PaperSource
 		{
 			get { return m_sPaperSource; }
-			set { m_sPaperSource = value ?? ""; }
+			set { m_sPaperSource = value; }
 		}
 
-		/// <summary>Gets or sets the name of the paper size; null is kept as empty.</summary>
+		/// <summary>Gets or sets the name of the paper size.</summary>
 		public string PaperSize
 		{
 			get { return m_sPaperSize; }
-			set { m_sPaperSize = value ?? ""; }
+			set { m_sPaperSize = value; }
 		}
 		#endregion
 
@@ -100,16 +82,7 @@ namespace QuataTro.Util.Printing
 		/// </summary>
 		public void Save()
 		{
-			using (RegistryKey key = SettingsStore.Open(m_Category, m_sKey, true))
-			{
-				key.SetValue("IsLandscape", m_bIsLandscape.ToString(CultureInfo.InvariantCulture));
-				key.SetValue("MarginLeft", m_fMarginLeft.ToString(CultureInfo.InvariantCulture));
-				key.SetValue("MarginRight", m_fMarginRight.ToString(CultureInfo.InvariantCulture));
-				key.SetValue("MarginTop", m_fMarginTop.ToString(CultureInfo.InvariantCulture));
-				key.SetValue("MarginBottom", m_fMarginBottom.ToString(CultureInfo.InvariantCulture));
-				key.SetValue("PaperSource", m_sPaperSource);
-				key.SetValue("PaperSize", m_sPaperSize);
-			}
+			Save(true);
 		}
 	}
 }

@@ -1,31 +1,21 @@
-using Microsoft.Win32;
-
 namespace QuataTro.Util.Printing
 {
 	/// <summary>
-	/// The names of the saved print profiles, kept in the registry.
+	/// The names of the saved print profiles, kept like the other settings as one ';'-separated value (the
+	/// print dialog does not let a name hold a ';').
 	/// </summary>
-	public class PrintProfileList
+	public class PrintProfileList : CurrentUserSettings
 	{
-		#region Fields
-		private SettingsCategory m_Category;
-		private string m_sKey;
-		private string[] m_sProfiles;
-		#endregion
+		private string m_sProfiles = "";
 
 		/// <summary>
 		/// Initializes the list with the saved names; empty when none were saved.
 		/// </summary>
 		/// <param name="category">Whose list: the user's or the machine's.</param>
 		/// <param name="sKey">The list's key below the product's key.</param>
-		public PrintProfileList(SettingsCategory category, string sKey)
+		public PrintProfileList(SettingsCategory category, string sKey) : base(category, sKey)
 		{
-			m_Category = category;
-			m_sKey = sKey;
-			using (RegistryKey key = SettingsStore.Open(m_Category, m_sKey, false))
-			{
-				m_sProfiles = key == null ? new string[0] : (string[])key.GetValue("Profiles", new string[0]);
-			}
+			Load(true);
 		}
 
 		/// <summary>
@@ -33,8 +23,8 @@ namespace QuataTro.Util.Printing
 		/// </summary>
 		public string[] Profiles
 		{
-			get { return m_sProfiles; }
-			set { m_sProfiles = value; }
+			get { return m_sProfiles.Length == 0 ? new string[0] : m_sProfiles.Split(';'); }
+			set { m_sProfiles = string.Join(";", value); }
 		}
 
 		/// <summary>
@@ -42,10 +32,7 @@ namespace QuataTro.Util.Printing
 		/// </summary>
 		public void Save()
 		{
-			using (RegistryKey key = SettingsStore.Open(m_Category, m_sKey, true))
-			{
-				key.SetValue("Profiles", m_sProfiles, RegistryValueKind.MultiString);
-			}
+			Save(true);
 		}
 	}
 }

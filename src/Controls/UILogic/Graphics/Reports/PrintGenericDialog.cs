@@ -340,7 +340,6 @@ namespace QuataTro.UI.Reports
             // 
             // m_OKButton
             // 
-            this.m_OKButton.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.m_OKButton.Location = new System.Drawing.Point(208, 208);
             this.m_OKButton.Name = "m_OKButton";
             this.m_OKButton.Size = new System.Drawing.Size(75, 23);
@@ -827,6 +826,7 @@ namespace QuataTro.UI.Reports
                 ExceptionMessageBox.Show(ex, "Print Failed",
                     "An error occurred while attempting to print.  The problem may be a temporary communications or printer issue, so you could try again.");
 			}
+			DialogResult = DialogResult.OK;
 		}
 		
 		public PrintProfile ActiveProfile
