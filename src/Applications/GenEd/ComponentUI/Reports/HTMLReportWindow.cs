@@ -128,7 +128,7 @@ namespace QuataTro.UI.Reports
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(HTMLReportWindow));
             this.toolStripContainer = new System.Windows.Forms.ToolStripContainer();
-            this.m_WbReportClientArea = new System.Windows.Forms.WebBrowser();
+            this.m_WbReportClientArea = new WebBrowser();
             this.ToolbarToolStrip = new System.Windows.Forms.ToolStrip();
             this.m_TsBtnSave = new System.Windows.Forms.ToolStripButton();
             this.m_TsBtnPrint = new System.Windows.Forms.ToolStripButton();

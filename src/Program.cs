@@ -1,0 +1,88 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using QuataTro.Automation;
+using QuataTro.Config;
+using QuataTro.DocumentView;
+using QuataTro.UI.Sys;
+
+namespace QuataTro.UI.Reports
+{
+	/// <summary>
+	/// The start of the report component. With no device it opens the report window, blank or on a CSV
+	/// report; with --device it loads the device into the toolbox stand-in's controller frame window and runs
+	/// one device job on it.
+	/// </summary>
+	public static class Program
+	{
+		private const string Usage =
+			"ReportComponentUI.exe [REPORT.csv]\n" +
+			"ReportComponentUI.exe --device DEV.xml --query QUERY.xml | --import | --coding-practice | --diag-msgs";
+
+		[STAThread]
+		public static int Main(string[] args)
+		{
+			Application.EnableVisualStyles();
+			if (args.Length > 0 && args[0] == "--device")
+			{
+				if (args.Length < 3 || (args[2] == "--query" && args.Length < 4))
+				{
+					Console.Error.WriteLine(Usage);
+					return 2;
+				}
+				return RunDeviceJob(new ControllerFrameWnd(DeviceLoader.Load(args[1])), args);
+			}
+
+			ReportFrameWnd reportWnd = new ReportFrameWnd();
+			if (args.Length == 1)
+			{
+				reportWnd.LoadCSVFile(args[0]);
+			}
+			Application.Run(reportWnd);
+			return 0;
+		}
+
+		/// <summary>
+		/// Runs the job that the command line names on the device of a controller frame window.
+		/// </summary>
+		private static int RunDeviceJob(ControllerFrameWnd frame, string[] args)
+		{
+			switch (args[2])
+			{
+				case "--query":
+					frame.Show();
+					ReportFrameWnd reportWnd = new ReportFrameWnd(frame.Device, frame);
+					if (reportWnd.CreateReportFromXML((IControllerDoc)frame.ComponentDoc, frame, File.ReadAllText(args[3])) == null)
+					{
+						Console.Error.WriteLine("No report was generated from " + args[3]);
+						return 1;
+					}
+					reportWnd.Show();
+					Application.Run(frame);
+					return 0;
+				case "--import":
+					Application.Run(new ImportTestForm(frame.Device));
+					return 0;
+				case "--coding-practice":
+					frame.Show();
+					HTMLCodingPracticeReport.ControllerForm = frame;
+					HTMLCodingPracticeReport.Document = frame.ComponentDoc;
+					HTMLCodingPracticeReport.CreateReport(frame.Device);
+					Application.Run(frame);
+					return 0;
+				case "--diag-msgs":
+					IMarkVIeDevice markVIe = frame.Device as IMarkVIeDevice;
+					if (markVIe == null)
+					{
+						Console.Error.WriteLine("The device is not a Mark VIe: no diagnostic message definitions are written.");
+						return 1;
+					}
+					new DeviceDiagnosticMsgDefs().GenerateAlmMsgsXMLObjx(frame);
+					Console.WriteLine("Wrote " + Path.Combine(markVIe.WorkingDirectory, "DeviceDiagnosticMsgDefs.xml"));
+					return 0;
+			}
+			Console.Error.WriteLine(Usage);
+			return 2;
+		}
+	}
+}
