@@ -1734,7 +1734,7 @@ namespace QuataTro.UI.Reports
             // Valid bar code should be at most 7 characters long
             if (sBarcode.Length > 7)
             {
-                errMsg = string.Format(ReportComponentUIResources.IoRepImpErrBarcodeLen);
+                errMsg = string.Format(ReportComponentUIResources.IoRepImpErrBarcodeLen, 7);
             }
             else if (ValidatedBarCodeCharacters(sBarcode) != string.Empty)
             {
@@ -2188,7 +2188,7 @@ namespace QuataTro.UI.Reports
                                     ArrayList senseVals = new ArrayList(currentSense.Values);
                                     if (!senseVals.Contains(strTemp))
                                     {
-                                        report.ReportError(currentLoc, colName, string.Format(ReportComponentUIResources.IoReportInvalidEnumValue, colName, strTemp), i, errorContext, reportType);
+                                        report.ReportError(currentLoc, colName, string.Format(ReportComponentUIResources.IoReportInvalidEnumValue, colName, currentLoc.Location, currentSense.SelectedValue), i, errorContext, reportType);
                                         if (report.IsMaxWrnErrCount(ref errorWarningCount))
                                         {
                                             return report.CheckForSuccess(errorContext, report, reportType, ref reportImportResults);
@@ -2882,7 +2882,7 @@ namespace QuataTro.UI.Reports
                                             ArrayList jumperVals = new ArrayList(currentJumper.Values);
                                             if (!jumperVals.Contains(strTemp))
                                             {
-                                                report.ReportError(currentLoc, colName, string.Format(ReportComponentUIResources.IoReportInvalidEnumValue, colName, strTemp), i, errorContext, reportType);
+                                                report.ReportError(currentLoc, colName, string.Format(ReportComponentUIResources.IoReportInvalidEnumValue, colName, currentLoc.Location, currentJumper.SelectedValue), i, errorContext, reportType);
                                                 if (report.IsMaxWrnErrCount(ref errorWarningCount))
                                                 {
                                                     return report.CheckForSuccess(errorContext, report, reportType, ref reportImportResults);

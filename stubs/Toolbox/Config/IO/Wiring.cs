@@ -8,11 +8,11 @@ namespace QuataTro.Config.IO
 	{
 		#region Private Fields
 		private string m_Number;
-		private string m_CableNumber;
-		private string m_WireNumber;
-		private string m_InterposingTB;
-		private string m_WireJumpers;
-		private string m_Note;
+		private string m_CableNumber = string.Empty;
+		private string m_WireNumber = string.Empty;
+		private string m_InterposingTB = string.Empty;
+		private string m_WireJumpers = string.Empty;
+		private string m_Note = string.Empty;
 		private CheckoutStatus m_CheckoutStatus;
 		#endregion
 

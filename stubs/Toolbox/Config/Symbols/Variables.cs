@@ -17,9 +17,9 @@ namespace QuataTro.Config.Symbols
 		#region Private Fields
 		private string m_Description;
 		private string m_Value;
-		private string m_Units;
+		private string m_Units = string.Empty;
 		private string m_FormatSpecification;
-		private string m_Connection;
+		private string m_Connection = string.Empty;
 		private ConnectionType2 m_ConnectionType2;
 		private ControlConstant m_ControlConstant;
 		private DataType m_DataType;

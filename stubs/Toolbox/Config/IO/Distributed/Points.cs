@@ -12,7 +12,7 @@ namespace QuataTro.Config.IO.Distributed
 	public class Point : Variable, IPoint
 	{
 		#region Private Fields
-		private string m_DeviceTag;
+		private string m_DeviceTag = string.Empty;
 		private IOTypeDirs m_IOTypeDir;
 		private int m_ByteOffset;
 		private int m_BitOffset;
