@@ -172,6 +172,7 @@ namespace QuataTro.UI.Reports
 					sc.AddRange(Enum.GetNames(typeof(MarkVI_UnusedSignalListObjectType)));
 					break;
 
+				case "UNUSED_SIGNAL_LIST" :
 				case "MARKVIE_UNUSED_SIGNAL_LIST" :
 					sc.AddRange(Enum.GetNames(typeof(MarkVIE_UnusedSignalListObjectType)));
 					break;

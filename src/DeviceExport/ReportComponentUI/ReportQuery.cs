@@ -291,6 +291,7 @@ namespace QuataTro.UI.Reports
 				case "POINT":
 				case "SCREW":
 				case "JUMPER":
+				case "JUMPERS":
 				case "SENSE":
 				case "PARAMETERGROUP":
 				case "PARAMETERATTRIB":
@@ -3613,7 +3614,7 @@ namespace QuataTro.UI.Reports
 			// Populate the Rows of the Report with the object's attribute
 			PopulateReport(SourceObj, useUI);
 			// Verified that the amount of the report data makes sense
-			if(((IList)SourceObj).Count != XReport.RowCount)
+			if(Filter == null && ((IList)SourceObj).Count != XReport.RowCount)
 			{
 				return false;
 			}

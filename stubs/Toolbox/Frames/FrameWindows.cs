@@ -1,5 +1,6 @@
 // Stand-in for the toolbox's frame windows (QuataTro.UI.Sys): the component frame window that reports locate
 // objects through, and the frame window of a controller, whose document holds the loaded device.
+using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
@@ -43,7 +44,8 @@ namespace QuataTro.UI.Sys
 		/// </summary>
 		/// <param name="locator">The object's locator.</param>
 		/// <param name="level">The locator level of the component itself; the levels below it name the object.</param>
-		/// <returns>False when the locator names nothing in the component.</returns>
+		/// <returns>True when the object is shown.</returns>
+		/// <exception cref="ArgumentException">The locator names nothing in the component.</exception>
 		public abstract bool NavigateToPhase2(Locator locator, int level);
 	}
 
@@ -78,7 +80,8 @@ namespace QuataTro.UI.Sys
 
 		/// <summary>
 		/// Finds the object below the device level of the locator: distributed I/O through IDistributedIO.Find,
-		/// other objects (symbols, Mark VI software configurations) by their location. Shows the object found.
+		/// other objects (symbols, Mark VI software configurations) by their location. Shows the object found;
+		/// throws when the locator names nothing in the device.
 		/// </summary>
 		public override bool NavigateToPhase2(Locator locator, int level)
 		{
@@ -88,7 +91,7 @@ namespace QuataTro.UI.Sys
 			if (found == null)
 				found = Locatables().FirstOrDefault(item => item.Location.ToString(objectLevel) == path);
 			if (found == null)
-				return false;
+				throw new ArgumentException("Nothing in device " + Device.Name + " is at " + locator + ".");
 			ISymbol symbol = found as ISymbol;
 			string name = symbol != null ? symbol.Name : found.Location.IDInstanceName(found.Location.Count - 1);
 			m_LocatedLabel.Text = "Located " + found.GetType().Name + " " + name + "\r\n" + found.Location;
