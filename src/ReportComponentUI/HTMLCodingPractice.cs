@@ -173,7 +173,6 @@ namespace QuataTro.UI.Reports
             // 
             // btnViewReport
             // 
-            this.btnViewReport.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.btnViewReport.Location = new System.Drawing.Point(45, 181);
             this.btnViewReport.Name = "btnViewReport";
             this.btnViewReport.Size = new System.Drawing.Size(75, 23);

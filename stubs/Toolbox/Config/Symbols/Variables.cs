@@ -15,7 +15,7 @@ namespace QuataTro.Config.Symbols
 	public abstract class Variable : ConfigObject, IControllerVariable
 	{
 		#region Private Fields
-		private string m_Description;
+		private string m_Description = string.Empty;
 		private string m_Value;
 		private string m_Units;
 		private string m_FormatSpecification;
@@ -51,6 +51,7 @@ namespace QuataTro.Config.Symbols
 		#endregion
 
 		#region Data
+		/// <summary>The description; empty when the device file gives none.</summary>
 		public string Description { get { return m_Description; } }
 		public string Units { get { return m_Units; } }
 		public string FormatSpecification { get { return m_FormatSpecification; } }

@@ -1,0 +1,150 @@
+using System;
+using System.Collections;
+using System.Collections.Specialized;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using QuataTro.Config;
+using QuataTro.UI.Sys;
+using Xunit;
+
+namespace QuataTro.UI.Reports.Tests
+{
+	/// <summary>
+	/// The coding practice report on the sample Mark VIe device, which holds a case and a non-case of each rule:
+	/// the rows HTMLCodingPracticeReport finds, and the page, CSV and links of HTMLReportWindow built from them.
+	/// </summary>
+	public class CodingPracticeReportTests
+	{
+		private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance;
+
+		private static ControllerFrameWnd LoadFrame()
+		{
+			return new ControllerFrameWnd(DeviceLoader.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Samples", "MarkVIe.xml")));
+		}
+
+		/// <summary>The data rows of one report type, as HTMLCodingPracticeReport.CreateReport adds them; the link
+		/// locators go into the given dictionary.</summary>
+		private static ArrayList DataRows(ControllerFrameWnd frame, string reportType, StringDictionary locators)
+		{
+			Type report = typeof(HTMLCodingPracticeReport);
+			report.GetField("m_LocatorStrings", Private).SetValue(null, locators);
+			ArrayList rows = new ArrayList();
+			object type = Enum.Parse(report.GetNestedType("CodingPracticeReportType", Private), reportType);
+			report.GetMethod("AddDataToTable", Private).Invoke(null, new object[] { frame.Device, rows, type });
+			return rows;
+		}
+
+		private static StringCollection Row(params string[] cells)
+		{
+			StringCollection row = new StringCollection();
+			row.AddRange(cells);
+			return row;
+		}
+
+		/// <summary>A report window (not shown) with the Unwritten Variables and the Unused I/O (with spares) tables.</summary>
+		private static HTMLReportWindow TwoTableWindow(ControllerFrameWnd frame)
+		{
+			StringDictionary locators = new StringDictionary();
+			ArrayList rows = new ArrayList { Row("CH", "Unwritten Variables"), Row("H", "Variable", "Data Type", "Where Used", "Description") };
+			rows.AddRange(DataRows(frame, "UnwrittenVars", locators));
+			rows.Add(Row("T"));
+			rows.Add(Row("CH", "Unused I/O"));
+			rows.Add(Row("H", "IO Point ", "Module Name", "Module Location", "TB Name", "Hardware Form", "Connected Variable", "Description"));
+			rows.AddRange(DataRows(frame, "UnusedIO", locators));
+
+			HTMLReportWindow window = new HTMLReportWindow("Coding Practice Reports for G1 (Plant1)", frame.Device, frame);
+			window.LocatorStrings = locators;
+			window.SelectedReports = new[] { "Unwritten Variables", "Unused I/O" };
+			window.ReportHeader = "Coding Practice Report(s)";
+			window.PopulateHtmlReport(rows);
+			return window;
+		}
+
+		private static string Field(HTMLReportWindow window, string name)
+		{
+			return (string)typeof(HTMLReportWindow).GetField(name, Private).GetValue(window);
+		}
+
+		[Theory]
+		[InlineData("UnwrittenVars", "Main.PermissiveOK|BOOL|Main.Task1.Enable|Start permissive")]
+		[InlineData("MultipleWrites", "Main.SpeedRef|REAL|Main.Task1.MOVE_2.OUT||||Speed reference;Main.SpeedRef|REAL|MB40001|||MB40001|Speed reference")]
+		[InlineData("MultipleOutAssignedVar", "TripCmd|BOOL|DistributedIO.PSCAH1A.Port1.PDOAH1B.TRLYH1B.DigitalOut01|Trip command;TripCmd|BOOL|DistributedIO.PSCAH1A.Port1.PDOAH1B.TRLYH1B.DigitalOut02|Trip command")]
+		[InlineData("UnusedIO", "PAICH1A.TBAIH1C.AnalogInput02|PAICH1A_1|C1-R2|TBAIH1C|Simplex|LubePress|;PAICH1A.TBAIH1C.AnalogInput03|PAICH1A_1|C1-R2|TBAIH1C|Simplex||Spare input")]
+		[InlineData("UnusedIOWithVarConnected", "PAICH1A.TBAIH1C.AnalogInput02|PAICH1A_1|C1-R2|TBAIH1C|Simplex|LubePress|")]
+		public void EachReportListsExactlyTheSampleObjectsThatBreakItsRule(string reportType, string expected)
+		{
+			// not listed: MaxTemp (a constant), HornCmd (one output), FuelDemand (written once), AnalogInput01 (used),
+			// AuxInput01 (on an aux board that is not connected)
+			ArrayList rows = DataRows(LoadFrame(), reportType, new StringDictionary());
+			Assert.Equal(expected.Split(';'), rows.Cast<StringCollection>().Select(row => string.Join("|", row.Cast<string>().Skip(1))));
+			Assert.All(rows.Cast<StringCollection>(), row => Assert.Equal("D", row[0]));
+		}
+
+		[Fact]
+		public void OptionsDialogHandsOutTheChosenReports()
+		{
+			using (HTMLCodingPracticeDlg dialog = new HTMLCodingPracticeDlg("MarkVIe"))
+			{
+				dialog.Show();
+				// every option starts checked; unchecking Unused I/O unchecks Show Spares
+				((CheckBox)typeof(HTMLCodingPracticeDlg).GetField("chkBoxUnusedIO", Private).GetValue(dialog)).Checked = false;
+				((Button)typeof(HTMLCodingPracticeDlg).GetField("btnViewReport", Private).GetValue(dialog)).PerformClick();
+				Assert.Equal(DialogResult.OK, dialog.DialogResult);
+				Assert.True(dialog.IsUnwrittenVarsSelected && dialog.IsMultipleWritVarsSelected && dialog.IsMultiOutAssignedVarSelected);
+				Assert.False(dialog.ISUnusedIOSelected || dialog.IsShowSparesSelected);
+			}
+		}
+
+		[Fact]
+		public void PageLinksAreTheJavaScriptAnchorsThatSaveAsHtmlRemoves()
+		{
+			using (HTMLReportWindow window = TwoTableWindow(LoadFrame()))
+			{
+				string page = Field(window, "m_HtmlReport");
+				Assert.Contains("<TD class=\"data\"><A href=\"JavaScript:\">Main.Task1.Enable</A></TD>", page);
+				Assert.Contains("<TD class=\"data\"><A href=\"JavaScript:\">PAICH1A.TBAIH1C.AnalogInput03</A></TD>", page);
+				Assert.Equal(2, page.Split(new[] { "<TABLE border=\"1\"" }, StringSplitOptions.None).Length - 1);
+				// as SaveAsHTML writes the page
+				string saved = page.Replace("<A href=\"JavaScript:\">", "").Replace("</A>", "");
+				Assert.DoesNotContain("JavaScript", saved, StringComparison.OrdinalIgnoreCase);
+				Assert.Contains("<TD class=\"data\">LubePress</TD>", saved);
+			}
+		}
+
+		[Fact]
+		public void CsvHoldsEachTableUnderItsTitle()
+		{
+			using (HTMLReportWindow window = TwoTableWindow(LoadFrame()))
+			{
+				string[] lines = Field(window, "m_CsvReport").Split(new[] { "\r\n" }, StringSplitOptions.None);
+				Assert.Equal("Coding Practice Reports for G1 (Plant1),", lines[0]);
+				Assert.StartsWith("Coding Practice Report(s),", lines[1]);
+				Assert.Equal(new[]
+				{
+					"", "", "Unwritten Variables,", "Variable,Data Type,Where Used,Description,",
+					"Main.PermissiveOK,BOOL,Main.Task1.Enable,Start permissive,",
+					"", "Unused I/O,", "IO Point ,Module Name,Module Location,TB Name,Hardware Form,Connected Variable,Description,",
+					"PAICH1A.TBAIH1C.AnalogInput02,PAICH1A_1,C1-R2,TBAIH1C,Simplex,LubePress,,",
+					"PAICH1A.TBAIH1C.AnalogInput03,PAICH1A_1,C1-R2,TBAIH1C,Simplex,,Spare input,",
+				}, lines.Skip(2));
+			}
+		}
+
+		[Theory]
+		[InlineData("PAICH1A.TBAIH1C.AnalogInput02", "Located Point AnalogInput02")]
+		[InlineData("LubePress", "Located ProgramVariable LubePress")]
+		[InlineData("Main.Task1.Enable", "Located PinVariable Enable")]
+		[InlineData("BOOL", "Device G1 at")]
+		public void ClickedLinkIsLocatedInTheFrame(string linkText, string frameShows)
+		{
+			using (ControllerFrameWnd frame = LoadFrame())
+			using (HTMLReportWindow window = TwoTableWindow(frame))
+			{
+				typeof(HTMLReportWindow).GetMethod("LocateSelectedItem", Private).Invoke(window, new object[] { linkText });
+				Assert.StartsWith(frameShows, frame.Controls[0].Text);
+			}
+		}
+	}
+}
