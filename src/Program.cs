@@ -34,6 +34,8 @@ namespace QuataTro.UI.Reports
 			}
 
 			ReportFrameWnd reportWnd = new ReportFrameWnd();
+			// the blank report's table is bound to the grid: Mono's DataGrid throws when an unbound grid loses focus
+			reportWnd.InitializeUserGeneratedReport();
 			if (args.Length == 1)
 			{
 				reportWnd.LoadCSVFile(args[0]);

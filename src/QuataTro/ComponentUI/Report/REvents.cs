@@ -29,7 +29,7 @@ namespace QuataTro.UI.Reports
             for (int iCol = 0; iCol < ColumnCount; iCol++)
             {
                 m_Clr[iCol] = clr;
-                m_ForeClr[iCol] = clr;
+                m_ForeClr[iCol] = Color.Empty;
                 m_iImageIndex[iCol] = -1;
                 m_TextBoundWidth[iCol] = 9999;
             }

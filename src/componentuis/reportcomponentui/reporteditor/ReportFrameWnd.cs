@@ -211,6 +211,9 @@ namespace QuataTro.UI.Reports
 			tbHelp.Tag		= mnHelp;
 			tbZoomIn.Tag	= "ZoomIn";
 			tbZoomOut.Tag	= "ZoomOut";
+			MenuItem mnWebReport = new MenuItem("&Web Report", new EventHandler(this.mnWebReport_Click));
+			mnView.MenuItems.Add(mnRefresh.Index, mnWebReport);
+			ReportToolbar.Buttons.Insert(ReportToolbar.Buttons.IndexOf(tbRefresh), new ToolBarButton() { ImageIndex = 9, Tag = mnWebReport, ToolTipText = "View the report as a web page" });
 			// set report footer
 			m_Footer		= new QuataTro.Util.Printing.PrintStandardFooter(0.08f, 0.08f, Color.Black, 0.5f);
             m_Footer.UpdateFooterContent
@@ -884,7 +887,7 @@ namespace QuataTro.UI.Reports
 		{
 			get
 			{
-				return sbarReport.Visible;
+				return mnStatusBar.Checked;
 			}
 			set
 			{
@@ -909,7 +912,7 @@ namespace QuataTro.UI.Reports
 		{
 			get
 			{
-				return pnlToolbar.Visible;
+				return mnToolbar.Checked;
 			}
 			set
 			{
@@ -1673,7 +1676,7 @@ namespace QuataTro.UI.Reports
 
 		public bool LoadCSVFile(string sFile)
 		{
-			return LoadCSVFile(sFile, true);
+			return LoadCSVFile(sFile, sFile == null);
 		}
 
 		private bool LoadCSVFile(string sFile, bool bUseFileOpenDialog)
@@ -2388,7 +2391,7 @@ namespace QuataTro.UI.Reports
 						{	// restore filter settings and show rows
 							bFiltered = true;
 							filter.Filter = sSavedFilter;
-							XReport.FilterView(sSavedFilter);
+							ReportFiltered = XReport.FilterView(sSavedFilter) && sSavedFilter != "";
 						}
 					} while (!bFiltered);
 
@@ -2537,7 +2540,7 @@ namespace QuataTro.UI.Reports
 				else
 				{
 					contFormRF = ReportAssociatedForm as QuataTro.InternalInterfaces.IControllerFrameWnd;
-					device = contFormRF.Device;
+					device = (contFormRF != null) ? contFormRF.Device : null;
 				}
 
 				// use Toolbox-based print dialog
@@ -2569,7 +2572,7 @@ namespace QuataTro.UI.Reports
 				else
 				{
 					contFormRF = ReportAssociatedForm as QuataTro.InternalInterfaces.IControllerFrameWnd;
-					device = contFormRF.Device;
+					device = (contFormRF != null) ? contFormRF.Device : null;
 				}
 				// use Toolbox-based print dialog
 				m_ReportPrintDialog = new ReportPrintDialog(this, device, XReport.ReportName);
