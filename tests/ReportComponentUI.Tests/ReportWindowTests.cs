@@ -503,14 +503,16 @@ namespace QuataTro.UI.Reports.Tests
 				Assert.True(report.SetCellColor(0, "Name", Color.Yellow));
 				Assert.True(report.SelectCellImg(1, "Check", ReportDefaultSymbols.Pass));
 				Assert.True(report.InitializeUserGeneratedReport());
+				Assert.Equal("Line 1 of 2", wnd.Status(0));
 
 				Assert.Equal("Pumps", wnd.Text);
 				Assert.Equal("P-100", report.GetValue(0, "Name"));
 				Assert.Equal("P-100", wnd.Grid[0, 2]);
 				Assert.Equal(new[] { Color.Yellow, Color.Red }, new[] { report.GetCellColor(0, "Name"), report.GetCellColor(1, "Name") });
 				Assert.Equal(Color.Empty, wnd.Table.GetCellForeColor(1, "Name"));
+				Assert.True(report.FilterView("Name <> 'P-100'"));
+				Assert.Equal(Color.Empty, wnd.Table.GetCellForeColor(0, "Name"));
 				Assert.Equal((int)ReportDefaultSymbols.Pass, report.GetSelectedCellImgIndex(1, "Check"));
-				Assert.Equal("Line 1 of 2", wnd.Status(0));
 			}
 		}
 
