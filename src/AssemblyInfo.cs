@@ -1,5 +1,5 @@
 using System.Reflection;
 
-// The product version (Application.ProductVersion) is the version a saved CSV report carries, in the report
-// versions' form Vnn.nn.nnX; the import reads the newer columns only from reports of V03.01.00A or later.
-[assembly: AssemblyInformationalVersion("V03.01.00A")]
+// The toolbox's version in its own format (Vnn.nn.nnX), as Application.ProductVersion gives it: a saved CSV
+// report's header, the version checks of a CSV import and the help file's version folder read it.
+[assembly: AssemblyInformationalVersion("V04.06.05C")]
