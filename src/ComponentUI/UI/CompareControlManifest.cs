@@ -30,6 +30,7 @@ namespace QuataTro.UI
 				column.Width = column.Text == "Item" ? 220 : 140;
 				m_GLTreeList.Columns.Add(column);
 			}
+			m_GLTreeList.Name = "m_GLTreeList";
 			m_GLTreeList.AlternateBackground = Color.FromArgb(224, 224, 224);
 			m_GLTreeList.DrawToEnd = true;
 			m_GLTreeList.Dock = DockStyle.Fill;

@@ -1,6 +1,5 @@
 // Stand-in for the toolbox's auto-reconfiguration compare service: reads the tool's manifest and each controller's
 // from the device file and compares them item by item.
-using System.Collections.Generic;
 using System.Linq;
 using QuataTro.Automation;
 using QuataTro.Config;
