@@ -5,6 +5,8 @@ using QuataTro.Automation;
 using QuataTro.Config;
 using QuataTro.DocumentView;
 using QuataTro.UI.Sys;
+using QuataTro.Util;
+using QuataTro.Util.Compare;
 
 namespace QuataTro.UI.Reports
 {
@@ -17,7 +19,8 @@ namespace QuataTro.UI.Reports
 	{
 		private const string Usage =
 			"ReportComponentUI.exe [REPORT.csv]\n" +
-			"ReportComponentUI.exe --device DEV.xml --query QUERY.xml | --import | --coding-practice | --diag-msgs";
+			"ReportComponentUI.exe --device DEV.xml --query QUERY.xml | --import | --coding-practice | --autoconfig-diff\n" +
+			"\t| --autoconfig-sizes | --diag-msgs";
 
 		[STAThread]
 		public static int Main(string[] args)
@@ -71,6 +74,34 @@ namespace QuataTro.UI.Reports
 					HTMLCodingPracticeReport.Document = frame.ComponentDoc;
 					HTMLCodingPracticeReport.CreateReport(frame.Device);
 					Application.Run(frame);
+					return 0;
+				case "--autoconfig-diff":
+					// the toolbox compares the tool's manifest with all controllers' and shows the differences
+					AutoReConfigComparisionInfo compareInfo = new AutoReConfigComparisionInfo();
+					CompareResultNode results = new CompareResultNode("Compare Results", "ToolBox Config", "R Controller Config", CompareResult.Different, CompareLevel.Root);
+					if (!compareInfo.CompareAutoReConfigInfo(results, frame.Device, false, false))
+					{
+						Console.Error.WriteLine("The device file holds no auto-reconfiguration manifests for the tool and each controller.");
+						return 1;
+					}
+					if (results.Differences.Count == 0)
+					{
+						compareInfo.AddNoDiffFoundMsgToComparisionResult(results);
+					}
+					AutoConfigDiffReportFrameWnd diffWnd = new AutoConfigDiffReportFrameWnd(frame.Device, (int)frame.Device.Redundancy - 1, true);
+					diffWnd.ShowCompare(results.Differences);
+					Application.Run(diffWnd);
+					return 0;
+				case "--autoconfig-sizes":
+					IMarkVIeDevice sizesDevice = frame.Device as IMarkVIeDevice;
+					if (sizesDevice == null)
+					{
+						Console.Error.WriteLine("The device is not a Mark VIe: it has no auto-configuration download.");
+						return 1;
+					}
+					AutoConfigConfigReportFrameWnd sizesWnd = new AutoConfigConfigReportFrameWnd(sizesDevice);
+					sizesWnd.ShowReport(AutoConfigFileSizeInfo.GetFileSizes(sizesDevice));
+					Application.Run(sizesWnd);
 					return 0;
 				case "--diag-msgs":
 					IMarkVIeDevice markVIe = frame.Device as IMarkVIeDevice;
