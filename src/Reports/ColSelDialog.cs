@@ -29,6 +29,9 @@ namespace QuataTro.UI.Reports
 		private bool m_bReadOnly;
 		#endregion
 
+		/// <summary>
+		/// Builds the dialog with its two lists and the buttons between them.
+		/// </summary>
 		public ColSelDialog()
 		{
 			FormBorderStyle = FormBorderStyle.FixedDialog;

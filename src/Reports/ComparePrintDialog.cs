@@ -15,6 +15,9 @@ namespace QuataTro.UI.Reports
 		private ReportPrintDialog m_Dialog;
 		#endregion
 
+		/// <summary>
+		/// Initializes the dialog for a report.
+		/// </summary>
 		/// <param name="printObject">The report, which adds its panels to the printout.</param>
 		/// <param name="reportName">The report's name, in the heading of the printout and in the page footer.</param>
 		public ComparePrintDialog(IPrintable printObject, string reportName)

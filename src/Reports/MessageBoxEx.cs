@@ -15,6 +15,9 @@ namespace QuataTro.UI.Reports
 		private FlowLayoutPanel m_Buttons = new FlowLayoutPanel();
 		#endregion
 
+		/// <summary>
+		/// Builds an empty box: the caller sets the text and icon and adds the buttons.
+		/// </summary>
 		public MessageBoxEx()
 		{
 			FormBorderStyle = FormBorderStyle.FixedDialog;
@@ -35,7 +38,6 @@ namespace QuataTro.UI.Reports
 		/// <summary>The message shown.</summary>
 		public string MessageText
 		{
-			get { return m_Message.Text; }
 			set { m_Message.Text = value; }
 		}
 

@@ -72,7 +72,7 @@ namespace QuataTro.UI.Reports
 		{
 			set
 			{
-				m_ProgressBar.Value = Math.Max(m_ProgressBar.Minimum, Math.Min(m_ProgressBar.Maximum, value));
+				m_ProgressBar.Value = value;
 				ShowProgressText();
 			}
 		}
@@ -84,7 +84,7 @@ namespace QuataTro.UI.Reports
 		public void SetMinMaxStepValues(int min, int max, int step)
 		{
 			m_ProgressBar.Minimum = min;
-			m_ProgressBar.Maximum = Math.Max(min, max);
+			m_ProgressBar.Maximum = max;
 			m_ProgressBar.Step = step;
 			m_ProgressBar.Value = m_ProgressBar.Minimum;
 			ShowProgressText();
@@ -106,7 +106,7 @@ namespace QuataTro.UI.Reports
 			if ((m_Flags & ProgressDialogFlags.PROG_STEPS) != 0)
 				text = string.Format("{0} / {1}", done, range);
 			if ((m_Flags & ProgressDialogFlags.PROG_PERCENTAGE) != 0)
-				text += string.Format("  {0}%", range == 0 ? 100 : 100 * done / range);
+				text += string.Format("  {0}%", 100 * done / range);
 			m_ProgressText.Text = text.Trim();
 		}
 	}

@@ -1,5 +1,4 @@
 using System;
-using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -19,7 +18,6 @@ namespace QuataTro.UI.Reports
 		private Button m_And = new Button();
 		private Button m_Or = new Button();
 		private TextBox m_Filter = new TextBox();
-		private Button m_Clear = new Button();
 		private Button m_OK = new Button();
 		private Button m_Cancel = new Button();
 		#endregion
@@ -38,10 +36,9 @@ namespace QuataTro.UI.Reports
 			ClientSize = new Size(520, 200);
 			m_Column.DropDownStyle = ComboBoxStyle.DropDownList;
 			m_Operator.DropDownStyle = ComboBoxStyle.DropDownList;
-			foreach (DataColumn column in report.ReportDataTable.Columns)
+			foreach (ReportColumn column in report.ReportDataTable.Columns)
 			{
-				ReportColumn reportColumn = column as ReportColumn;
-				if (reportColumn == null || !reportColumn.Hidden)
+				if (!column.Hidden)
 					m_Column.Items.Add(column.ColumnName);
 			}
 			m_Operator.Items.AddRange(s_Operators);
@@ -59,9 +56,6 @@ namespace QuataTro.UI.Reports
 			m_Or.Click += delegate { AddCondition("OR"); };
 			m_Filter.SetBounds(10, 46, 502, 100);
 			m_Filter.Multiline = true;
-			m_Clear.SetBounds(10, 160, 75, 26);
-			m_Clear.Text = "Clear";
-			m_Clear.Click += delegate { m_Filter.Text = string.Empty; };
 			m_OK.SetBounds(356, 160, 75, 26);
 			m_OK.Text = "OK";
 			m_OK.DialogResult = DialogResult.OK;
@@ -70,7 +64,7 @@ namespace QuataTro.UI.Reports
 			m_Cancel.DialogResult = DialogResult.Cancel;
 			AcceptButton = m_OK;
 			CancelButton = m_Cancel;
-			Controls.AddRange(new Control[] { m_Column, m_Operator, m_Value, m_And, m_Or, m_Filter, m_Clear, m_OK, m_Cancel });
+			Controls.AddRange(new Control[] { m_Column, m_Operator, m_Value, m_And, m_Or, m_Filter, m_OK, m_Cancel });
 		}
 
 		/// <summary>The RowFilter expression.</summary>

@@ -19,7 +19,7 @@ namespace QuataTro.UI.Reports
 			ControlBox = false;
 			ShowInTaskbar = false;
 			StartPosition = FormStartPosition.CenterParent;
-			Text = owner != null ? owner.Text : string.Empty;
+			Text = owner.Text;
 			ClientSize = new Size(320, 60);
 			Label label = new Label();
 			label.Dock = DockStyle.Fill;

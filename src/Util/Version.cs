@@ -1,4 +1,3 @@
-using System;
 using System.Globalization;
 using System.Text.RegularExpressions;
 
@@ -10,7 +9,7 @@ namespace QuataTro.Util
 	public class Version
 	{
 		#region Private Fields
-		private static readonly Regex s_Format = new Regex(@"^\s*V?(\d+)\.(\d+)\.(\d+)\s*([A-Z]?)\s*$", RegexOptions.IgnoreCase);
+		private static readonly Regex s_Format = new Regex(@"^V(\d+)\.(\d+)\.(\d+)([A-Z]?)$");
 		private readonly int m_Major;
 		private readonly int m_Minor;
 		private readonly int m_Revision;
@@ -26,16 +25,14 @@ namespace QuataTro.Util
 		}
 
 		/// <summary>
-		/// Reads a version such as "V04.06.05C", "4.6.5C" or "04.06.05".
+		/// Reads a version written "Vmm.nn.rrX" ("V04.06.05C").
 		/// </summary>
-		/// <exception cref="FormatException">The text is not a version.</exception>
+		/// <exception cref="System.FormatException">The text is not a version.</exception>
 		public static Version Parse(string text)
 		{
 			Match match = s_Format.Match(text);
-			if (!match.Success)
-				throw new FormatException("'" + text + "' is not a version (Vmm.nn.rrX).");
 			return new Version(int.Parse(match.Groups[1].Value, CultureInfo.InvariantCulture), int.Parse(match.Groups[2].Value, CultureInfo.InvariantCulture),
-				int.Parse(match.Groups[3].Value, CultureInfo.InvariantCulture), match.Groups[4].Value.ToUpperInvariant());
+				int.Parse(match.Groups[3].Value, CultureInfo.InvariantCulture), match.Groups[4].Value);
 		}
 
 		/// <summary>The version written "Vmm.nn.rrX".</summary>

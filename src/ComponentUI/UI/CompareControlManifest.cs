@@ -35,7 +35,6 @@ namespace QuataTro.UI
 			m_GLTreeList.DrawToEnd = true;
 			m_GLTreeList.Dock = DockStyle.Fill;
 			Controls.Add(m_GLTreeList);
-			Size = new Size(650, 240);
 		}
 
 		/// <summary>
@@ -48,24 +47,12 @@ namespace QuataTro.UI
 
 		#region DisplayResults()
 		/// <summary>
-		/// Displays compare results of the tool against the R, S and T controllers (as many as the columns).
+		/// Displays compare results of the tool against one controller, or against the R, S and T controllers
+		/// (as many as the columns).
 		/// </summary>
 		/// <param name="results">The result nodes: Value1 the tool's, Value2 to Value4 the controllers'.</param>
-		/// <param name="sLeftTitle">The heading of the tool's column.</param>
-		public void DisplayResults(CompareResultNodeCollection results, string sLeftTitle, string sRightTitleR, string sRightTitleS, string sRightTitleT)
-		{
-			Display(results, sLeftTitle, sRightTitleR, sRightTitleS, sRightTitleT);
-		}
-
-		/// <summary>
-		/// Displays compare results of the tool against one controller.
-		/// </summary>
-		public void DisplayResults(CompareResultNodeCollection results, string sLeftTitle, string sRightTitle)
-		{
-			Display(results, sLeftTitle, sRightTitle);
-		}
-
-		private void Display(CompareResultNodeCollection results, params string[] titles)
+		/// <param name="titles">The headings of the tool's column and of the controllers' columns.</param>
+		public void DisplayResults(CompareResultNodeCollection results, params string[] titles)
 		{
 			for (int i = 1; i < m_GLTreeList.Columns.Count; i++)
 				m_GLTreeList.Columns[i].Text = titles[i - 1];

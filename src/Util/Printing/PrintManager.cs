@@ -163,10 +163,6 @@ namespace QuataTro.Util.Printing
 				}
 			}
 			m_InformationContext = null;
-			if (m_Sections.Count > 0)
-			{
-				m_Document.DocumentName = m_Sections[0].Title;
-			}
 		}
 
 		/// <summary>

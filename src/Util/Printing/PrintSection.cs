@@ -9,7 +9,6 @@ namespace QuataTro.Util.Printing
 	{
 		#region Fields
 		private PrintManager m_Manager;
-		private string m_sTitle;
 		private List<IPrintable> m_Targets = new List<IPrintable>();
 		private List<PrintPanel> m_Panels = new List<PrintPanel>();
 		private List<PrintPage> m_Pages = new List<PrintPage>();
@@ -19,13 +18,12 @@ namespace QuataTro.Util.Printing
 		/// Initializes a section and makes it the manager's current section.
 		/// </summary>
 		/// <param name="sName">The name of the section.</param>
-		/// <param name="sTitle">The title of the section; the first section's title names the print job.</param>
+		/// <param name="sTitle">The title of the section.</param>
 		/// <param name="sDescription">The description of the section.</param>
 		/// <param name="manager">The print manager.</param>
 		public PrintSection(string sName, string sTitle, string sDescription, PrintManager manager)
 		{
 			m_Manager = manager;
-			m_sTitle = sTitle;
 			manager.CurrentSection = this;
 		}
 
@@ -60,14 +58,6 @@ namespace QuataTro.Util.Printing
 		public PrintOrientation Orientation
 		{
 			get { return m_Manager.Landscape ? PrintOrientation.Landscape : PrintOrientation.Portrait; }
-		}
-
-		/// <summary>
-		/// Gets the title of the section.
-		/// </summary>
-		internal string Title
-		{
-			get { return m_sTitle; }
 		}
 
 		/// <summary>
