@@ -8,14 +8,18 @@ using System.Web;
 namespace QuataTro.UI.Reports
 {
 	/// <summary>
-	/// Writes the HTML page of a report table into a temporary folder.
+	/// Writes the HTML page of a report table into a temporary folder. With ControlColumnVisibility each
+	/// heading links to the page without that column, and the hidden columns link back; a linked page is
+	/// named after the columns it shows ("cols_0-2-5.html") and written by OpenLink when it is followed.
 	/// </summary>
 	public class ReportHtmlGenerator : IDisposable
 	{
 		#region Private Fields
-		private const string PageName = "WebReport.html";
+		private const string PagePrefix = "cols_";
+		private const string PageExtension = ".html";
 		private DataTable m_DataTable;
 		private ArrayList m_Columns = new ArrayList();
+		private bool m_bControlColumnVisibility = true;
 		private string m_FileDirectory;
 		#endregion
 
@@ -32,16 +36,13 @@ namespace QuataTro.UI.Reports
 			}
 		}
 
-		/// <summary>
-		/// Whether each heading links to a page without its column. The web viewer, the only user, turns the
-		/// links off, so the page has none and the value is not kept.
-		/// </summary>
+		/// <summary>When true, the page has links that hide and show columns.</summary>
 		public bool ControlColumnVisibility
 		{
-			set { }
+			set { m_bControlColumnVisibility = value; }
 		}
 
-		/// <summary>The folder the page is written to (absolute, with a trailing separator).</summary>
+		/// <summary>The folder the pages are written to (absolute, with a trailing separator).</summary>
 		public string FileDirectory
 		{
 			get
@@ -72,7 +73,7 @@ namespace QuataTro.UI.Reports
 			foreach (string heading in columns.Split(','))
 			{
 				string name = heading.Replace(" ", string.Empty);
-				if (m_DataTable.Columns.Contains(name))
+				if (m_DataTable.Columns.Contains(name) && !m_Columns.Contains(name))
 					m_Columns.Add(name);
 			}
 		}
@@ -93,7 +94,7 @@ namespace QuataTro.UI.Reports
 		{
 			try
 			{
-				return WritePage();
+				return WritePage(m_Columns);
 			}
 			catch (Exception)
 			{
@@ -102,15 +103,21 @@ namespace QuataTro.UI.Reports
 		}
 
 		/// <summary>
-		/// Makes the page a followed link names exist. The page has no links of its own (ControlColumnVisibility
-		/// is off), so a link names the page NewReport wrote: there is nothing to write.
+		/// Writes the page a followed link names, if it is one of this generator's pages.
 		/// </summary>
 		/// <param name="file">The page's file name in FileDirectory.</param>
 		public void OpenLink(string file)
 		{
+			if (!file.StartsWith(PagePrefix) || !file.EndsWith(PageExtension))
+				return;
+			string indexes = file.Substring(PagePrefix.Length, file.Length - PagePrefix.Length - PageExtension.Length);
+			ArrayList columns = new ArrayList();
+			foreach (string index in indexes.Split(new char[] { '-' }, StringSplitOptions.RemoveEmptyEntries))
+				columns.Add(m_DataTable.Columns[int.Parse(index)].ColumnName);
+			WritePage(columns);
 		}
 
-		/// <summary>Deletes the page written.</summary>
+		/// <summary>Deletes the pages written.</summary>
 		public void Dispose()
 		{
 			if (m_FileDirectory != null && Directory.Exists(m_FileDirectory))
@@ -119,7 +126,20 @@ namespace QuataTro.UI.Reports
 		}
 
 		#region Page Writing
-		private string WritePage()
+		private string PageName(ArrayList columns)
+		{
+			string[] indexes = new string[columns.Count];
+			for (int i = 0; i < columns.Count; i++)
+				indexes[i] = m_DataTable.Columns.IndexOf((string)columns[i]).ToString();
+			return PagePrefix + string.Join("-", indexes) + PageExtension;
+		}
+
+		private string ColumnLink(ArrayList columns, string text)
+		{
+			return string.Format("<A HREF=\"{0}\">{1}</A>", PageName(columns), HttpUtility.HtmlEncode(text));
+		}
+
+		private string WritePage(ArrayList columns)
 		{
 			HtmlReportUtility util = new HtmlReportUtility();
 			HtmlReportTableInfo info = new HtmlReportTableInfo();
@@ -142,17 +162,38 @@ namespace QuataTro.UI.Reports
 			}
 			html.Append("</TABLE>" + util.AddRNToFormatTag());
 
+			if (m_bControlColumnVisibility)
+			{
+				// the hidden columns, each a link to the page that shows it again
+				foreach (DataColumn column in m_DataTable.Columns)
+				{
+					if (!columns.Contains(column.ColumnName))
+					{
+						ArrayList shown = new ArrayList(columns);
+						shown.Add(column.ColumnName);
+						html.Append(ColumnLink(shown, "+" + column.ColumnName) + " " + util.AddRNToFormatTag());
+					}
+				}
+			}
+
 			html.Append(util.GetHTMLElementTag("table", "border=1 cellspacing=0 cellpadding=2") + util.AddRNToFormatTag());
 			html.Append(util.GetHTMLElementTag("tr", ""));
-			foreach (string column in m_Columns)
+			foreach (string column in columns)
 			{
-				html.Append(util.GetHTMLElementTag("th", "class=data_header") + HttpUtility.HtmlEncode(column) + "</TH>");
+				string heading = HttpUtility.HtmlEncode(column);
+				if (m_bControlColumnVisibility)
+				{
+					ArrayList shown = new ArrayList(columns);
+					shown.Remove(column);
+					heading = ColumnLink(shown, column);
+				}
+				html.Append(util.GetHTMLElementTag("th", "class=data_header") + heading + "</TH>");
 			}
 			html.Append("</TR>" + util.AddRNToFormatTag());
 			foreach (DataRow row in m_DataTable.Rows)
 			{
 				html.Append(util.GetHTMLElementTag("tr", ""));
-				foreach (string column in m_Columns)
+				foreach (string column in columns)
 				{
 					string value = row[column].ToString();
 					html.Append(util.GetHTMLElementTag("td", "class=data") + (value.Length == 0 ? util.GetNonBlankSpace() : HttpUtility.HtmlEncode(value)) + "</TD>");
@@ -161,8 +202,9 @@ namespace QuataTro.UI.Reports
 			}
 			html.Append("</TABLE>" + util.AddRNToFormatTag() + "</BODY>" + util.AddRNToFormatTag() + util.CloseHtml());
 
-			File.WriteAllText(Path.Combine(FileDirectory, PageName), html.ToString(), Encoding.GetEncoding("iso-8859-1"));
-			return PageName;
+			string page = PageName(columns);
+			File.WriteAllText(Path.Combine(FileDirectory, page), html.ToString(), Encoding.GetEncoding("iso-8859-1"));
+			return page;
 		}
 		#endregion
 	}

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
+using System.Xml;
 using Microsoft.Win32;
 using QuataTro.Automation;
 using QuataTro.UI.Reports;
@@ -141,19 +142,25 @@ namespace QuataTro.UI.Reports.Tests
 			Assert.Equal("VARIABLELIST", target.Source);
 			Assert.Equal("Vars", target.Name);
 			Assert.Equal(new string[] { "Name!", "Name LIKE 'A%'" }, target.Read);
+			Assert.Throws<XmlException>(() => XmlDocReader.ReadString(xml, "Report", new QueryTarget()));
 		}
 
 		[Fact]
-		public void XmlFileWrittenIsReadBack()
+		public void XmlFileWrittenIsReadBackOrItsFailureReported()
 		{
 			string file = Path.GetTempFileName();
 			try
 			{
 				XmlDocWriterEx.WriteToFile(new QueryTarget { Source = "IOLIST" }, file);
 				QueryTarget reloaded = new QueryTarget();
-				XmlDocReaderEx.ReadFile(file, null, reloaded, null);
+				XmlDocReaderEx.ReadFile(file, "ReportQuery", reloaded, null);
 				Assert.Equal("IOLIST", reloaded.Source);
 				Assert.Equal(new string[] { "Units" }, reloaded.Read);
+
+				ErrorContext errors = new ErrorContext();
+				Assert.Null(XmlDocReaderEx.ReadFile(file + ".missing", null, new QueryTarget(), errors));
+				Assert.True(errors.HasError);
+				Assert.False(errors.HasWarning);
 			}
 			finally
 			{
