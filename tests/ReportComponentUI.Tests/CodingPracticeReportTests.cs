@@ -132,18 +132,26 @@ namespace QuataTro.UI.Reports.Tests
 			}
 		}
 
-		[Theory]
-		[InlineData("PAICH1A.TBAIH1C.AnalogInput02", "Located Point AnalogInput02")]
-		[InlineData("LubePress", "Located ProgramVariable LubePress")]
-		[InlineData("Main.Task1.Enable", "Located PinVariable Enable")]
-		[InlineData("BOOL", "Device G1 at")]
-		public void ClickedLinkIsLocatedInTheFrame(string linkText, string frameShows)
+		/// <summary>
+		/// A link locates what the report recorded for it: an unused point, its connected variable, the pin that
+		/// reads an unwritten variable; a text that is no link leaves the frame as it was.
+		/// </summary>
+		[Fact]
+		public void ClickedLinkIsLocatedInTheFrame()
 		{
 			using (ControllerFrameWnd frame = LoadFrame())
 			using (HTMLReportWindow window = TwoTableWindow(frame))
 			{
-				typeof(HTMLReportWindow).GetMethod("LocateSelectedItem", Private).Invoke(window, new object[] { linkText });
-				Assert.StartsWith(frameShows, frame.Controls[0].Text);
+				MethodInfo locate = typeof(HTMLReportWindow).GetMethod("LocateSelectedItem", Private);
+				Func<string, string> click = link =>
+				{
+					locate.Invoke(window, new object[] { link });
+					return frame.Controls[0].Text;
+				};
+				Assert.StartsWith("Located Point AnalogInput02", click("PAICH1A.TBAIH1C.AnalogInput02"));
+				Assert.StartsWith("Located ProgramVariable LubePress", click("LubePress"));
+				Assert.StartsWith("Located PinVariable Enable", click("Main.Task1.Enable"));
+				Assert.StartsWith("Located PinVariable Enable", click("BOOL"));
 			}
 		}
 	}

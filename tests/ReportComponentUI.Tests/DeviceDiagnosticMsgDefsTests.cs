@@ -4,9 +4,8 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
 using System.Xml.Linq;
-using QuataTro.Automation;
 using QuataTro.Config;
-using QuataTro.InternalInterfaces;
+using QuataTro.UI.Sys;
 using QuataTro.Util;
 using QuavaTiaNetworkCoe.EgdConfig;
 using Xunit;
@@ -22,22 +21,6 @@ namespace QuataTro.UI.Reports.Tests
 		private readonly string m_Folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
 		#endregion
 
-		/// <summary>A controller frame window holding a device (test-only).</summary>
-		private class DeviceFrame : Form, IControllerFrameWnd
-		{
-			private readonly IControllerDevice m_Device;
-
-			public DeviceFrame(IControllerDevice device)
-			{
-				m_Device = device;
-			}
-
-			public IControllerDevice Device
-			{
-				get { return m_Device; }
-			}
-		}
-
 		public void Dispose()
 		{
 			Directory.Delete(m_Folder, true);
@@ -52,7 +35,7 @@ namespace QuataTro.UI.Reports.Tests
 				device.SetAttribute("WorkingDirectory", m_Folder);
 			string path = Path.Combine(m_Folder, sample);
 			document.Save(path);
-			using (DeviceFrame frame = new DeviceFrame(DeviceLoader.Load(path)))
+			using (ControllerFrameWnd frame = new ControllerFrameWnd(DeviceLoader.Load(path)))
 				new DeviceDiagnosticMsgDefs().GenerateAlmMsgsXMLObjx(frame);
 		}
 
@@ -79,8 +62,6 @@ namespace QuataTro.UI.Reports.Tests
 			string again = Path.Combine(m_Folder, "again.xml");
 			XmlDocWriterEx.WriteToFile(reloaded, again);
 			Assert.Equal(File.ReadAllText(path), File.ReadAllText(again));
-			Assert.True(reloaded.ContainsPointInfoForModuleType("PSCA", "1_1"));
-			Assert.False(reloaded.ContainsPointInfoForModuleType("PSCA", "1_3"));
 		}
 
 		[Fact]

@@ -261,7 +261,6 @@ namespace QuataTro.UI.Reports.Tests
 		private static void DoubleClick(ReportFrameWnd report, int row)
 		{
 			report.Show();
-			Application.DoEvents();
 			DataGrid grid = Descendants(report).OfType<DataGrid>().Single();
 			Rectangle cell = grid.GetCellBounds(row, 0);
 			Cursor.Position = grid.PointToScreen(new Point(cell.X + 4, cell.Y + cell.Height / 2));

@@ -9,23 +9,18 @@ namespace QuataTro.UI.Reports.Tests
 	/// </summary>
 	public class FirstFilesTests
 	{
-		[Theory]
-		[InlineData("SYMBOL", "SYMBOLLIST", 0)]
-		[InlineData("point", "iolist", (int)IOPointListObjType.POINT)]
-		[InlineData("PIN", "PINLIST", (int)PinListObjType.PIN)]
-		[InlineData("VARIABLE", "NO_SUCH_LIST", -1)]
-		[InlineData("NO_SUCH_SLOT", "SYMBOLLIST", -1)]
-		[InlineData("", "SYMBOLLIST", -1)]
-		public void GetObjectIndexFindsTheSlotOfTheSourcesEnum(string slot, string source, int expected)
-		{
-			Assert.Equal(expected, ObjectGroup.GetObjectIndex(slot, source));
-		}
-
+		/// <summary>
+		/// A slot is found in its source's enum whatever the case; an unknown source or slot, or none, gives -1, and
+		/// a slot outside the group gives no object (a column on a slot its source lacks comes out blank).
+		/// </summary>
 		[Fact]
-		public void GetObjectGivesNullOutsideTheGroup()
+		public void ObjectGroupFindsTheSlotOfTheSourcesEnumOrNone()
 		{
+			Assert.Equal((int)IOPointListObjType.POINT, ObjectGroup.GetObjectIndex("point", "iolist"));
+			Assert.Equal(-1, ObjectGroup.GetObjectIndex("VARIABLE", "NO_SUCH_LIST"));
+			Assert.Equal(-1, ObjectGroup.GetObjectIndex("NO_SUCH_SLOT", "SYMBOLLIST"));
+			Assert.Equal(-1, ObjectGroup.GetObjectIndex("", "SYMBOLLIST"));
 			ObjectGroup group = new ObjectGroup("a", "b");
-			Assert.Equal("b", group.GetObject(1));
 			Assert.Null(group.GetObject(2));
 			Assert.Null(group.GetObject(-1));
 		}

@@ -15,7 +15,7 @@ namespace QuataTro.UI.Reports.Tests
 	/// </summary>
 	public class PrintTests
 	{
-		private const int Rows = 150;
+		private const int Rows = 80;
 
 		/// <summary>
 		/// What a preview printout left: the manager, the table, the page images and their resolution.

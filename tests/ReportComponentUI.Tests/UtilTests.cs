@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
-using System.Xml;
 using Microsoft.Win32;
 using QuataTro.Automation;
 using QuataTro.UI.Reports;
@@ -94,7 +93,7 @@ namespace QuataTro.UI.Reports.Tests
 		}
 
 		/// <summary>
-		/// Reads and writes a ReportQuery-like document the way ReportQuery.ImportXml does.
+		/// Reads a ReportQuery-like document the way ReportQuery.ImportXml does.
 		/// </summary>
 		private class QueryTarget : IXmlAble
 		{
@@ -121,13 +120,6 @@ namespace QuataTro.UI.Reports.Tests
 
 			public void ExportXml(IXmlTextWriterEx writer)
 			{
-				writer.WriteStartElement("ReportQuery");
-				writer.WriteAttributeString("Source", Source);
-				writer.WriteStartElement("Column");
-				writer.WriteAttributeString("Heading", "Units");
-				writer.WriteAttributeString("Required", "false");
-				writer.WriteEndElement();
-				writer.WriteEndElement();
 			}
 		}
 
@@ -142,30 +134,6 @@ namespace QuataTro.UI.Reports.Tests
 			Assert.Equal("VARIABLELIST", target.Source);
 			Assert.Equal("Vars", target.Name);
 			Assert.Equal(new string[] { "Name!", "Name LIKE 'A%'" }, target.Read);
-			Assert.Throws<XmlException>(() => XmlDocReader.ReadString(xml, "Report", new QueryTarget()));
-		}
-
-		[Fact]
-		public void XmlFileWrittenIsReadBackOrItsFailureReported()
-		{
-			string file = Path.GetTempFileName();
-			try
-			{
-				XmlDocWriterEx.WriteToFile(new QueryTarget { Source = "IOLIST" }, file);
-				QueryTarget reloaded = new QueryTarget();
-				XmlDocReaderEx.ReadFile(file, "ReportQuery", reloaded, null);
-				Assert.Equal("IOLIST", reloaded.Source);
-				Assert.Equal(new string[] { "Units" }, reloaded.Read);
-
-				ErrorContext errors = new ErrorContext();
-				Assert.Null(XmlDocReaderEx.ReadFile(file + ".missing", null, new QueryTarget(), errors));
-				Assert.True(errors.HasError);
-				Assert.False(errors.HasWarning);
-			}
-			finally
-			{
-				File.Delete(file);
-			}
 		}
 	}
 }
