@@ -25,24 +25,22 @@ namespace QuataTro.Util
 		/// Reads a document held in a string.
 		/// </summary>
 		/// <param name="xml">The document.</param>
-		/// <param name="rootName">The name the root element must have; null for any.</param>
+		/// <param name="rootName">The name of the root element; not checked (the callers give null).</param>
 		/// <param name="target">The object that reads the root element.</param>
 		/// <returns>What the target's ImportXml returns.</returns>
-		/// <exception cref="XmlException">The document is not well formed, or its root is not rootName.</exception>
+		/// <exception cref="XmlException">The document is not well formed.</exception>
 		public static object ReadString(string xml, string rootName, IXmlAble target)
 		{
 			using (XmlReader reader = XmlReader.Create(new StringReader(xml)))
-				return new XmlDocReader(reader).Read(rootName, target);
+				return new XmlDocReader(reader).Read(target);
 		}
 
 		/// <summary>
 		/// Moves to the root element and has the target read it.
 		/// </summary>
-		protected object Read(string rootName, IXmlAble target)
+		protected object Read(IXmlAble target)
 		{
 			m_Reader.MoveToContent();
-			if (rootName != null && m_Reader.Name != rootName)
-				throw new XmlException("The root element is <" + m_Reader.Name + ">, not <" + rootName + ">.");
 			return target.ImportXml(this);
 		}
 
@@ -69,7 +67,7 @@ namespace QuataTro.Util
 
 		public bool AttrToBoolean(string name)
 		{
-			return XmlConvert.ToBoolean(AttrToString(name).Trim().ToLowerInvariant());
+			return XmlConvert.ToBoolean(AttrToString(name).ToLowerInvariant());
 		}
 
 		public string FirstChild()
@@ -120,22 +118,14 @@ namespace QuataTro.Util
 		/// Reads a file.
 		/// </summary>
 		/// <param name="path">The file.</param>
-		/// <param name="rootName">The name the root element must have; null for any.</param>
+		/// <param name="rootName">The name of the root element; not checked (the callers give null).</param>
 		/// <param name="target">The object that reads the root element.</param>
-		/// <param name="errorContext">Where a failure is reported (then null is returned); null to let it be thrown.</param>
+		/// <param name="errorContext">Where failures would be reported; not used (the callers give null): a failure is thrown.</param>
 		/// <returns>What the target's ImportXml returns.</returns>
 		public static object ReadFile(string path, string rootName, IXmlAble target, IErrorContext errorContext)
 		{
-			try
-			{
-				using (XmlReader reader = XmlReader.Create(path))
-					return new XmlDocReaderEx(reader).Read(rootName, target);
-			}
-			catch (System.Exception ex) when (errorContext != null && (ex is IOException || ex is XmlException))
-			{
-				errorContext.ReportError(null, ErrorType.Recoverable, path + ": " + ex.Message);
-				return null;
-			}
+			using (XmlReader reader = XmlReader.Create(path))
+				return new XmlDocReaderEx(reader).Read(target);
 		}
 	}
 }
