@@ -6,8 +6,6 @@ namespace QuataTro.Automation
 	public enum IoRedundancy
 	{
 		Simplex,
-		Dual,
-		TMR,
 		Both,
 	}
 
@@ -15,7 +13,6 @@ namespace QuataTro.Automation
 	{
 		False,
 		True,
-		Unknown,
 	}
 
 	public enum HardwareGroupType
@@ -155,7 +152,7 @@ namespace QuataTro.Automation
 		string InterposingTB { get; set; }
 		string WireJumpers { get; set; }
 		string Note { get; set; }
-		CheckoutStatus CheckoutStatus { get; set; }
+		CheckoutStatus CheckoutStatus { get; }
 	}
 
 	/// <summary>A jumper of a terminal board.</summary>
@@ -193,7 +190,6 @@ namespace QuataTro.Automation
 	/// <summary>A configuration parameter.</summary>
 	public interface IParameter : ISymbol, ILocatable
 	{
-		new string Name { get; }
 		new string Value { get; set; }
 		string TypedefName { get; }
 		DataType DataType { get; }
@@ -213,7 +209,6 @@ namespace QuataTro.Automation
 	/// <summary>A monitor of a LAN module.</summary>
 	public interface IMonitor : IServoValveMaintenance
 	{
-		new string Name { get; }
 		IParameterGroup ParameterGroup { get; }
 	}
 

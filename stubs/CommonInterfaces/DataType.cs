@@ -18,11 +18,7 @@ namespace QuataTro.Automation
 
 		public static readonly DataType BOOL = new DataType("BOOL", false);
 		public static readonly DataType INT = new DataType("INT", true);
-		public static readonly DataType UINT = new DataType("UINT", true);
-		public static readonly DataType DINT = new DataType("DINT", true);
-		public static readonly DataType UDINT = new DataType("UDINT", true);
 		public static readonly DataType REAL = new DataType("REAL", true);
-		public static readonly DataType LREAL = new DataType("LREAL", true);
 		public static readonly DataType STRING = new DataType("STRING", false);
 		public static readonly DataType IPADDR = new DataType("IPADDR", false);
 
@@ -33,13 +29,10 @@ namespace QuataTro.Automation
 			s_Types[name] = this;
 		}
 
-		/// <summary>The type of a name, e.g. "REAL"; an unknown name throws.</summary>
+		/// <summary>The type of a name, e.g. "REAL".</summary>
 		public static DataType Parse(string name)
 		{
-			DataType type = s_Types[name.Trim().ToUpper()] as DataType;
-			if (type == null)
-				throw new FormatException(string.Format("'{0}' is not a data type.", name));
-			return type;
+			return (DataType)s_Types[name];
 		}
 
 		/// <summary>True for the integer and floating point types.</summary>
@@ -66,7 +59,7 @@ namespace QuataTro.Automation
 			if (m_IsNumeric)
 			{
 				double number;
-				NumberStyles style = (this == REAL || this == LREAL) ? NumberStyles.Float : NumberStyles.Integer;
+				NumberStyles style = this == REAL ? NumberStyles.Float : NumberStyles.Integer;
 				if (!double.TryParse(value, style, CultureInfo.CurrentCulture, out number))
 					throw new FormatException(string.Format("'{0}' is not a {1} value.", value, m_Name));
 				return number.ToString(CultureInfo.InvariantCulture);

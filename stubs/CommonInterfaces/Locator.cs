@@ -22,8 +22,6 @@ namespace QuataTro.Automation
 		/// <param name="location">"Type:Instance" levels separated by '|'; a level without ':' is an instance.</param>
 		public Locator(string location)
 		{
-			if (location == null)
-				throw new ArgumentNullException("location");
 			string[] levels = location.Trim().Length == 0 ? new string[0] : location.Split(LevelSeparator);
 			m_TypeNames = new string[levels.Length];
 			m_InstanceNames = new string[levels.Length];

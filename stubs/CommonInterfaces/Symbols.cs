@@ -9,7 +9,7 @@ namespace QuataTro.Automation
 		string Name { get; }
 		string FullName { get; }
 		string Description { get; }
-		string Value { get; set; }
+		string Value { get; }
 	}
 
 	/// <summary>An object that has a place in the system tree.</summary>

@@ -33,24 +33,17 @@ namespace QuataTro.Config
 			ConfigObject root = Create(document.DocumentElement);
 			foreach (ConfigObject obj in root.Descendants())
 				obj.Resolve();
-			IControllerDevice device = root.Descendants().OfType<IControllerDevice>().FirstOrDefault();
-			if (device == null)
-				throw new FormatException(string.Format("{0} holds no controller device.", path));
-			return device;
+			return root.Descendants().OfType<IControllerDevice>().First();
 		}
 
 		/// <summary>Creates the object of an element, its fields from the attributes and its children.</summary>
 		private static ConfigObject Create(XmlElement element)
 		{
-			Type type;
-			if (!s_Classes.TryGetValue(element.Name, out type))
-				throw new FormatException(string.Format("Unknown element <{0}> in the device file.", element.Name));
+			Type type = s_Classes[element.Name];
 			ConfigObject obj = (ConfigObject)Activator.CreateInstance(type, true);
 			foreach (XmlAttribute attribute in element.Attributes)
 			{
 				FieldInfo field = FindField(type, "m_" + attribute.Name);
-				if (field == null)
-					throw new FormatException(string.Format("<{0}> has no attribute {1}.", element.Name, attribute.Name));
 				field.SetValue(obj, Convert(attribute.Value, field.FieldType));
 			}
 			foreach (XmlElement child in element.ChildNodes.OfType<XmlElement>())

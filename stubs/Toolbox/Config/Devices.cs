@@ -69,7 +69,7 @@ namespace QuataTro.Config
 	public abstract class ControllerDevice : ConfigObject, IControllerDevice, ISystemComponent
 	{
 		#region Private Fields
-		private DeviceType m_DeviceType;
+		private readonly DeviceType m_DeviceType;
 		private int m_MajorRevision;
 		private int m_MinorRevision;
 		private ControllerRedundancy m_Redundancy = ControllerRedundancy.PrimaryOnly;
@@ -136,7 +136,7 @@ namespace QuataTro.Config
 		}
 	}
 
-	/// <summary>A Mark VIe controller (also Mark VIeS, EX2100e ... through the DeviceType attribute).</summary>
+	/// <summary>A Mark VIe controller.</summary>
 	public class MarkVIeDevice : ControllerDevice, IMarkVIeDevice
 	{
 		#region Private Fields

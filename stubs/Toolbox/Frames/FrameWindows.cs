@@ -1,7 +1,6 @@
 // Stand-in for the toolbox's frame windows (QuataTro.UI.Sys): the component frame window that reports locate
 // objects through, and the frame window of a controller, whose document holds the loaded device.
 using System;
-using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
@@ -79,55 +78,19 @@ namespace QuataTro.UI.Sys
 		}
 
 		/// <summary>
-		/// Finds the object below the device level of the locator: distributed I/O through IDistributedIO.Find,
-		/// other objects (symbols, Mark VI software configurations) by their location. Shows the object found;
-		/// throws when the locator names nothing in the device.
+		/// Finds the object below the device level of the locator among the objects of the device (its symbol
+		/// table holds them all) and shows it; throws when the locator names nothing in the device.
 		/// </summary>
 		public override bool NavigateToPhase2(Locator locator, int level)
 		{
 			int objectLevel = level + 1;
 			string path = locator.ToString(objectLevel);
-			ILocatable found = Device.DistributedIO == null ? null : Device.DistributedIO.Find(locator, objectLevel);
-			if (found == null)
-				found = Locatables().FirstOrDefault(item => item.Location.ToString(objectLevel) == path);
+			ILocatable found = Device.Symbols.FlatList(typeof(ILocatable)).Cast<ILocatable>().FirstOrDefault(item => item.Location.ToString(objectLevel) == path);
 			if (found == null)
 				throw new ArgumentException("Nothing in device " + Device.Name + " is at " + locator + ".");
-			ISymbol symbol = found as ISymbol;
-			string name = symbol != null ? symbol.Name : found.Location.IDInstanceName(found.Location.Count - 1);
-			m_LocatedLabel.Text = "Located " + found.GetType().Name + " " + name + "\r\n" + found.Location;
+			Locator location = found.Location;
+			m_LocatedLabel.Text = "Located " + found.GetType().Name + " " + location.IDInstanceName(location.Count - 1) + "\r\n" + location;
 			return true;
-		}
-
-		/// <summary>The device's objects that are found by their location: its symbols and the software
-		/// configurations of Mark VI boards and points.</summary>
-		private IEnumerable<ILocatable> Locatables()
-		{
-			foreach (object symbol in Device.Symbols.FlatList(typeof(ILocatable)))
-				yield return (ILocatable)symbol;
-			IMarkVIDevice markVI = Device as IMarkVIDevice;
-			if (markVI == null)
-				yield break;
-			foreach (IMarkVIRack rack in markVI.MarkVIIo.InstancedRacks)
-			{
-				foreach (IMarkVIBoard board in rack.InstancedBoards ?? new IMarkVIBoard[0])
-				{
-					foreach (IMarkVISwConfig config in SwConfigs(board.SwConfigGroup))
-						yield return config;
-					foreach (IMarkVITerminalBoard terminalBoard in board.SelectedTerminalBoards ?? new IMarkVITerminalBoard[0])
-					{
-						foreach (IMarkVIIoPoint point in terminalBoard.TerminalBoardPoints ?? new IMarkVIIoPoint[0])
-						{
-							foreach (IMarkVISwConfig config in SwConfigs(point.SwConfigGroup))
-								yield return config;
-						}
-					}
-				}
-			}
-		}
-
-		private static IMarkVISwConfig[] SwConfigs(IMarkVISwConfigGroup group)
-		{
-			return group == null || group.SwConfigs == null ? new IMarkVISwConfig[0] : group.SwConfigs;
 		}
 	}
 }

@@ -58,7 +58,6 @@ namespace SHDocVw
 		private static readonly Regex s_Tokens = new Regex(@"<!--.*?-->|<!.*?>|<(/?)(\w+)([^>]*)>|([^<]+)", RegexOptions.Singleline);
 		private static readonly Regex s_BlockTags = new Regex("^(br|p|div|h[1-6]|li|hr|table)$");
 		private readonly List<List<HtmlTextElement>> m_Lines = new List<List<HtmlTextElement>>();
-		private string m_Html = string.Empty;
 		private string m_Title = string.Empty;
 		private Font m_LinkFont;
 		private SizeF m_CharSize;
@@ -73,12 +72,6 @@ namespace SHDocVw
 		}
 
 		#region Properties
-		/// <summary>The HTML of the page shown.</summary>
-		protected string Html
-		{
-			get { return m_Html; }
-		}
-
 		/// <summary>The page's title; empty when it has none.</summary>
 		protected string Title
 		{
@@ -108,7 +101,6 @@ namespace SHDocVw
 		/// </summary>
 		protected void ShowHtml(string html)
 		{
-			m_Html = html;
 			m_Title = string.Empty;
 			m_Lines.Clear();
 			new PageBuilder(this).Build(html);

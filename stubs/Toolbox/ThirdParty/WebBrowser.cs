@@ -3,7 +3,6 @@
 // document's Click with the clicked link as ActiveElement. It is in HTMLReportWindow's namespace, so that the
 // window's "WebBrowser" field names it; only the window's "new System.Windows.Forms.WebBrowser()" must name it too.
 using System.IO;
-using System.Text;
 using System.Windows.Forms;
 using SHDocVw;
 
@@ -51,10 +50,9 @@ namespace QuataTro.UI.Reports
 		#endregion
 
 		#region Properties
-		/// <summary>The page: setting it shows the page, in a new document; getting it reads the page shown.</summary>
+		/// <summary>The page: setting it shows the page, in a new document.</summary>
 		public Stream DocumentStream
 		{
-			get { return new MemoryStream(Encoding.UTF8.GetBytes(Html)); }
 			set
 			{
 				m_Document = new HtmlTextDocument();

@@ -14,7 +14,7 @@ namespace QuataTro.Util
 		public static string GetUnitsFromVariable(IVariable variable)
 		{
 			ControlSystem system = ((ConfigObject)variable).Ancestor<ControlSystem>();
-			IFormatSpecification spec = system == null ? null : system.FormatSpecificationSets.GetFormatSpecification(variable.FormatSpecification);
+			IFormatSpecification spec = system.FormatSpecificationSets.GetFormatSpecification(variable.FormatSpecification);
 			return spec == null ? variable.Units : spec.UnitsDisplayString;
 		}
 	}

@@ -22,7 +22,7 @@ namespace QuataTro.Config.IO
 		public string InterposingTB { get { return m_InterposingTB; } set { m_InterposingTB = value; } }
 		public string WireJumpers { get { return m_WireJumpers; } set { m_WireJumpers = value; } }
 		public string Note { get { return m_Note; } set { m_Note = value; } }
-		public CheckoutStatus CheckoutStatus { get { return m_CheckoutStatus; } set { m_CheckoutStatus = value; } }
+		public CheckoutStatus CheckoutStatus { get { return m_CheckoutStatus; } }
 	}
 
 	/// <summary>A setting chosen among values: the base of jumpers and senses.</summary>

@@ -76,7 +76,7 @@ namespace QuataTro.Config.Symbols
 		public bool HasDisplayLow { get { return m_HasDisplayLow; } }
 		public double ShortTermDeadband { get { return m_ShortTermDeadband; } }
 		public double LongTermDeadband { get { return m_LongTermDeadband; } }
-		public string Value { get { return m_Value; } set { m_Value = value; } }
+		public string Value { get { return m_Value; } }
 		public double EntryLowLimit { get { return m_EntryLowLimit; } set { m_EntryLowLimit = value; } }
 		public double EntryHighLimit { get { return m_EntryHighLimit; } set { m_EntryHighLimit = value; } }
 		public double DisplayHigh { get { return m_DisplayHigh; } set { m_DisplayHigh = value; } }
@@ -203,11 +203,6 @@ namespace QuataTro.Config.Symbols
 
 	/// <summary>A sub-variable of an alarm variable (a child of it).</summary>
 	public class AlarmSubVariable : Variable, IAlarmSubVariable
-	{
-	}
-
-	/// <summary>A display-only variable.</summary>
-	public class DspVariable : Variable, IDspVariable
 	{
 	}
 

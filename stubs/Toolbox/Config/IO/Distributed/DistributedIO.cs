@@ -20,22 +20,15 @@ namespace QuataTro.Config.IO.Distributed
 		}
 
 		/// <summary>
-		/// The module types of the LAN modules of a redundancy (Both: of any), as the keys of one dictionary per
-		/// redundancy; each such dictionary is a key of the result, its redundancy the value.
+		/// The module types (the first four letters of the names) of the LAN modules of a redundancy (Both: of any),
+		/// as the keys of a dictionary that is the key of the result, the redundancy its value.
 		/// </summary>
 		public IDictionary AvailableBaseLanModules(IoRedundancy redundancy)
 		{
-			Hashtable result = new Hashtable();
-			foreach (IGrouping<IoRedundancy, LanModule> group in Children<LanModule>()
-				.Where(module => redundancy == IoRedundancy.Both || module.IoRedundancy == redundancy)
-				.GroupBy(module => module.IoRedundancy))
-			{
-				Hashtable types = new Hashtable();
-				foreach (LanModule module in group)
-					types[module.Name.Substring(0, 4)] = module.DisplayName;
-				result.Add(types, group.Key);
-			}
-			return result;
+			Hashtable types = new Hashtable();
+			foreach (LanModule module in Children<LanModule>().Where(module => redundancy == IoRedundancy.Both || module.IoRedundancy == redundancy))
+				types[module.Name.Substring(0, 4)] = module.DisplayName;
+			return new Hashtable { { types, redundancy } };
 		}
 
 		/// <summary>The object below the distributed I/O whose locator equals the given one from a level on.</summary>
