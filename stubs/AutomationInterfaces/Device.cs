@@ -8,6 +8,11 @@ namespace QuataTro.Automation
 	{
 		MarkVI,
 		MarkVIe,
+		MarkVIeS,
+		MarkStat,
+		EX2100ST,
+		EX2100e,
+		LS2100e,
 	}
 
 	/// <summary>How many controllers a device has.</summary>

@@ -190,6 +190,7 @@ namespace QuataTro.Automation
 	/// <summary>A configuration parameter.</summary>
 	public interface IParameter : ISymbol, ILocatable
 	{
+		new string Name { get; }
 		new string Value { get; set; }
 		string TypedefName { get; }
 		DataType DataType { get; }
@@ -209,6 +210,7 @@ namespace QuataTro.Automation
 	/// <summary>A monitor of a LAN module.</summary>
 	public interface IMonitor : IServoValveMaintenance
 	{
+		new string Name { get; }
 		IParameterGroup ParameterGroup { get; }
 	}
 

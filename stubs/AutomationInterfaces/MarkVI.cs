@@ -6,6 +6,9 @@ namespace QuataTro.Automation
 	public enum RackChannel
 	{
 		R,
+		S,
+		T,
+		RST,
 	}
 
 	/// <summary>The I/O racks of a Mark VI.</summary>
@@ -45,6 +48,7 @@ namespace QuataTro.Automation
 	public interface IMarkVIIoPoint : IVariable
 	{
 		new string Name { get; }
+		new IControllerVariable ConnectedVariable { get; }
 		IScrew[] Screws { get; }
 		IJumper[] Jumpers { get; }
 		ISense[] Senses { get; }

@@ -28,7 +28,10 @@ namespace QuataTro.Automation
 	public interface IControllerVariable : IVariable, IConfigurableSymbol
 	{
 		new string Name { get; }
+		new string FullName { get; }
 		new string Description { get; }
+		new string Units { get; }
+		new string FormatSpecification { get; }
 		Access Access { get; }
 		Scope Scope { get; }
 		VarDefUsage VarDefUsage { get; }
@@ -55,6 +58,7 @@ namespace QuataTro.Automation
 	{
 		new string FullName { get; }
 		new VarDefUsage VarDefUsage { get; }
+		new IVariable[] AllConnections { get; }
 		IBlock Block { get; }
 	}
 
@@ -99,6 +103,8 @@ namespace QuataTro.Automation
 	public interface IEgdVariable : IVariable, ILocatable
 	{
 		new string Name { get; }
+		new string FullName { get; }
+		new IVariable ConnectedVariable { get; }
 		IEgdExchange Exchange { get; }
 	}
 

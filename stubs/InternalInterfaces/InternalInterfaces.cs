@@ -13,8 +13,8 @@ namespace QuataTro.InternalInterfaces
 	public interface IReportExtraFields
 	{
 		string Units { get; set; }
-		string Direction { get; }
-		string DeviceTag { get; }
+		string Direction { get; set; }
+		string DeviceTag { get; set; }
 		string IsWritten { get; set; }
 		string IsRead { get; set; }
 		string IsIntrinsic { get; set; }
@@ -22,6 +22,7 @@ namespace QuataTro.InternalInterfaces
 		string RawUnit { get; }
 		string Used { get; set; }
 		string CardJumpers { get; }
+		string IsSoe { get; }
 		string DisplayHigh { get; set; }
 		string DisplayLow { get; set; }
 		string HasEntryLowLimit { get; set; }
@@ -42,13 +43,20 @@ namespace QuataTro.InternalInterfaces
 		string TokenPrefix { get; }
 		string Token { get; }
 		string ExchangeRevision { get; }
+		string IsAlarm { get; }
 		string IsHold { get; }
+		string IsEvent { get; }
+		string IsNetWorkedPoint { get; }
+		string IsIOPoint { get; }
+		string IsControlConstant { get; set; }
 		string JoinedString { get; }
 		void GetIOClass(string strIOType);
+		void GetConfigPath(string strConfigPath);
 		void GetRack(string strChannelName,string strChannelNumber);
+		void GetPrefixAndToken(string str32bitAddress);
 		void JoinStrings(string strFirstString,string strSecondString,bool bExchangeRev);
+		void FillExtraFields(IVariable Variable);
 		void GetTBName(string strTBName);
 		void GetCardJumpers(string JumperName,string JumperValue);
-		void GetRawUnit(string strSwConfigVal);
-	}
+		void GetRawUnit(string strSwConfigVal);	}
 }

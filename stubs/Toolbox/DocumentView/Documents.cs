@@ -21,6 +21,14 @@ namespace QuataTro.DocumentView
 	/// </summary>
 	public interface IView
 	{
+		/// <summary>The document the view shows; setting it adds the view to the document.</summary>
+		IDocument Document { get; set; }
+
+		/// <summary>Closes the view and takes it out of its document.</summary>
+		bool Close();
+
+		/// <summary>Called when the document has changed.</summary>
+		void OnUpdate(object sender, object hint, Enum flags);
 	}
 
 	/// <summary>
@@ -49,6 +57,7 @@ namespace QuataTro.DocumentView
 	/// </summary>
 	public interface ICommandTarget
 	{
+		CommandRouter CommandRouter { get; }
 	}
 
 	/// <summary>

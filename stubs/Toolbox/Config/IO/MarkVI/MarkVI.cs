@@ -71,6 +71,11 @@ namespace QuataTro.Config.IO.MarkVI
 		public IJumper[] Jumpers { get { return Children<Jumper>(); } }
 		public ISense[] Senses { get { return Children<Sense>(); } }
 		public IMarkVISwConfigGroup SwConfigGroup { get { return Child<MarkVISwConfigGroup>(); } }
+
+		IControllerVariable IMarkVIIoPoint.ConnectedVariable
+		{
+			get { return ConnectedVariable as IControllerVariable; }
+		}
 	}
 
 	/// <summary>The software configuration of a board or point: its items are its children.</summary>
