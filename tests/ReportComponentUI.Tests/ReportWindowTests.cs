@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.Globalization;
@@ -448,6 +449,47 @@ namespace QuataTro.UI.Reports.Tests
 				Assert.Equal(pages.Count, preview.GetPreviewPageInfo().Length);
 				Assert.Equal(pages.Count, nFooters);
 				Assert.All(pages, page => Assert.Single(page.Panels.OfType<PrintHelperComplexTablePage>()));
+			}
+		}
+
+		/// <summary>The jobs CUPS has had, done or not.</summary>
+		private static int PrinterJobs()
+		{
+			using (Process lpstat = Process.Start(new ProcessStartInfo("lpstat", "-W all -o") { UseShellExecute = false, RedirectStandardOutput = true }))
+			{
+				int nJobs = lpstat.StandardOutput.ReadToEnd().Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries).Length;
+				lpstat.WaitForExit();
+				return nJobs;
+			}
+		}
+
+		[Fact]
+		public void PrintAfterAPreviewSendsTheReportToThePrinter()
+		{
+			using (Wnd wnd = Open(Pumps(3)))
+			using (ReportPrintDialog dialog = new ReportPrintDialog(wnd, null, wnd.ReportName))
+			using (Timer timer = new Timer())
+			{
+				// as File > Print does: Preview, the preview closed, then Print
+				typeof(ReportFrameWnd).GetField("m_ReportPrintDialog", Private).SetValue(wnd, dialog);
+				dialog.InitPrintout(wnd);
+				int nPrinted = 0;
+				((PrintDocument)typeof(PrintGenericDialogEx).GetField("m_Printout", Private).GetValue(dialog)).EndPrint += delegate { nPrinted++; };
+				timer.Interval = 10;
+				timer.Tick += delegate
+				{
+					// closed once it has drawn its pages
+					PrintPreviewDialog preview = Application.OpenForms.OfType<PrintPreviewDialog>().FirstOrDefault();
+					if (preview != null && nPrinted == 1)
+						preview.Close();
+				};
+				timer.Start();
+				int nJobs = PrinterJobs();
+				typeof(PrintGenericDialogEx).GetMethod("m_PreviewButton_Click", Private).Invoke(dialog, new object[] { null, EventArgs.Empty });
+				Assert.Equal(1, nPrinted);
+				typeof(PrintGenericDialogEx).GetMethod("m_OKButton_Click", Private).Invoke(dialog, new object[] { null, EventArgs.Empty });
+				Assert.Equal(2, nPrinted);
+				Assert.Equal(nJobs + 1, PrinterJobs());
 			}
 		}
 

@@ -8,6 +8,10 @@ namespace QuataTro.Util.Printing
 	/// </summary>
 	public class PrintPreviewDialogEx : PrintPreviewDialog
 	{
+		#region Private Fields
+		private PrintController m_PrintController;
+		#endregion
+
 		/// <summary>
 		/// Sets the title shown on the window.
 		/// </summary>
@@ -17,11 +21,25 @@ namespace QuataTro.Util.Printing
 		}
 
 		/// <summary>
-		/// Sets the document previewed.
+		/// Sets the document previewed, and keeps the print controller it has.
 		/// </summary>
 		public PrintDocument PrintDocument
 		{
-			set { Document = value; }
+			set
+			{
+				m_PrintController = value.PrintController;
+				Document = value;
+			}
+		}
+
+		/// <summary>
+		/// Gives the document back the print controller it had: Mono's preview leaves its own in the document, so
+		/// that a print after the preview would go into the preview.
+		/// </summary>
+		protected override void OnFormClosed( FormClosedEventArgs e )
+		{
+			Document.PrintController = m_PrintController;
+			base.OnFormClosed( e );
 		}
 	}
 }
