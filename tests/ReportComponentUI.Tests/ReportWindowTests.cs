@@ -544,6 +544,7 @@ namespace QuataTro.UI.Reports.Tests
 				Assert.True(report.AddRow(new[] { "", "00002", "P-102", "" }, Color.Red));
 				report.SetValue(0, "Name", "P-100");
 				Assert.True(report.SetCellColor(0, "Name", Color.Yellow));
+				Assert.True(report.SetCellForeColor(0, "Name", Color.Blue));
 				Assert.True(report.SelectCellImg(1, "Check", ReportDefaultSymbols.Pass));
 				Assert.True(report.InitializeUserGeneratedReport());
 				Assert.Equal("Line 1 of 2", wnd.Status(0));
@@ -552,7 +553,7 @@ namespace QuataTro.UI.Reports.Tests
 				Assert.Equal("P-100", report.GetValue(0, "Name"));
 				Assert.Equal("P-100", wnd.Grid[0, 2]);
 				Assert.Equal(new[] { Color.Yellow, Color.Red }, new[] { report.GetCellColor(0, "Name"), report.GetCellColor(1, "Name") });
-				Assert.Equal(Color.Empty, wnd.Table.GetCellForeColor(1, "Name"));
+				Assert.Equal(new[] { Color.Blue, Color.Empty }, new[] { report.GetCellForeColor(0, "Name"), report.GetCellForeColor(1, "Name") });
 				Assert.True(report.FilterView("Name <> 'P-100'"));
 				Assert.Equal(Color.Empty, wnd.Table.GetCellForeColor(0, "Name"));
 				Assert.Equal((int)ReportDefaultSymbols.Pass, report.GetSelectedCellImgIndex(1, "Check"));

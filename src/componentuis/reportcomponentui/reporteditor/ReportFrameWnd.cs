@@ -213,7 +213,6 @@ namespace QuataTro.UI.Reports
 			tbZoomOut.Tag	= "ZoomOut";
 			MenuItem mnWebReport = new MenuItem("&Web Report", new EventHandler(this.mnWebReport_Click));
 			mnView.MenuItems.Add(mnRefresh.Index, mnWebReport);
-			ReportToolbar.Buttons.Insert(ReportToolbar.Buttons.IndexOf(tbRefresh), new ToolBarButton() { ImageIndex = 9, Tag = mnWebReport, ToolTipText = "View the report as a web page" });
 			// set report footer
 			m_Footer		= new QuataTro.Util.Printing.PrintStandardFooter(0.08f, 0.08f, Color.Black, 0.5f);
             m_Footer.UpdateFooterContent
@@ -2118,7 +2117,7 @@ namespace QuataTro.UI.Reports
 
 		public Color GetCellForeColor(int iRow, string sColumnHeading)
 		{
-			return XReport.GetCellColor(iRow, sColumnHeading);
+			return XReport.GetCellForeColor(iRow, sColumnHeading);
 		}
 
 		public ImageList GetColImgList(string sColumnHeading)
