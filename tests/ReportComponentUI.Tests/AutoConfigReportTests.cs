@@ -63,11 +63,13 @@ namespace QuataTro.UI.Reports.Tests
 			return wnd;
 		}
 
-		/// <summary>Every node of the window's tree: its texts joined by '|', indented by its depth.</summary>
-		private static string[] Rows(Form wnd)
+		/// <summary>Every node of the window's tree (with shownOnly, the rows it shows: the children of expanded nodes
+		/// only): its texts joined by '|', indented by its depth.</summary>
+		private static string[] Rows(Form wnd, bool shownOnly = false)
 		{
 			GlacialTreeList list = (GlacialTreeList)wnd.Controls.Find("m_GLTreeList", true).Single();
-			return Nodes(list.Nodes).Select(node => new string(' ', node.GetNodeDepth()) + string.Join("|", node.SubItems.Select(item => item.Text))).ToArray();
+			IEnumerable<GTLTreeNode> nodes = shownOnly ? (IEnumerable<GTLTreeNode>)typeof(GlacialTreeList).GetMethod("ShownNodes", Private).Invoke(list, null) : Nodes(list.Nodes);
+			return nodes.Select(node => new string(' ', node.GetNodeDepth()) + string.Join("|", node.SubItems.Select(item => item.Text))).ToArray();
 		}
 
 		private static IEnumerable<GTLTreeNode> Nodes(IEnumerable<GTLTreeNode> nodes)
@@ -163,6 +165,10 @@ namespace QuataTro.UI.Reports.Tests
 				};
 				Assert.Equal(rows, Rows(wnd));
 				Assert.Equal(new[] { "Item,Files,Size (kb),Download Size (kb)" }.Concat(rows.Select(row => row.Trim().Replace('|', ','))), Export(wnd, "ExportToCSV"));
+				Click(wnd, "Collapsed");
+				Assert.Equal(rows.Where(row => !row.StartsWith(" ")), Rows(wnd, true));
+				Click(wnd, "Expanded");
+				Assert.Equal(rows, Rows(wnd, true));
 			}
 		}
 	}

@@ -17,9 +17,10 @@ namespace QuataTro.Util
 		private const string TotalRow = "Total Auto Configuration Download Size";
 
 		/// <summary>
-		/// The result nodes of the file-size report, sizes in KB (each file's rounded up): a root node per item with
-		/// its download size (Value3), under it a node per file with its file name (Value1) and size (Value2), and
-		/// last the total row.
+		/// The result nodes of the file-size report, sizes in KB (each file's rounded up): a node per item with its
+		/// download size (Value3), under it a node per file with its file name (Value1) and size (Value2), and last
+		/// the total row. Only the total is a root node: View > Collapsed keeps root nodes open, so it shows the items
+		/// without their files.
 		/// </summary>
 		/// <param name="device">The device whose files are listed.</param>
 		public static CompareResultNodeCollection GetFileSizes(IControllerDevice device)
@@ -28,7 +29,7 @@ namespace QuataTro.Util
 			AutoConfigFile[] files = ((ConfigObject)device).Descendants().OfType<AutoConfigFile>().ToArray();
 			foreach (IGrouping<string, AutoConfigFile> item in files.GroupBy(file => file.Item))
 			{
-				CompareResultNode itemNode = SizeNode(item.Key, string.Empty, string.Empty, Text(item.Sum(file => Kilobytes(file))), CompareLevel.Root);
+				CompareResultNode itemNode = SizeNode(item.Key, string.Empty, string.Empty, Text(item.Sum(file => Kilobytes(file))), CompareLevel.Child);
 				foreach (AutoConfigFile file in item)
 					itemNode.Differences.Add(SizeNode(file.Name, file.FileName, Text(Kilobytes(file)), string.Empty, CompareLevel.Child));
 				results.Add(itemNode);
