@@ -26,13 +26,16 @@ namespace QuataTro.UI.Reports.Tests
 			Directory.Delete(m_Folder, true);
 		}
 
-		/// <summary>Writes the definitions from a copy of a sample (its working directory: the test's folder).</summary>
-		private void Generate(string sample)
+		/// <summary>Writes the definitions from a copy of a sample (its working directory: the test's folder), changed
+		/// by edit when one is given.</summary>
+		private void Generate(string sample, Action<XmlDocument> edit = null)
 		{
 			XmlDocument document = new XmlDocument();
 			document.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Samples", sample));
 			foreach (XmlElement device in document.SelectNodes("//*[@WorkingDirectory]"))
 				device.SetAttribute("WorkingDirectory", m_Folder);
+			if (edit != null)
+				edit(document);
 			string path = Path.Combine(m_Folder, sample);
 			document.Save(path);
 			using (ControllerFrameWnd frame = new ControllerFrameWnd(DeviceLoader.Load(path)))
@@ -52,8 +55,8 @@ namespace QuataTro.UI.Reports.Tests
 				root.Elements("Module").Select(module => string.Join("|", module.Attributes().Select(attribute => attribute.Value))));
 			// PAIC: its own boards, the aux board included; PSCA: the sub-assembly in its port.
 			Assert.Equal(new[] {
-				"PAIC 1_1: AnalogInput01 0.0, AnalogInput02 4.0, AnalogInput03 8.0, AnalogOutput01 12.0, AuxInput01 20.0",
-				"PSCA 1_1: DigitalOut01 0.0, DigitalOut02 0.1, DigitalOut03 0.2" },
+				"PAIC 2_5: AnalogInput01 0.0, AnalogInput02 4.0, AnalogInput03 8.0, AnalogOutput01 12.0, AuxInput01 20.0",
+				"PSCA 1_3: DigitalOut01 0.0, DigitalOut02 0.1, DigitalOut03 0.2" },
 				root.Elements("ModulePointInfo").Select(info => (string)info.Attribute("ModuleType") + " " + (string)info.Attribute("Version") + ": "
 					+ string.Join(", ", info.Elements("Point").Select(point => point.Attribute("Name").Value + " " + point.Attribute("ByteOffset").Value + "." + point.Attribute("BitOffset").Value))));
 
@@ -62,6 +65,21 @@ namespace QuataTro.UI.Reports.Tests
 			string again = Path.Combine(m_Folder, "again.xml");
 			XmlDocWriterEx.WriteToFile(reloaded, again);
 			Assert.Equal(File.ReadAllText(path), File.ReadAllText(again));
+
+			// One point-info entry per module type and compatibility codes: PAICH1B shares PAICH1A's, PAICH1C has its own.
+			Generate("MarkVIe.xml", document =>
+			{
+				XmlElement paic = (XmlElement)document.SelectSingleNode("//LanModule[@Name='PAICH1A']");
+				foreach (string copyCodes in new[] { "PAICH1B 2", "PAICH1C 3" })
+				{
+					XmlElement copy = (XmlElement)paic.CloneNode(true);
+					copy.SetAttribute("Name", copyCodes.Split(' ')[0]);
+					copy.SetAttribute("IoCompatCode", copyCodes.Split(' ')[1]);
+					paic.ParentNode.AppendChild(copy);
+				}
+			});
+			Assert.Equal(new[] { "PAIC 2_5", "PSCA 1_3", "PAIC 3_5" },
+				XDocument.Load(path).Root.Elements("ModulePointInfo").Select(info => (string)info.Attribute("ModuleType") + " " + (string)info.Attribute("Version")));
 		}
 
 		[Fact]

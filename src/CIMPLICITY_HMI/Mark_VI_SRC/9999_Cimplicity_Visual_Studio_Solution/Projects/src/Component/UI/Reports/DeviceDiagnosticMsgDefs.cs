@@ -98,7 +98,7 @@ namespace QuataTro.UI.Reports
 							string ioCfgCptCode = lanModule.IoCompatCode.ToString() + "_" + lanModule.ConfigCompatCode.ToString();
 							if (!table.GeDiagnoticMsgDefs.ContainsPointInfoForModuleType(modTypeName, ioCfgCptCode))
 							{
-								BrabeLorIoModulePointInfo modulePointInfo = new BrabeLorIoModulePointInfo(modTypeName, "1_1");
+								BrabeLorIoModulePointInfo modulePointInfo = new BrabeLorIoModulePointInfo(modTypeName, ioCfgCptCode);
 								if (lanModule.ContainsHSSLIO == Tristate.False)
 								{
 									if (lanModule.Ports.Length > 0)
