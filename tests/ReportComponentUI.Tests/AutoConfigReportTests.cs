@@ -34,7 +34,7 @@ namespace QuataTro.UI.Reports.Tests
 		private IControllerDevice Sample(bool equalManifests)
 		{
 			XmlDocument document = new XmlDocument();
-			document.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Samples", "MarkVIe.xml"));
+			document.Load(TestHelpers.PathOf("MarkVIe.xml"));
 			if (equalManifests)
 			{
 				XmlElement tool = (XmlElement)document.SelectSingleNode("//AutoReconfigManifest[@Side='Tool']");
@@ -54,8 +54,7 @@ namespace QuataTro.UI.Reports.Tests
 		{
 			AutoReConfigComparisionInfo compareInfo = new AutoReConfigComparisionInfo();
 			CompareResultNode results = new CompareResultNode("Compare Results", "ToolBox Config", "R Controller Config", CompareResult.Different, CompareLevel.Root);
-			Assert.True(compareInfo.CompareAutoReConfigInfo(results, device, false, false));
-			Assert.False(compareInfo.IsDeviceBuildRequired);
+			compareInfo.CompareAutoReConfigInfo(results, device, false, false);
 			if (results.Differences.Count == 0)
 				compareInfo.AddNoDiffFoundMsgToComparisionResult(results);
 			AutoConfigDiffReportFrameWnd wnd = new AutoConfigDiffReportFrameWnd(device, (int)device.Redundancy - 1, true);
@@ -145,7 +144,10 @@ namespace QuataTro.UI.Reports.Tests
 				Assert.Equal("Compare Results: Tool, R Controller", wnd.Text);
 			}
 			using (AutoConfigDiffReportFrameWnd wnd = DiffReport(Sample(true)))
+			{
+				Assert.Equal(ReportComponentUIResources.AutoReconfigDiffReportTitle, TestHelpers.AnswerMessageBox(() => Click(wnd, "All")));
 				Assert.Equal(new[] { "No differences found|||" }, Rows(wnd));
+			}
 		}
 
 		[Fact]

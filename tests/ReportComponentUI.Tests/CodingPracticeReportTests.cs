@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using QuataTro.Config;
 using QuataTro.UI.Sys;
 using Xunit;
 
@@ -18,11 +17,6 @@ namespace QuataTro.UI.Reports.Tests
 	public class CodingPracticeReportTests
 	{
 		private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance;
-
-		private static ControllerFrameWnd LoadFrame()
-		{
-			return new ControllerFrameWnd(DeviceLoader.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Samples", "MarkVIe.xml")));
-		}
 
 		/// <summary>The data rows of one report type, as HTMLCodingPracticeReport.CreateReport adds them; the link
 		/// locators go into the given dictionary.</summary>
@@ -77,7 +71,7 @@ namespace QuataTro.UI.Reports.Tests
 		{
 			// not listed: MaxTemp (a constant), HornCmd (one output), FuelDemand (written once), AnalogInput01 (used),
 			// AuxInput01 (on an aux board that is not connected)
-			ArrayList rows = DataRows(LoadFrame(), reportType, new StringDictionary());
+			ArrayList rows = DataRows(TestHelpers.Frame(), reportType, new StringDictionary());
 			Assert.Equal(expected.Split(';'), rows.Cast<StringCollection>().Select(row => string.Join("|", row.Cast<string>().Skip(1))));
 			Assert.All(rows.Cast<StringCollection>(), row => Assert.Equal("D", row[0]));
 		}
@@ -100,14 +94,32 @@ namespace QuataTro.UI.Reports.Tests
 		[Fact]
 		public void PageLinksAreTheJavaScriptAnchorsThatSaveAsHtmlRemoves()
 		{
-			using (HTMLReportWindow window = TwoTableWindow(LoadFrame()))
+			using (HTMLReportWindow window = TwoTableWindow(TestHelpers.Frame()))
 			{
 				string page = Field(window, "m_HtmlReport");
 				Assert.Contains("<TD class=\"data\"><A href=\"JavaScript:\">Main.Task1.Enable</A></TD>", page);
 				Assert.Contains("<TD class=\"data\"><A href=\"JavaScript:\">PAICH1A.TBAIH1C.AnalogInput03</A></TD>", page);
 				Assert.Equal(2, page.Split(new[] { "<TABLE border=\"1\"" }, StringSplitOptions.None).Length - 1);
-				// as SaveAsHTML writes the page
-				string saved = page.Replace("<A href=\"JavaScript:\">", "").Replace("</A>", "");
+
+				string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".html");
+				using (Timer timer = new Timer())
+				{
+					// File > Save As HTML: the file named in its save dialog
+					timer.Interval = 10;
+					timer.Tick += delegate
+					{
+						Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.Modal);
+						if (dialog == null)
+							return;
+						timer.Stop();
+						TestHelpers.Descendants(dialog).OfType<ComboBox>().Single(box => box.Text == ReportComponentUIResources.SaveAsHTMLFilePrmptName).Text = file;
+						TestHelpers.Descendants(dialog).OfType<Button>().Single(button => button.Text == "Save").PerformClick();
+					};
+					timer.Start();
+					typeof(HTMLReportWindow).GetMethod("SaveAsHTML", Private).Invoke(window, null);
+				}
+				string saved = File.ReadAllText(file);
+				File.Delete(file);
 				Assert.DoesNotContain("JavaScript", saved, StringComparison.OrdinalIgnoreCase);
 				Assert.Contains("<TD class=\"data\">LubePress</TD>", saved);
 			}
@@ -116,7 +128,7 @@ namespace QuataTro.UI.Reports.Tests
 		[Fact]
 		public void CsvHoldsEachTableUnderItsTitle()
 		{
-			using (HTMLReportWindow window = TwoTableWindow(LoadFrame()))
+			using (HTMLReportWindow window = TwoTableWindow(TestHelpers.Frame()))
 			{
 				string[] lines = Field(window, "m_CsvReport").Split(new[] { "\r\n" }, StringSplitOptions.None);
 				Assert.Equal("Coding Practice Reports for G1 (Plant1),", lines[0]);
@@ -139,7 +151,7 @@ namespace QuataTro.UI.Reports.Tests
 		[Fact]
 		public void ClickedLinkIsLocatedInTheFrame()
 		{
-			using (ControllerFrameWnd frame = LoadFrame())
+			using (ControllerFrameWnd frame = TestHelpers.Frame())
 			using (HTMLReportWindow window = TwoTableWindow(frame))
 			{
 				MethodInfo locate = typeof(HTMLReportWindow).GetMethod("LocateSelectedItem", Private);

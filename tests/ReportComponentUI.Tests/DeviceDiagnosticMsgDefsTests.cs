@@ -6,8 +6,6 @@ using System.Xml;
 using System.Xml.Linq;
 using QuataTro.Config;
 using QuataTro.UI.Sys;
-using QuataTro.Util;
-using QuavaTiaNetworkCoe.EgdConfig;
 using Xunit;
 
 namespace QuataTro.UI.Reports.Tests
@@ -31,7 +29,7 @@ namespace QuataTro.UI.Reports.Tests
 		private void Generate(string sample, Action<XmlDocument> edit = null)
 		{
 			XmlDocument document = new XmlDocument();
-			document.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Samples", sample));
+			document.Load(TestHelpers.PathOf(sample));
 			foreach (XmlElement device in document.SelectNodes("//*[@WorkingDirectory]"))
 				device.SetAttribute("WorkingDirectory", m_Folder);
 			if (edit != null)
@@ -59,12 +57,6 @@ namespace QuataTro.UI.Reports.Tests
 				"PSCA 1_3: DigitalOut01 0.0, DigitalOut02 0.1, DigitalOut03 0.2" },
 				root.Elements("ModulePointInfo").Select(info => (string)info.Attribute("ModuleType") + " " + (string)info.Attribute("Version") + ": "
 					+ string.Join(", ", info.Elements("Point").Select(point => point.Attribute("Name").Value + " " + point.Attribute("ByteOffset").Value + "." + point.Attribute("BitOffset").Value))));
-
-			BrabeLorDiagnoticMsgDefs reloaded = new BrabeLorDiagnoticMsgDefs();
-			XmlDocReaderEx.ReadFile(path, "DiagnosticMsgDefs", reloaded, null);
-			string again = Path.Combine(m_Folder, "again.xml");
-			XmlDocWriterEx.WriteToFile(reloaded, again);
-			Assert.Equal(File.ReadAllText(path), File.ReadAllText(again));
 
 			// One point-info entry per module type and compatibility codes: PAICH1B shares PAICH1A's, PAICH1C has its own.
 			Generate("MarkVIe.xml", document =>

@@ -1,8 +1,6 @@
 using System;
-using System.IO;
 using System.Linq;
 using QuataTro.Automation;
-using QuataTro.Config;
 using Xunit;
 
 namespace QuataTro.UI.Reports.Tests
@@ -23,7 +21,7 @@ namespace QuataTro.UI.Reports.Tests
 		[InlineData("MarkVI.xml", "TNH", "Yes", "Yes", "Yes")]
 		public void ExtraFieldsOfALoadedVariable(string sample, string name, string isIOPoint, string isAlarm, string isNetworked)
 		{
-			IControllerDevice device = DeviceLoader.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Samples", sample));
+			IControllerDevice device = TestHelpers.Device(sample);
 			ReportExtraFields fields = new ReportExtraFields(device.Symbols.GlobalList.Cast<IControllerVariable>().Single(variable => variable.Name == name));
 
 			Assert.Equal(isIOPoint, fields.IsIOPoint);

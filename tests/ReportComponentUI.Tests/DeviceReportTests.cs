@@ -9,7 +9,6 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using QuataTro.Automation;
-using QuataTro.Config;
 using QuataTro.DocumentView;
 using QuataTro.UI.Sys;
 using Xunit;
@@ -42,7 +41,7 @@ namespace QuataTro.UI.Reports.Tests
 
 		private ControllerFrameWnd Frame(string sample)
 		{
-			ControllerFrameWnd frame = new ControllerFrameWnd(DeviceLoader.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Samples", sample)));
+			ControllerFrameWnd frame = TestHelpers.Frame(sample);
 			m_Forms.Add(frame);
 			return frame;
 		}
@@ -206,7 +205,7 @@ namespace QuataTro.UI.Reports.Tests
 		public void TheFramesOverloadGivesTheSameReportAndBadInputGivesNone()
 		{
 			ControllerFrameWnd frame = Frame("MarkVIe.xml");
-			string xml = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Samples", "IoListQuery.xml"));
+			string xml = File.ReadAllText(TestHelpers.PathOf("IoListQuery.xml"));
 			ReportFrameWnd byFrame = new ReportFrameWnd(frame.Device, frame);
 			m_Forms.Add(byFrame);
 			Assert.Same(byFrame, byFrame.CreateReportFromXML(frame, xml));
@@ -257,19 +256,30 @@ namespace QuataTro.UI.Reports.Tests
 			Assert.StartsWith("Located ProgramVariable TripCmd", frame.Controls.OfType<Label>().Single().Text);
 		}
 
+		/// <summary>
+		/// A slot is found in its source's enum whatever the case; an unknown source or slot, or none, gives -1, and
+		/// a slot outside the group gives no object (a column on a slot its source lacks comes out blank).
+		/// </summary>
+		[Fact]
+		public void ObjectGroupFindsTheSlotOfTheSourcesEnumOrNone()
+		{
+			Assert.Equal((int)IOPointListObjType.POINT, ObjectGroup.GetObjectIndex("point", "iolist"));
+			Assert.Equal(-1, ObjectGroup.GetObjectIndex("VARIABLE", "NO_SUCH_LIST"));
+			Assert.Equal(-1, ObjectGroup.GetObjectIndex("NO_SUCH_SLOT", "SYMBOLLIST"));
+			Assert.Equal(-1, ObjectGroup.GetObjectIndex("", "SYMBOLLIST"));
+			ObjectGroup group = new ObjectGroup("a", "b");
+			Assert.Null(group.GetObject(2));
+			Assert.Null(group.GetObject(-1));
+		}
+
 		/// <summary>Shows a report and double-clicks a row of its grid, with the mouse over the row.</summary>
 		private static void DoubleClick(ReportFrameWnd report, int row)
 		{
 			report.Show();
-			DataGrid grid = Descendants(report).OfType<DataGrid>().Single();
+			DataGrid grid = TestHelpers.Descendants(report).OfType<DataGrid>().Single();
 			Rectangle cell = grid.GetCellBounds(row, 0);
 			Cursor.Position = grid.PointToScreen(new Point(cell.X + 4, cell.Y + cell.Height / 2));
 			typeof(Control).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { EventArgs.Empty });
-		}
-
-		private static IEnumerable<Control> Descendants(Control control)
-		{
-			return control.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(Descendants(child)));
 		}
 	}
 }

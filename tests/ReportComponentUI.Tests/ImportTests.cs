@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Globalization;
 using System.IO;
 using QuataTro.Automation;
-using QuataTro.Config;
 using QuataTro.DocumentView;
 using QuataTro.UI.Sys;
 using QuataTro.Util;
@@ -19,7 +18,7 @@ namespace QuataTro.UI.Reports.Tests
 		#region Private Fields
 		private const string Module = "System:Plant1|Device:G1|LanModule:PAICH1A";
 		private const string Point = Module + "|TerminalBoard:TBAIH1C|Point:AnalogInput01";
-		private readonly IControllerDevice m_Device = DeviceLoader.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Samples", "MarkVIe.xml"));
+		private readonly IControllerDevice m_Device = TestHelpers.Device();
 		private readonly ErrorContext m_Errors = new ErrorContext();
 		private Locator m_ErrorLocator;
 		private ReportImportResults m_Result = ReportImportResults.Unknown;
@@ -85,7 +84,7 @@ namespace QuataTro.UI.Reports.Tests
 			using (ControllerFrameWnd frame = new ControllerFrameWnd(m_Device))
 			using (ReportFrameWnd window = new ReportFrameWnd(m_Device, frame))
 			{
-				window.CreateReportFromXML((IControllerDoc)frame.ComponentDoc, frame, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Samples", "IoListQuery.xml")));
+				window.CreateReportFromXML((IControllerDoc)frame.ComponentDoc, frame, File.ReadAllText(TestHelpers.PathOf("IoListQuery.xml")));
 				Report ioList = window.GetEmbeddedReport();
 				ioList.ReportVersion = "V03.01.00A";
 				Import(path => ioList.SaveAsCSV(path));

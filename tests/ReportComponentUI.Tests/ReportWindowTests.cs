@@ -11,7 +11,6 @@ using System.Reflection;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using QuataTro.Automation;
-using QuataTro.Config;
 using QuataTro.DocumentView;
 using QuataTro.UI.Sys;
 using QuataTro.Util;
@@ -75,14 +74,9 @@ namespace QuataTro.UI.Reports.Tests
 
 			public void ClickToolbar(string sTag)
 			{
-				ToolBar toolbar = Descendants(this).OfType<ToolBar>().Single();
+				ToolBar toolbar = TestHelpers.Descendants(this).OfType<ToolBar>().Single();
 				ToolBarButton button = toolbar.Buttons.Cast<ToolBarButton>().Single(b => sTag.Equals(b.Tag));
 				typeof(ToolBar).GetMethod("OnButtonClick", Private).Invoke(toolbar, new object[] { new ToolBarButtonClickEventArgs(button) });
-			}
-
-			private static IEnumerable<Control> Descendants(Control control)
-			{
-				return control.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(Descendants(child)));
 			}
 		}
 
@@ -146,39 +140,9 @@ namespace QuataTro.UI.Reports.Tests
 			return Enumerable.Range(0, report.ViewRowCount).Select(i => (string)report.ReportDefaultView[i][sHeading.Replace(" ", "")]).ToArray();
 		}
 
-		/// <summary>
-		/// Runs an action that shows a message box, closes the box (any modal form, so that none can hang the test)
-		/// and gives its caption (null when none showed).
-		/// </summary>
-		private static string AnswerMessageBox(Action action)
-		{
-			string sCaption = null;
-			using (Timer timer = new Timer())
-			{
-				timer.Interval = 10;
-				timer.Tick += delegate
-				{
-					Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.Modal);
-					if (box != null)
-					{
-						sCaption = box.Text;
-						box.Close();
-					}
-				};
-				timer.Start();
-				action();
-			}
-			return sCaption;
-		}
-
-		private static ControllerFrameWnd Device()
-		{
-			return new ControllerFrameWnd(DeviceLoader.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Samples", "MarkVIe.xml")));
-		}
-
 		private static Wnd DeviceReport(ControllerFrameWnd frame, string sQueryName)
 		{
-			string sQuery = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Samples", "IoListQuery.xml"));
+			string sQuery = File.ReadAllText(TestHelpers.PathOf("IoListQuery.xml"));
 			Wnd wnd = new Wnd(frame.Device, frame);
 			Assert.NotNull(wnd.CreateReportFromXML((IControllerDoc)frame.ComponentDoc, frame, sQuery.Replace("Name=\"IO Report\"", "Name=\"" + sQueryName + "\"")));
 			return wnd;
@@ -224,7 +188,7 @@ namespace QuataTro.UI.Reports.Tests
 			using (Wnd wnd = Open(Pumps(3)))
 			{
 				string sBad = Csv("Bad", lines);
-				Assert.Equal(ReportComponentUIResources.FileOpenError, AnswerMessageBox(() => Assert.False(wnd.LoadCSVFile(sBad))));
+				Assert.Equal(ReportComponentUIResources.FileOpenError, TestHelpers.AnswerMessageBox(() => Assert.False(wnd.LoadCSVFile(sBad))));
 				Assert.Equal("Pump List", wnd.Text);
 				Assert.Equal(3, wnd.RowCount);
 			}
@@ -233,30 +197,40 @@ namespace QuataTro.UI.Reports.Tests
 
 		#region Columns
 		[Fact]
-		public void TheColumnChooserHidesAndOrdersColumnsButKeepsARequiredOne()
+		public void ChangeColumnsHidesAndOrdersTheGridsColumnsButKeepsARequiredOne()
 		{
 			using (Wnd wnd = Open(Pumps(3)))
-			using (ColSelDialog dialog = new ColSelDialog())
+			using (Timer timer = new Timer())
 			{
+				wnd.Show();
 				Report report = wnd.Table;
 				report.ColumnProperties(report.GetColIndex("Entry No")).Required = true;
-				dialog.SelectableItemsList = new object[0];
-				dialog.SelectedList = new[] { "Entry No", "Name", "State" }.Select(heading => (object)report.ColumnProperties(report.GetColIndex(heading))).ToArray();
-				dialog.Show();
-				ListBox selected = dialog.Controls.OfType<ListBox>().Last();
-				Action<string, string> click = (sItem, sButton) =>
+				string sRefused = null;
+				timer.Interval = 10;
+				timer.Tick += delegate
 				{
-					selected.SelectedItems.Clear();
-					selected.SelectedItems.Add(selected.Items.Cast<object>().Single(item => item.ToString() == sItem));
-					dialog.Controls.OfType<Button>().Single(button => button.Text == sButton).PerformClick();
+					ColSelDialog dialog = Application.OpenForms.OfType<ColSelDialog>().FirstOrDefault();
+					if (dialog == null)
+						return;
+					timer.Stop();
+					ListBox selected = dialog.Controls.OfType<ListBox>().Last();
+					Action<string, string> click = (sItem, sButton) =>
+					{
+						selected.SelectedItems.Clear();
+						selected.SelectedItems.Add(selected.Items.Cast<object>().Single(item => item.ToString() == sItem));
+						dialog.Controls.OfType<Button>().Single(button => button.Text == sButton).PerformClick();
+					};
+					click("State", "<");
+					click("Name", "Up");
+					sRefused = TestHelpers.AnswerMessageBox(() => click("Entry No", "<"));
+					dialog.Controls.OfType<Button>().Single(button => button.Text == "OK").PerformClick();
 				};
+				timer.Start();
+				wnd.Item("&Change Columns...").PerformClick();
 
-				click("State", "<");
-				click("Name", "Up");
-				Assert.Equal(dialog.Caption, AnswerMessageBox(() => click("Entry No", "<")));
-
-				Assert.Equal(new[] { "Name", "Entry No" }, dialog.SelectedList.Select(item => item.ToString()));
-				Assert.Equal(new[] { "State", "Name", "Entry No" }, dialog.SelectableItemsList.Select(item => item.ToString()));
+				Assert.Equal(string.Format(ReportComponentUIResources.ColumnSelectionDialogCaption, report.ReportName), sRefused);
+				Assert.Equal(new[] { "Name", "Entry No" }, Headings(wnd));
+				Assert.Equal(new[] { "P-101", "00001" }, new[] { wnd.Grid[0, 1], wnd.Grid[0, 2] });
 			}
 		}
 
@@ -291,7 +265,7 @@ namespace QuataTro.UI.Reports.Tests
 				Assert.Equal(3, report.ViewRowCount);
 
 				Assert.False(report.FilterTable("State = = 'Running'"));
-				Assert.Equal(ReportComponentUIResources.FilterError, AnswerMessageBox(() => Assert.False(report.FilterView("State = = 'Running'"))));
+				Assert.Equal(ReportComponentUIResources.FilterError, TestHelpers.AnswerMessageBox(() => Assert.False(report.FilterView("State = = 'Running'"))));
 				Assert.Equal(new[] { 3, 3 }, new[] { report.RowCount, report.ViewRowCount });
 
 				Assert.True(report.FilterTable("State = 'Running hot'"));
@@ -324,8 +298,8 @@ namespace QuataTro.UI.Reports.Tests
 				Assert.Equal(1, next("Stopped", true, false, false));
 				Assert.Equal(2, next("running", true, false, false));
 				Assert.Equal(0, next("Running", false, true, true));
-				Assert.Equal(wnd.Text, AnswerMessageBox(() => next("running", true, true, false)));
-				Assert.Equal(wnd.Text, AnswerMessageBox(() => next("Run", true, false, true)));
+				Assert.Equal(wnd.Text, TestHelpers.AnswerMessageBox(() => next("running", true, true, false)));
+				Assert.Equal(wnd.Text, TestHelpers.AnswerMessageBox(() => next("Run", true, false, true)));
 				Assert.Equal(2, next("Run", true, false, false));
 				find.Close();
 			}
@@ -391,7 +365,7 @@ namespace QuataTro.UI.Reports.Tests
 			saved.Save(true);
 			try
 			{
-				using (ControllerFrameWnd frame = Device())
+				using (ControllerFrameWnd frame = TestHelpers.Frame())
 				{
 					using (Wnd wnd = DeviceReport(frame, sName))
 					{
@@ -517,7 +491,7 @@ namespace QuataTro.UI.Reports.Tests
 		[Fact]
 		public void HelpHandsTheDevicesHelpFileToTheHelpProviderAndReturns()
 		{
-			using (ControllerFrameWnd frame = Device())
+			using (ControllerFrameWnd frame = TestHelpers.Frame())
 			using (Wnd wnd = new Wnd(frame.Device, frame))
 			{
 				HelpProvider help = (HelpProvider)typeof(ReportFrameWnd).GetField("helpProvider", Private).GetValue(wnd);
