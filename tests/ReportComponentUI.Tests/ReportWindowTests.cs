@@ -240,6 +240,9 @@ namespace QuataTro.UI.Reports.Tests
 			using (Wnd wnd = Open(Pumps(3)))
 			{
 				wnd.Show();
+				// the toolbar fills its panel: while they resized each other the drag's closing DoEvents never ended
+				ToolBar toolbar = TestHelpers.Descendants(wnd).OfType<ToolBar>().Single();
+				Assert.Equal(toolbar.Parent.Height, toolbar.Height);
 				RDataGrid grid = wnd.Grid;
 				Rectangle entryNo = grid.GetCellBounds(0, 1);
 				Point header = grid.PointToScreen(new Point(entryNo.X + 5, entryNo.Y - 5));

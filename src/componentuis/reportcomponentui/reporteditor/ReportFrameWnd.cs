@@ -198,6 +198,9 @@ namespace QuataTro.UI.Reports
 			m_ReportViewer.TabIndex = 0;
 
 			XReport		 = new Report(this);
+			// the panel takes the toolbar's own height: Mono's toolbar takes its height back from a panel that docks
+			// it shorter or taller, and the two would go on resizing each other
+			ReportToolbar.SizeChanged += delegate { pnlToolbar.Height = ReportToolbar.Height; };
 
 			// set toolbar item tags to menus items, for firing validation events
 			tbOpen.Tag		= mnFileOpen;
