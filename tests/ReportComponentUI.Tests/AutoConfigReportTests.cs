@@ -145,7 +145,7 @@ namespace QuataTro.UI.Reports.Tests
 			}
 			using (AutoConfigDiffReportFrameWnd wnd = DiffReport(Sample(true)))
 			{
-				Assert.Equal(ReportComponentUIResources.AutoReconfigDiffReportTitle, TestHelpers.AnswerMessageBox(() => Click(wnd, "All")));
+				Assert.Equal(ReportComponentUIResources.AutoReconfigDiffReportTitle, TestHelpers.AnswerModalForm(() => Click(wnd, "All")));
 				Assert.Equal(new[] { "No differences found|||" }, Rows(wnd));
 			}
 		}

@@ -102,22 +102,12 @@ namespace QuataTro.UI.Reports.Tests
 				Assert.Equal(2, page.Split(new[] { "<TABLE border=\"1\"" }, StringSplitOptions.None).Length - 1);
 
 				string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".html");
-				using (Timer timer = new Timer())
+				// File > Save As HTML: the file named in its save dialog
+				TestHelpers.AnswerModalForm(() => typeof(HTMLReportWindow).GetMethod("SaveAsHTML", Private).Invoke(window, null), dialog =>
 				{
-					// File > Save As HTML: the file named in its save dialog
-					timer.Interval = 10;
-					timer.Tick += delegate
-					{
-						Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.Modal);
-						if (dialog == null)
-							return;
-						timer.Stop();
-						TestHelpers.Descendants(dialog).OfType<ComboBox>().Single(box => box.Text == ReportComponentUIResources.SaveAsHTMLFilePrmptName).Text = file;
-						TestHelpers.Descendants(dialog).OfType<Button>().Single(button => button.Text == "Save").PerformClick();
-					};
-					timer.Start();
-					typeof(HTMLReportWindow).GetMethod("SaveAsHTML", Private).Invoke(window, null);
-				}
+					TestHelpers.Descendants(dialog).OfType<ComboBox>().Single(box => box.Text == ReportComponentUIResources.SaveAsHTMLFilePrmptName).Text = file;
+					TestHelpers.Descendants(dialog).OfType<Button>().Single(button => button.Text == "Save").PerformClick();
+				});
 				string saved = File.ReadAllText(file);
 				File.Delete(file);
 				Assert.DoesNotContain("JavaScript", saved, StringComparison.OrdinalIgnoreCase);

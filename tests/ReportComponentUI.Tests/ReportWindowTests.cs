@@ -188,7 +188,7 @@ namespace QuataTro.UI.Reports.Tests
 			using (Wnd wnd = Open(Pumps(3)))
 			{
 				string sBad = Csv("Bad", lines);
-				Assert.Equal(ReportComponentUIResources.FileOpenError, TestHelpers.AnswerMessageBox(() => Assert.False(wnd.LoadCSVFile(sBad))));
+				Assert.Equal(ReportComponentUIResources.FileOpenError, TestHelpers.AnswerModalForm(() => Assert.False(wnd.LoadCSVFile(sBad))));
 				Assert.Equal("Pump List", wnd.Text);
 				Assert.Equal(3, wnd.RowCount);
 			}
@@ -200,19 +200,13 @@ namespace QuataTro.UI.Reports.Tests
 		public void ChangeColumnsHidesAndOrdersTheGridsColumnsButKeepsARequiredOne()
 		{
 			using (Wnd wnd = Open(Pumps(3)))
-			using (Timer timer = new Timer())
 			{
 				wnd.Show();
 				Report report = wnd.Table;
 				report.ColumnProperties(report.GetColIndex("Entry No")).Required = true;
 				string sRefused = null;
-				timer.Interval = 10;
-				timer.Tick += delegate
+				TestHelpers.AnswerModalForm(() => wnd.Item("&Change Columns...").PerformClick(), dialog =>
 				{
-					ColSelDialog dialog = Application.OpenForms.OfType<ColSelDialog>().FirstOrDefault();
-					if (dialog == null)
-						return;
-					timer.Stop();
 					ListBox selected = dialog.Controls.OfType<ListBox>().Last();
 					Action<string, string> click = (sItem, sButton) =>
 					{
@@ -222,11 +216,9 @@ namespace QuataTro.UI.Reports.Tests
 					};
 					click("State", "<");
 					click("Name", "Up");
-					sRefused = TestHelpers.AnswerMessageBox(() => click("Entry No", "<"));
+					sRefused = TestHelpers.AnswerModalForm(() => click("Entry No", "<"));
 					dialog.Controls.OfType<Button>().Single(button => button.Text == "OK").PerformClick();
-				};
-				timer.Start();
-				wnd.Item("&Change Columns...").PerformClick();
+				});
 
 				Assert.Equal(string.Format(ReportComponentUIResources.ColumnSelectionDialogCaption, report.ReportName), sRefused);
 				Assert.Equal(new[] { "Name", "Entry No" }, Headings(wnd));
@@ -268,7 +260,7 @@ namespace QuataTro.UI.Reports.Tests
 				Assert.Equal(3, report.ViewRowCount);
 
 				Assert.False(report.FilterTable("State = = 'Running'"));
-				Assert.Equal(ReportComponentUIResources.FilterError, TestHelpers.AnswerMessageBox(() => Assert.False(report.FilterView("State = = 'Running'"))));
+				Assert.Equal(ReportComponentUIResources.FilterError, TestHelpers.AnswerModalForm(() => Assert.False(report.FilterView("State = = 'Running'"))));
 				Assert.Equal(new[] { 3, 3 }, new[] { report.RowCount, report.ViewRowCount });
 
 				Assert.True(report.FilterTable("State = 'Running hot'"));
@@ -301,8 +293,8 @@ namespace QuataTro.UI.Reports.Tests
 				Assert.Equal(1, next("Stopped", true, false, false));
 				Assert.Equal(2, next("running", true, false, false));
 				Assert.Equal(0, next("Running", false, true, true));
-				Assert.Equal(wnd.Text, TestHelpers.AnswerMessageBox(() => next("running", true, true, false)));
-				Assert.Equal(wnd.Text, TestHelpers.AnswerMessageBox(() => next("Run", true, false, true)));
+				Assert.Equal(wnd.Text, TestHelpers.AnswerModalForm(() => next("running", true, true, false)));
+				Assert.Equal(wnd.Text, TestHelpers.AnswerModalForm(() => next("Run", true, false, true)));
 				Assert.Equal(2, next("Run", true, false, false));
 				find.Close();
 			}

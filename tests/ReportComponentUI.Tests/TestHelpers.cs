@@ -11,7 +11,7 @@ namespace QuataTro.UI.Reports.Tests
 {
 	/// <summary>
 	/// The sample files copied beside the tests, the devices and frames loaded from them, the controls of a window and
-	/// the message boxes it shows.
+	/// the modal forms it shows.
 	/// </summary>
 	internal static class TestHelpers
 	{
@@ -38,10 +38,10 @@ namespace QuataTro.UI.Reports.Tests
 		}
 
 		/// <summary>
-		/// Runs an action that shows a message box, closes the box (the last modal form open, so that none can hang the test)
-		/// and gives its caption (null when none showed).
+		/// Runs an action that shows a modal form (a message box, a dialog), answers the last one opened with answer
+		/// (closes it when none is given, so that none can hang the test) and gives its caption (null when none showed).
 		/// </summary>
-		public static string AnswerMessageBox(Action action)
+		public static string AnswerModalForm(Action action, Action<Form> answer = null)
 		{
 			string sCaption = null;
 			using (Timer timer = new Timer())
@@ -49,11 +49,15 @@ namespace QuataTro.UI.Reports.Tests
 				timer.Interval = 10;
 				timer.Tick += delegate
 				{
-					Form box = Application.OpenForms.Cast<Form>().LastOrDefault(form => form.Modal);
-					if (box != null)
+					Form form = Application.OpenForms.Cast<Form>().LastOrDefault(open => open.Modal);
+					if (form != null)
 					{
-						sCaption = box.Text;
-						box.Close();
+						timer.Stop();
+						sCaption = form.Text;
+						if (answer != null)
+							answer(form);
+						else
+							form.Close();
 					}
 				};
 				timer.Start();

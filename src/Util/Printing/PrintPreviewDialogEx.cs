@@ -36,10 +36,10 @@ namespace QuataTro.Util.Printing
 		/// Gives the document back the print controller it had: Mono's preview leaves its own in the document, so
 		/// that a print after the preview would go into the preview.
 		/// </summary>
-		protected override void OnFormClosed( FormClosedEventArgs e )
+		protected override void OnFormClosed(FormClosedEventArgs e)
 		{
 			Document.PrintController = m_PrintController;
-			base.OnFormClosed( e );
+			base.OnFormClosed(e);
 		}
 	}
 }
