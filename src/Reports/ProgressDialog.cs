@@ -106,7 +106,7 @@ namespace QuataTro.UI.Reports
 			if ((m_Flags & ProgressDialogFlags.PROG_STEPS) != 0)
 				text = string.Format("{0} / {1}", done, range);
 			if ((m_Flags & ProgressDialogFlags.PROG_PERCENTAGE) != 0)
-				text += string.Format("  {0}%", 100 * done / range);
+				text += string.Format("  {0}%", range == 0 ? 100 : 100 * done / range);
 			m_ProgressText.Text = text.Trim();
 		}
 	}

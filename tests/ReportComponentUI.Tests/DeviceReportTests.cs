@@ -224,6 +224,17 @@ namespace QuataTro.UI.Reports.Tests
 		}
 
 		[Fact]
+		public void TheProgressOfAnOperationWithNoItemsShowsItDone()
+		{
+			using (ProgressDialog progress = new ProgressDialog(null, "Test", ProgressDialogFlags.PROG_STEPS | ProgressDialogFlags.PROG_PERCENTAGE))
+			{
+				progress.SetMinMaxStepValues(0, 0, 1);
+				progress.MainProgressBarValue = 0;
+				Assert.Contains(progress.Controls.OfType<Label>(), label => label.Text == "0 / 0  100%");
+			}
+		}
+
+		[Fact]
 		public void RefreshRegeneratesTheRowsFromTheChangedDevice()
 		{
 			ControllerFrameWnd frame = Frame("MarkVIe.xml");

@@ -2,7 +2,10 @@ using System;
 using System.Drawing;
 using System.Globalization;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 using QuataTro.Automation;
+using QuataTro.Config;
 using QuataTro.DocumentView;
 using QuataTro.UI.Sys;
 using QuataTro.Util;
@@ -18,7 +21,7 @@ namespace QuataTro.UI.Reports.Tests
 		#region Private Fields
 		private const string Module = "System:Plant1|Device:G1|LanModule:PAICH1A";
 		private const string Point = Module + "|TerminalBoard:TBAIH1C|Point:AnalogInput01";
-		private readonly IControllerDevice m_Device = TestHelpers.Device();
+		private IControllerDevice m_Device = TestHelpers.Device();
 		private readonly ErrorContext m_Errors = new ErrorContext();
 		private Locator m_ErrorLocator;
 		private ReportImportResults m_Result = ReportImportResults.Unknown;
@@ -76,6 +79,73 @@ namespace QuataTro.UI.Reports.Tests
 			Assert.Equal(new[] { "A765432", "A765432", "A765432" }, point.PointsLanModule.BarCodes);
 			Assert.Equal("+/-10V", Find<IParameter>(Point + "|Parameter:InputType").Value);
 			Assert.Equal("192.168.101.120", Find<IParameter>(Module + "|Parameter:HostIP").Value);
+		}
+
+		[Fact]
+		public void ANewValueOfAPlainParameterIsAChange()
+		{
+			Import("Locator,Raw Low", Point + "\t2");
+
+			Assert.Equal(ReportImportResults.Successful, m_Result);
+			Assert.True(m_Changed);
+			Assert.Equal("2", Find<IParameter>(Point + "|Parameter:Low_Input").Value);
+		}
+
+		[Fact]
+		public void APointWithoutATerminalBoardTakesTheRestOfItsRow()
+		{
+			string device = Path.GetTempFileName();
+			try
+			{
+				File.WriteAllText(device, File.ReadAllText(TestHelpers.PathOf("MarkVIe.xml")).Replace("<InternalPoint Name=\"L3DIAG\"", "<Point Name=\"L3DIAG\""));
+				m_Device = DeviceLoader.Load(device);
+			}
+			finally
+			{
+				File.Delete(device);
+			}
+			Import("Locator,TB Name,TB Hardware Form,Device Tag", Module + "|Point:L3DIAG\t\t\tDG-1");
+
+			Assert.Equal(ReportImportResults.Successful, m_Result);
+			Assert.Equal("DG-1", Find<IPoint>(Module + "|Point:L3DIAG").DeviceTag);
+		}
+
+		[Theory]
+		[InlineData(Module + "|TerminalBoard:TBAIH1C")]
+		[InlineData(Point + "9")]
+		public void ARowOfAnotherObjectOrOfNoneLeavesThePointBeforeIt(string locator)
+		{
+			Import("Locator,Device Tag", Point + "\tTT-101", locator + "\tXX-1", locator + "\tXX-2");
+
+			Assert.Equal("TT-101", Find<IPoint>(Point).DeviceTag);
+			Assert.False(m_Changed);
+		}
+
+		[Fact]
+		public void AnOlderReportAsksOnceWhetherToImportIt()
+		{
+			int nAsked = 0;
+			using (Timer timer = new Timer())
+			{
+				timer.Interval = 10;
+				timer.Tick += delegate
+				{
+					Form box = Application.OpenForms.Cast<Form>().LastOrDefault(open => open.Modal);
+					if (box != null && box.DialogResult == DialogResult.None)
+					{
+						nAsked++;
+						box.DialogResult = DialogResult.Yes;
+					}
+				};
+				timer.Start();
+				string separator = CultureInfo.CurrentCulture.TextInfo.ListSeparator;
+				Import(path => File.WriteAllLines(path, new[] { "#(V01.02.00B) Import test", "Locator" + separator + "Device Tag",
+					Point + separator + "TT-102", Module + "|TerminalBoard:TBAIH1C|Point:AnalogInput02" + separator + "PT-202" }));
+			}
+
+			Assert.Equal(1, nAsked);
+			Assert.Equal(ReportImportResults.Successful, m_Result);
+			Assert.Equal("PT-202", Find<IPoint>(Module + "|TerminalBoard:TBAIH1C|Point:AnalogInput02").DeviceTag);
 		}
 
 		[Fact]

@@ -269,6 +269,20 @@ namespace QuataTro.UI.Reports.Tests
 				Assert.Equal("P-103", report.GetValue(0, "Name"));
 			}
 		}
+
+		[Fact]
+		public void FilterTableAgainDeletesFromTheRowsTheFirstOneKept()
+		{
+			using (Wnd wnd = Open(Pumps(6)))
+			{
+				Report report = wnd.Table;
+				Assert.True(report.FilterTable("State LIKE 'Running*'"));
+				Assert.True(report.FilterTable("State = 'Running hot'"));
+				Assert.Equal(new[] { 2, 2 }, new[] { report.RowCount, report.ViewRowCount });
+				Assert.Equal(new[] { "P-103", "P-106" }, new[] { report.GetValue(0, "Name"), report.GetValue(1, "Name") });
+				Assert.Equal("00002", report.GetValue(1, "Entry No"));
+			}
+		}
 		#endregion
 
 		#region Find and zoom
@@ -526,6 +540,48 @@ namespace QuataTro.UI.Reports.Tests
 				Assert.True(report.FilterView("Name <> 'P-100'"));
 				Assert.Equal(Color.Empty, wnd.Table.GetCellForeColor(0, "Name"));
 				Assert.Equal((int)ReportDefaultSymbols.Pass, report.GetSelectedCellImgIndex(1, "Check"));
+			}
+		}
+
+		[Fact]
+		public void ARowAddedAfterFilterTableHasItsOwnColours()
+		{
+			using (Wnd wnd = new Wnd())
+			{
+				IReport report = wnd.CreateBlankReport(null);
+				report.AddColumn("Entry No", "", true, true);
+				report.AddColumn("Name");
+				foreach (string sName in new[] { "P-101", "P-102", "P-103" })
+					Assert.True(report.AddRow(new[] { "", "", sName }));
+				Assert.True(report.FilterTable("Name <> 'P-101'"));
+				Assert.True(report.AddRow(new[] { "", "00003", "P-104" }, Color.Red));
+				Assert.True(report.SetCellForeColor(1, "Name", Color.Blue));
+
+				Assert.Equal(new[] { Color.Empty, Color.Empty, Color.Red }, Enumerable.Range(0, 3).Select(i => report.GetCellColor(i, "Name")));
+				Assert.Equal(new[] { Color.Empty, Color.Blue, Color.Empty }, Enumerable.Range(0, 3).Select(i => report.GetCellForeColor(i, "Name")));
+			}
+		}
+
+		[Fact]
+		public void AGridSortedByAColumnDrawsEachRowInItsOwnForeColour()
+		{
+			using (Wnd wnd = new Wnd())
+			{
+				IReport report = wnd.CreateBlankReport(null);
+				report.AddColumn("Entry No", "", true, true);
+				report.AddColumn("Name");
+				Assert.True(report.AddRow(new[] { "", "00001", "P-102" }));
+				Assert.True(report.AddRow(new[] { "", "00002", "P-101" }));
+				Assert.True(report.SetCellForeColor(0, "Name", Color.Blue));
+				Assert.True(report.InitializeUserGeneratedReport());
+				wnd.Show();
+				// a click on the Name heading sorts the grid by it
+				Rectangle name = wnd.Grid.GetCellBounds(0, 2);
+				MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, name.X + 5, name.Y - 5, 0);
+				typeof(RDataGrid).GetMethod("OnMouseDown", Private).Invoke(wnd.Grid, new object[] { click });
+				Assert.Equal("P-101", wnd.Grid[0, 2]);
+
+				Assert.Equal(new[] { Color.Empty, Color.Blue }, new[] { wnd.Table.dgcfc(0, "Name"), wnd.Table.dgcfc(1, "Name") });
 			}
 		}
 

@@ -377,6 +377,7 @@ namespace QuataTro.UI.Reports
             else
             {
                 dlg.Close();
+                dlg.Dispose();
                 return false;
             }
 
@@ -424,6 +425,7 @@ namespace QuataTro.UI.Reports
             }
 
             dlg.Close();
+            dlg.Dispose();
 
             return true;
         }
@@ -534,7 +536,7 @@ namespace QuataTro.UI.Reports
                     RowProperties rp = ViewRowProperties(iRow);
                     if (rp != null)
                     {
-                        return rp.GetCellColor(GetColIndex(sColumnHeading));
+                        return rp.GetCellForeColor(GetColIndex(sColumnHeading));
                     }
                 }
             }
@@ -995,7 +997,7 @@ namespace QuataTro.UI.Reports
             {
                 if (iRow >= 0 && iRow < RowCount && GetColIndex(sColumnHeading) != -1)
                 {
-                    return RowProperties(iRow).GetCellForeColor(GetColIndex(sColumnHeading));
+                    return ViewRowProperties(iRow).GetCellForeColor(GetColIndex(sColumnHeading));
                 }
 
                 return Color.Empty;
@@ -1062,7 +1064,7 @@ namespace QuataTro.UI.Reports
                 {
                     if (!FilteredRows.Contains(m_RDataTable.Rows[i]))
                     {
-                        m_RDataTable.Rows[i].Delete();
+                        m_RDataTable.Rows.RemoveAt(i);
                         i--;
                     }
 
@@ -1145,7 +1147,7 @@ namespace QuataTro.UI.Reports
 
                 DataRow NewRow = m_RDataTable.NewRow();
 
-                row[0] = m_RDataTable.Rows.Count.ToString();
+                row[0] = (m_RowProperties.Count - 1).ToString();
 
                 for (int i = 0; i < row.Length; i++)
                 {
@@ -1700,9 +1702,10 @@ namespace QuataTro.UI.Reports
                                 throw new Exception(string.Format(ReportComponentUIResources.IoReportInvalidEnumValue, colName, cellValue));
                             }
                         }
-                        else
+                        else if (parameter.Value != cellValue)
                         {
                             parameter.Value = cellValue;
+                            bChanged = true;
                         }
                     }
                     else
@@ -1785,6 +1788,7 @@ namespace QuataTro.UI.Reports
             string parameterString = "";
             string barcodeErrorMsg = string.Empty;
             int errorWarningCount = 0;
+            bool versionWarningAccepted = false;
             componentChanged = false;
 
             // Rename 1st column to name if version < 01.02.00B
@@ -1801,6 +1805,7 @@ namespace QuataTro.UI.Reports
                     reportImportResults = ReportImportResults.Unknown;
                     return null;
                 }
+                versionWarningAccepted = true;
             }
 
             // Import each row of the spreadsheet
@@ -1827,6 +1832,10 @@ namespace QuataTro.UI.Reports
                         if (loc != currentLoc)
                         {
                             currentLoc = loc;
+                            currentIntPt = null;
+                            currentPt = null;
+                            currentEC = null;
+                            currentParam = null;
 
                             ILocatable locatableObj = dio.Find(loc, 2);
                             if (locatableObj == null)
@@ -2005,13 +2014,17 @@ namespace QuataTro.UI.Reports
                             if (!report.IsVersionGTorEQto("V02.00.04B"))
                             {
                                 colName = "Panel Name";
-                                DialogResult eAnswer;
-                                eAnswer = MessageBox.Show(ReportComponentUIResources.IoReportVersionWarningMsg,
-                                    ReportComponentUIResources.IoReportVersionWarningHdr, MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation);
+                                DialogResult eAnswer = DialogResult.Yes;
+                                if (!versionWarningAccepted)
+                                {
+                                    eAnswer = MessageBox.Show(ReportComponentUIResources.IoReportVersionWarningMsg,
+                                        ReportComponentUIResources.IoReportVersionWarningHdr, MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation);
+                                }
                                 if (eAnswer == DialogResult.No)
                                 {
                                     return report.CheckForSuccess(errorContext, report, reportType, ref reportImportResults);
                                 }
+                                versionWarningAccepted = true;
                             }
 
                             if ((strTemp = report.GetCellValue(i, colName)) != "" && strTemp != null)
@@ -2080,14 +2093,18 @@ namespace QuataTro.UI.Reports
                             if (!report.IsVersionGTorEQto("V02.00.01M"))
                             {
                                 colName = "Panel Location";
-                                DialogResult eAnswer;
-                                eAnswer = MessageBox.Show(ReportComponentUIResources.IoReportVersionWarningMsg,
-                                    ReportComponentUIResources.IoReportVersionWarningHdr,
-                                    MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation);
+                                DialogResult eAnswer = DialogResult.Yes;
+                                if (!versionWarningAccepted)
+                                {
+                                    eAnswer = MessageBox.Show(ReportComponentUIResources.IoReportVersionWarningMsg,
+                                        ReportComponentUIResources.IoReportVersionWarningHdr,
+                                        MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation);
+                                }
                                 if (eAnswer == DialogResult.No)
                                 {
                                     return report.CheckForSuccess(errorContext, report, reportType, ref reportImportResults);
                                 }
+                                versionWarningAccepted = true;
                             }
 
                             if ((strTemp = report.GetCellValue(i, colName)) != "" && strTemp != null &&
@@ -2550,7 +2567,7 @@ namespace QuataTro.UI.Reports
                             // Check TB name
                             colName = "TB Name";
 
-                            if ((strTemp = report.GetCellValue(i, colName)) != null && currentPt.PointsTerminalBoard.Name != strTemp)
+                            if ((strTemp = report.GetCellValue(i, colName)) != null && (currentPt.PointsTerminalBoard != null ? currentPt.PointsTerminalBoard.Name : string.Empty) != strTemp)
                             {
                                 report.ReportWarning(currentLoc, colName, ReportComponentUIResources.IoRepImpWrnNotImportable, i, errorContext, reportType);
                                 if (report.IsMaxWrnErrCount(ref errorWarningCount))
@@ -2576,7 +2593,7 @@ namespace QuataTro.UI.Reports
                             // Check TB hardware form
                             colName = "TB Hardware Form";
 
-                            if ((strTemp = report.GetCellValue(i, colName)) != null && currentPt.PointsTerminalBoard.HardwareForm != strTemp)
+                            if ((strTemp = report.GetCellValue(i, colName)) != null && (currentPt.PointsTerminalBoard != null ? currentPt.PointsTerminalBoard.HardwareForm : string.Empty) != strTemp)
                             {
                                 report.ReportWarning(currentLoc, colName, ReportComponentUIResources.IoRepImpWrnNotImportable, i, errorContext, reportType);
                                 if (report.IsMaxWrnErrCount(ref errorWarningCount))
@@ -2588,8 +2605,8 @@ namespace QuataTro.UI.Reports
                             //store the last aux position, so we know if we need to recalc or not
                             int iAuxPosition = currentPt.PointsTerminalBoard != null ? currentPt.PointsTerminalBoard.AuxPosition : 0;
 
-                            //always check for changed hierarchy
-                            if (report.HasRowItemChanged(loc, prevLocatorValues, "TerminalBoard", isPointAttachedToSubAssembly, iAuxPosition))
+                            //always check for changed hierarchy of a point on a terminal board
+                            if (currentPt.PointsTerminalBoard != null && report.HasRowItemChanged(loc, prevLocatorValues, "TerminalBoard", isPointAttachedToSubAssembly, iAuxPosition))
                             {
                                 prevLocatorValues[2] = loc.IDInstanceName(report.IndexOfIDTypeName(loc, "TerminalBoard", 1)).Trim();
                                 prevLocatorValues[3] = currentPt.PointsTerminalBoard != null ? currentPt.PointsTerminalBoard.AuxPosition.ToString() : int.Parse("0").ToString();
@@ -2690,13 +2707,17 @@ namespace QuataTro.UI.Reports
                                 if (!report.IsVersionGTorEQto("V02.00.01H"))
                                 {
                                     colName = "Variable Name";
-                                    DialogResult eAnswer;
-                                    eAnswer = MessageBox.Show(ReportComponentUIResources.IoReportVersionWarningMsg,
-                                        ReportComponentUIResources.IoReportVersionWarningHdr, MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation);
+                                    DialogResult eAnswer = DialogResult.Yes;
+                                    if (!versionWarningAccepted)
+                                    {
+                                        eAnswer = MessageBox.Show(ReportComponentUIResources.IoReportVersionWarningMsg,
+                                            ReportComponentUIResources.IoReportVersionWarningHdr, MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation);
+                                    }
                                     if (eAnswer == DialogResult.No)
                                     {
-                                        return null;
+                                        return report.CheckForSuccess(errorContext, report, reportType, ref reportImportResults);
                                     }
+                                    versionWarningAccepted = true;
                                 }
 
                                 if ((strTemp = report.GetCellValue(i, colName)) != null &&

@@ -61,6 +61,7 @@ namespace QuataTro.UI.Reports
 
                 this.Update();
             }
+            openFileDialog1.Dispose();
         }
 
 		protected override void Dispose( bool disposing )
