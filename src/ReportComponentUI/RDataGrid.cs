@@ -436,7 +436,7 @@ namespace QuataTro.UI.Reports
 		private Rectangle GetColumnRectangle(int columnNumber)
 		{
 			// only used for column 
-			if (TableStyles[0] != null && TableStyles[0].GridColumnStyles[columnNumber]!= null)
+			if (TableStyles[0] != null && columnNumber >= 0 && columnNumber < TableStyles[0].GridColumnStyles.Count)
 			{
 				// Get the x and y location depending on the different column numbers
 				int xLoc, i;

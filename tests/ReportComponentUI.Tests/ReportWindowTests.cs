@@ -245,6 +245,25 @@ namespace QuataTro.UI.Reports.Tests
 				Assert.Equal("Running", grid[0, 1]);
 			}
 		}
+
+		[Fact]
+		public void ADragFromElsewhereThatCrossesTheHeadersAndLeavesChangesNothing()
+		{
+			using (Wnd wnd = Open(Pumps(3)))
+			{
+				wnd.Show();
+				RDataGrid grid = wnd.Grid;
+				Rectangle name = grid.GetCellBounds(0, 2);
+				Point header = grid.PointToScreen(new Point(name.X + 5, name.Y - 5));
+				DragEventArgs drag = new DragEventArgs(new DataObject("P-200"), 0, header.X, header.Y, DragDropEffects.Copy, DragDropEffects.Copy);
+				foreach (string sHandler in new[] { "OnDragEnter", "OnDragOver" })
+					typeof(RDataGrid).GetMethod(sHandler, Private).Invoke(grid, new object[] { drag });
+				Assert.Equal(DragDropEffects.None, drag.Effect);
+				typeof(RDataGrid).GetMethod("OnDragLeave", Private).Invoke(grid, new object[] { EventArgs.Empty });
+
+				Assert.Equal(new[] { "Entry No", "Name", "State" }, Headings(wnd));
+			}
+		}
 		#endregion
 
 		#region Filter
@@ -494,6 +513,18 @@ namespace QuataTro.UI.Reports.Tests
 				Assert.Equal("Reports.htm", help.GetHelpKeyword(wnd));
 				Assert.Equal(HelpNavigator.Topic, help.GetHelpNavigator(wnd));
 				wnd.Item("&Help").PerformClick();
+			}
+		}
+
+		[Fact]
+		public void AWindowGivenOnlyItsControllerFormTakesTheDeviceAndHelpFromIt()
+		{
+			using (ControllerFrameWnd frame = TestHelpers.Frame())
+			using (ReportFrameWnd wnd = new ReportFrameWnd(frame))
+			{
+				Assert.Same(frame.Device, wnd.ReportAssociatedDevice);
+				HelpProvider help = (HelpProvider)typeof(ReportFrameWnd).GetField("helpProvider", Private).GetValue(wnd);
+				Assert.Equal(Path.Combine(InstallInfo.ToolboxST, "V04.06.05C", "MarkVIe_Editor.chm"), help.HelpNamespace);
 			}
 		}
 		#endregion

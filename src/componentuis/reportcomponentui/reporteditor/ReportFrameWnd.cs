@@ -161,8 +161,8 @@ namespace QuataTro.UI.Reports
 		/// <param name="RepAssociatedForm">Form that is associated with report</param>
 		public ReportFrameWnd(System.Windows.Forms.Form RepAssociatedForm)
 		{
-			ReportAssociatedForm = RepAssociatedForm;
 			InitializeComponent();
+			ReportAssociatedForm = RepAssociatedForm;
 
 			InitializeFrameWnd();
 		}
