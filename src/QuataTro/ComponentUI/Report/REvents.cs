@@ -587,6 +587,7 @@ namespace QuataTro.UI.Reports
 
         protected override void Paint(System.Drawing.Graphics g, System.Drawing.Rectangle bounds, System.Windows.Forms.CurrencyManager source, int rowNum, System.Drawing.Brush backBrush, System.Drawing.Brush foreBrush, bool alignToRight)
         {
+            System.Drawing.Brush gridBackBrush = backBrush, gridForeBrush = foreBrush;
             try
             {
                 Color newcolor = (Color)_getRowColor.Invoke(rowNum, this.HeaderText);
@@ -627,6 +628,10 @@ namespace QuataTro.UI.Reports
             finally
             {
                 base.Paint(g,bounds,source,rowNum,backBrush,foreBrush,alignToRight);
+                if (backBrush != gridBackBrush)
+                    backBrush.Dispose();
+                if (foreBrush != gridForeBrush)
+                    foreBrush.Dispose();
             }
         }
 

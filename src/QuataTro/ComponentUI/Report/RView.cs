@@ -137,12 +137,13 @@ namespace QuataTro.UI.Reports
 
         private int GetColumnStringWidth(string sTestString, int iMaxColumnWidth, int iImgOffset)
         {
-            Graphics g = Graphics.FromHwnd(this.m_RVDataGrid.Handle);
-            StringFormat stringFormat = new StringFormat(StringFormat.GenericTypographic);
-            stringFormat.Trimming = StringTrimming.None;
-            int iSize = (int)g.MeasureString(sTestString, this.m_RVDataGrid.Font, iMaxColumnWidth, stringFormat).Width + iImgOffset;
-            g.Dispose();
-            return iSize;
+            using (Graphics g = Graphics.FromHwnd(this.m_RVDataGrid.Handle))
+            using (StringFormat stringFormat = new StringFormat(StringFormat.GenericTypographic))
+            {
+                stringFormat.Trimming = StringTrimming.None;
+                int iSize = (int)g.MeasureString(sTestString, this.m_RVDataGrid.Font, iMaxColumnWidth, stringFormat).Width + iImgOffset;
+                return iSize;
+            }
         }
 
         public void AdjustColumns(float rMaxColumnWidth)
@@ -287,6 +288,7 @@ namespace QuataTro.UI.Reports
             }
             set
             {
+                Font oldFont = m_RVDataGrid.HeaderFont;
                 this.m_RVDataGrid.Font = value;
                 Font newFont = new Font(value, value.Style | FontStyle.Bold);
                 m_RVDataGrid.HeaderFont = newFont;
@@ -299,6 +301,7 @@ namespace QuataTro.UI.Reports
                 {
                     m_RVDataGrid.TableStyles["ReportViewerDataTable"].HeaderFont = newFont;
                 }
+                oldFont.Dispose();
                 if (Frame != null)
                 {
                     Frame.ZoomValue = 100;

@@ -1601,10 +1601,10 @@ namespace QuataTro.UI.Reports
 				{
 					try
 					{
-						int iTemp = this.ZoomValue;
-						this.ZoomValue = int.Parse(sZoom);
-						if (this.ZoomValue >= ZOOM_MIN_VALUE && this.ZoomValue <= ZOOM_MAX_VALUE && this.ZoomValue != iTemp)
+						int iTemp = int.Parse(sZoom);
+						if (iTemp >= ZOOM_MIN_VALUE && iTemp <= ZOOM_MAX_VALUE && iTemp != this.ZoomValue)
 						{
+							this.ZoomValue = iTemp;
 							b = true;
 						}
 					}
@@ -1626,8 +1626,11 @@ namespace QuataTro.UI.Reports
 					float sc = this.ZoomFactor;
 					dataGrid.SuspendLayout();
 					Font f = new Font(m_OrigCellFont.Name, m_OrigCellFont.Size*sc, m_OrigCellFont.Style);
+					Font fOld = dataGrid.Font;
 					dataGrid.Font = f;
 					dataGridTableStyle.HeaderFont = f;
+					if (fOld != m_OrigCellFont)
+						fOld.Dispose();
 					m_ReportViewer.AdjustColumns(m_ReportViewer.MaxColumnWidth, sc);
 					dataGrid.ResumeLayout();
 					dataGrid.Refresh();
@@ -1724,11 +1727,13 @@ namespace QuataTro.UI.Reports
 
 				if (!tempReport.LoadCSVFile(sFile))
 				{
+					tempReport.Dispose();
 					return false;
 				}
 				
 				if (!tempReport.ColumnSelectionDialog(true, true))
 				{
+					tempReport.Dispose();
 					return false;
 				}
 
@@ -1786,6 +1791,7 @@ namespace QuataTro.UI.Reports
 
 		public bool SaveAsCSV()
 		{
+			bool bSaved = false;
 			try
 			{
 				if (ReportFiltered)
@@ -1809,7 +1815,7 @@ namespace QuataTro.UI.Reports
 					// put up wait cursor while saving the file
 					using (new QuataTro.Util.WaitCursor(this))
 					{
-						XReport.SaveAsCSV(filename);
+						bSaved = XReport.SaveAsCSV(filename);
 					}
 				}
 			}
@@ -1830,7 +1836,7 @@ namespace QuataTro.UI.Reports
 						// put up wait cursor while saving the file
 						using (new QuataTro.Util.WaitCursor(this))
 						{
-							XReport.SaveAsCSV(filename);
+							bSaved = XReport.SaveAsCSV(filename);
 						}
 					}
 				}
@@ -1840,7 +1846,7 @@ namespace QuataTro.UI.Reports
 					return false;
 				}
 			}
-			return true;
+			return bSaved;
 		}
 
 		public void InitializeHelp()
@@ -2226,10 +2232,10 @@ namespace QuataTro.UI.Reports
 				{
 					if (dgStart.ColumnNumber == dgEnd.ColumnNumber ||
 						(	dgStart.RowNumber == 0 || // add check for top/bottom so find looks like it works
-						dgStart.RowNumber == this.XReport.ViewColumnCount - 1 )
+						dgStart.RowNumber == this.XReport.ViewRowCount - 1 )
 						)
 					{	// if top row, then increment to the next row to get current!
-						int index = (datagridfind.m_iSelectionRow - 1 == -1)? this.XReport.ViewColumnCount > 2? 1 : 0 : datagridfind.m_iSelectionRow - 1;
+						int index = (datagridfind.m_iSelectionRow - 1 == -1)? this.XReport.ViewRowCount > 1? 1 : 0 : datagridfind.m_iSelectionRow - 1;
 						dgStart = new DataGridCell(index, datagridfind.m_iSelectionColumn);
 						
 						m_ReportViewer.GetDataGrid.CurrentCell = dgStart;
@@ -2760,8 +2766,8 @@ namespace QuataTro.UI.Reports
 			{
 				// get physical offsets
 				IntPtr hdc = e.Graphics.GetHdc();
-				int physOffX = GetDeviceCaps(hdc.ToInt32(), PHYSICALOFFSETX);
-				int physOffY = GetDeviceCaps(hdc.ToInt32(), PHYSICALOFFSETY);
+				int physOffX = GetDeviceCaps(hdc, PHYSICALOFFSETX);
+				int physOffY = GetDeviceCaps(hdc, PHYSICALOFFSETY);
 				e.Graphics.ReleaseHdc(hdc);
 				
 				// unit on graphics appears to be inches for these values
@@ -2789,7 +2795,7 @@ namespace QuataTro.UI.Reports
 		}
 
 		[System.Runtime.InteropServices.DllImport("gdi32.dll")]
-		public static extern int GetDeviceCaps(int hdc, int capindex);
+		public static extern int GetDeviceCaps(IntPtr hdc, int capindex);
 
 		private float CalculateScale(QuataTro.Util.IPrintManager iManager)
 		{
