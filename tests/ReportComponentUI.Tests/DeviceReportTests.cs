@@ -8,7 +8,9 @@ using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
+using System.Xml;
 using QuataTro.Automation;
+using QuataTro.Config;
 using QuataTro.DocumentView;
 using QuataTro.UI.Sys;
 using Xunit;
@@ -199,6 +201,23 @@ namespace QuataTro.UI.Reports.Tests
 		public void MarkVIIoSourcesWalkRacksBoardsTerminalBoardsAndPoints(string source, string columns, int count, params string[] someRows)
 		{
 			AssertReport("MarkVI.xml", source, columns, count, someRows);
+		}
+
+		/// <summary>A terminal board named in fewer than the four characters a TB name keeps (its last four) shows its whole name.</summary>
+		[Theory]
+		[InlineData("MARKVI_IO_REPORT", new[] { "PR1, TB1", "PR1, TB1", "TC1, TB1", "PR2, TB1", ", TB1" })]
+		[InlineData("MARKVI_UNUSED_IO_REPORT", new[] { "TC1, TB1", "PR2, TB1" })]
+		public void MarkVIIoSourcesShowAShortTerminalBoardNameWhole(string source, string[] rows)
+		{
+			XmlDocument document = new XmlDocument();
+			document.Load(TestHelpers.PathOf("MarkVI.xml"));
+			((XmlElement)document.SelectSingleNode("//MarkVITerminalBoard")).SetAttribute("Name", "TB1");
+			string path = Path.GetTempFileName();
+			document.Save(path);
+			ControllerFrameWnd frame = new ControllerFrameWnd(DeviceLoader.Load(path));
+			File.Delete(path);
+			m_Forms.Add(frame);
+			Assert.Equal(rows, Rows(Report(frame, Query(source, "Point=IMarkVIIoPoint.Name@MARKVI_IO_POINT;TB Name=IReportExtraFields.TBName@REPORT_EXTRA_FIELDS"))));
 		}
 
 		[Fact]

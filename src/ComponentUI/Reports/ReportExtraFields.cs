@@ -714,7 +714,7 @@ namespace QuataTro.UI.Reports
 			{
 				strTBName = strTBName.Trim();
 				int iLength = strTBName.Trim().Length;
-				m_strTBName = strTBName.Substring(iLength-4,4);
+				m_strTBName = strTBName.Substring(Math.Max(iLength-4,0));
 			}
 			else
 				m_strTBName = "";
