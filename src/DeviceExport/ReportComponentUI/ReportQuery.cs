@@ -188,7 +188,7 @@ namespace QuataTro.UI.Reports
 			}
 			else
 			{
-				MessageBox.Show("Not the correct report XML configuration format for ObjectType:{0}", sObjType);
+				MessageBox.Show(string.Format("Not the correct report XML configuration format for ObjectType:{0}", sObjType));
 				return string.Empty;
 			}
 		}
@@ -208,7 +208,7 @@ namespace QuataTro.UI.Reports
 			}
 			else
 			{
-				MessageBox.Show("Not the correct report XML configuration format for ObjectType:{0}", sObjType);
+				MessageBox.Show(string.Format("Not the correct report XML configuration format for ObjectType:{0}", sObjType));
 				return string.Empty;
 			}
 		}
@@ -382,7 +382,7 @@ namespace QuataTro.UI.Reports
 							return (objTarget as IExtraCircuit).Name;
 						case "DESCRIPTION":
 							return (objTarget as IExtraCircuit).Note;
-						case "Device":
+						case "DEVICE":
 							return (objTarget as IExtraCircuit).DeviceTag;
 						default: 
 							break;
@@ -442,7 +442,7 @@ namespace QuataTro.UI.Reports
 
 										// Is there at least one port with an embedded ModuleComponent?
 										bool hasEmbeddedModuleComponent = false;
-										if (lanModule.Ports != null && lanModule.Ports.Length > 0)
+										if (lanModule != null && lanModule.Ports != null && lanModule.Ports.Length > 0)
 										{
 											foreach (IPort port in lanModule.Ports)
 											{
@@ -520,7 +520,7 @@ namespace QuataTro.UI.Reports
 							}
 						}
 					}
-					else if (PropData.GetValue(objTarget, null).GetType() == Type.GetType("IParameter[]"))
+					else if (PropData.GetValue(objTarget, null) is IParameter[])
 					{
 						if (XReport.ColumnProperties(iColNum).ObjectType.ToUpper() == "PARAMETERATTRIB")	// more specific test
 						{
@@ -528,7 +528,7 @@ namespace QuataTro.UI.Reports
 							{
 								if (parms.Length > 0)
 								{
-									string[] sAry = PropData.GetValue(objTarget, BindingFlags.GetProperty, null, null, CultureInfo.CurrentCulture) as string[];
+									string[] sAry = Array.ConvertAll(parms, parm => parm.Value);
 									if (XReport.ColumnProperties(iColNum).ColumnName.ToUpper() == "CONFIGVALUE")
                                     {
 										for (int i=0;i<parms.Length;i++)
@@ -895,7 +895,7 @@ namespace QuataTro.UI.Reports
 				}
 				catch (Exception e) 
 				{ 
-					XReport.ColumnProperties(iColNum).SkipObjectType = objArray.GetType();
+					XReport.ColumnProperties(iColNum).SkipObjectType = objTarget.GetType();
 					sErrMsg = e.ToString();
 					return null;
 				}
@@ -935,7 +935,7 @@ namespace QuataTro.UI.Reports
 
 						// Is there at least one port with an embedded ModuleComponent?
 						bool hasEmbeddedModuleComponent = false;
-						if (lanModule.Ports != null && lanModule.Ports.Length > 0)
+						if (lanModule != null && lanModule.Ports != null && lanModule.Ports.Length > 0)
 						{
 							foreach (IPort port in lanModule.Ports)
 							{
@@ -1210,6 +1210,10 @@ namespace QuataTro.UI.Reports
 			IEnumerable retSource = null;
 			ArrayList sg = null;
 			IReportExtraFields reportExtraFields = null; 
+			if(device == null)
+			{
+				return null;
+			}
 			if (showProgress)
 			{
 				using (WaitCursor wc = new WaitCursor(this.Frame))
@@ -1238,10 +1242,6 @@ namespace QuataTro.UI.Reports
 					ExceptionMessageBox.Show(this.Frame, appEx);
 					return null;
 				}
-			}
-			if(device == null)
-			{
-				return null;
 			}
 			string capsDevType = device.DeviceType.ToString().Trim();
 			Frame.UpdateScreen();
@@ -3473,7 +3473,7 @@ namespace QuataTro.UI.Reports
 									continue;
 								}
 
-								if ((Source == IOCHECKOUTLIST) && (point.Screws.Length == 0))
+								if ((Source == IOCHECKOUTLIST) && (point.Screws == null || point.Screws.Length == 0))
 								{ continue; }//ignore points with no screws
  
 								// object at each 'dimension'
@@ -3676,6 +3676,7 @@ namespace QuataTro.UI.Reports
 			{
 				if (progressBox != null && progressBox.Cancel)
 				{
+					progressBox.Close();
 					return;
 				}
 
@@ -3804,7 +3805,7 @@ namespace QuataTro.UI.Reports
 				iRowNum++;
 			}
 			#endregion //Main Loop
-			if (Filter != null || Filter != "")
+			if (Filter != null && Filter != "")
 			{
 				XReport.FilterTable(Filter, progressBox);
 			}
