@@ -126,6 +126,7 @@ namespace QuataTro.UI.Reports
 					ShowReport(M6eDevice,arrLstTableRows);
 					M6eDevice = null;
 				}
+				dlgCodingPracticeReport.Dispose();
 			}
 			catch(Exception e)
 			{
@@ -361,7 +362,7 @@ namespace QuataTro.UI.Reports
 								{
 									foreach(IPoint oPoint in oTB.TerminalBoardPoints)
 									{
-										if(oPoint.ConnectedVariable != null && oPoint.ConnectedVariable.ChildConnections.Length == 1)
+										if(oPoint.ConnectedVariable != null && oPoint.ConnectedVariable.ChildConnections != null && oPoint.ConnectedVariable.ChildConnections.Length == 1)
 										{
 											strResultsCol = new StringCollection();;
 											strResultsCol.Add("D");

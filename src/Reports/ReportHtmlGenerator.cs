@@ -203,7 +203,7 @@ namespace QuataTro.UI.Reports
 			html.Append("</TABLE>" + util.AddRNToFormatTag() + "</BODY>" + util.AddRNToFormatTag() + util.CloseHtml());
 
 			string page = PageName(columns);
-			File.WriteAllText(Path.Combine(FileDirectory, page), html.ToString(), Encoding.GetEncoding("iso-8859-1"));
+			File.WriteAllText(Path.Combine(FileDirectory, page), html.ToString(), Encoding.UTF8);
 			return page;
 		}
 		#endregion

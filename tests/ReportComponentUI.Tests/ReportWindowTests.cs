@@ -484,6 +484,22 @@ namespace QuataTro.UI.Reports.Tests
 		}
 
 		[Fact]
+		public void TheWebReportKeepsTextOutsideLatin1()
+		{
+			using (Wnd wnd = Open(Csv("Насосы", "Entry No,Name,State", "00001,Насос-1,Работает")))
+			{
+				wnd.Item("&Web Report").PerformClick();
+				using (ReportWebViewer viewer = Application.OpenForms.OfType<ReportWebViewer>().Single())
+				{
+					string sPage = File.ReadAllText(((AxSHDocVw.AxWebBrowser)typeof(ReportWebViewer).GetField("webBrowser", Private).GetValue(viewer)).LocationName);
+					Assert.Contains("<TITLE>Насосы", sPage);
+					Assert.Contains(">Насос-1</TD>", sPage);
+					Assert.Contains(">Работает</TD>", sPage);
+				}
+			}
+		}
+
+		[Fact]
 		public void HelpHandsTheDevicesHelpFileToTheHelpProviderAndReturns()
 		{
 			using (ControllerFrameWnd frame = TestHelpers.Frame())

@@ -25,7 +25,7 @@ namespace QuataTro.UI.Reports
 			strBldHTML_RptString.Append("<HEAD>" + AddRNToFormatTag());
 
 			strBldHTML_RptString.Append("  <META HTTP-EQUIV=" + '"' + "Content-Type" + '"' +
-										" CONTENT=" + '"' + "text/html; charset=iso-8859-1" + '"' +
+										" CONTENT=" + '"' + "text/html; charset=utf-8" + '"' +
 										">" + AddRNToFormatTag());
 			strBldHTML_RptString.Append("  <TITLE>");
 			strBldHTML_RptString.Append(HTMLPageTitle);

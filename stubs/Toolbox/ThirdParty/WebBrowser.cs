@@ -1,7 +1,9 @@
 // Stand-in for System.Windows.Forms.WebBrowser as HTMLReportWindow uses it (Mono's has no engine, its Document
-// stays null): it shows the text of the page given as DocumentStream; a click into the page raises the
-// document's Click with the clicked link as ActiveElement. It is in HTMLReportWindow's namespace, so that the
+// stays null): it shows the text of the page given as DocumentStream, loaded as the real control loads it (after
+// the setter returns, into a new document, then DocumentCompleted); a click into the page raises the document's
+// Click with the clicked link as ActiveElement. It is in HTMLReportWindow's namespace, so that the
 // window's "WebBrowser" field names it; only the window's "new System.Windows.Forms.WebBrowser()" must name it too.
+using System;
 using System.IO;
 using System.Windows.Forms;
 using SHDocVw;
@@ -47,20 +49,32 @@ namespace QuataTro.UI.Reports
 		private HtmlTextDocument m_Document;
 		private bool m_IsWebBrowserContextMenuEnabled = true;
 		private bool m_WebBrowserShortcutsEnabled = true;
+		private readonly Timer m_LoadTimer = new Timer();
+		private string m_LoadingPage;
 		#endregion
 
+		/// <summary>Raised when a page given as DocumentStream is loaded and its new Document is ready.</summary>
+		public event WebBrowserDocumentCompletedEventHandler DocumentCompleted;
+
+		public WebBrowser()
+		{
+			m_LoadTimer.Interval = 1;
+			m_LoadTimer.Tick += OnLoadTimerTick;
+		}
+
 		#region Properties
-		/// <summary>The page: setting it shows the page, in a new document.</summary>
+		/// <summary>The page: it is shown, in a new document, once the message loop runs again (Document stays the
+		/// old one, or null, until DocumentCompleted).</summary>
 		public Stream DocumentStream
 		{
 			set
 			{
-				m_Document = new HtmlTextDocument();
-				ShowHtml(new StreamReader(value).ReadToEnd());
+				m_LoadingPage = new StreamReader(value).ReadToEnd();
+				m_LoadTimer.Start();
 			}
 		}
 
-		/// <summary>The page shown; null before the first page.</summary>
+		/// <summary>The page shown; null before the first page has loaded.</summary>
 		public HtmlTextDocument Document
 		{
 			get { return m_Document; }
@@ -80,6 +94,24 @@ namespace QuataTro.UI.Reports
 			set { m_WebBrowserShortcutsEnabled = value; }
 		}
 		#endregion
+
+		/// <summary>Shows the page given as DocumentStream in a new document and raises DocumentCompleted (the real
+		/// control loads a stream through about:blank, the Url it reports).</summary>
+		private void OnLoadTimerTick(object sender, EventArgs e)
+		{
+			m_LoadTimer.Stop();
+			m_Document = new HtmlTextDocument();
+			ShowHtml(m_LoadingPage);
+			if (DocumentCompleted != null)
+				DocumentCompleted(this, new WebBrowserDocumentCompletedEventArgs(new Uri("about:blank")));
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+				m_LoadTimer.Dispose();
+			base.Dispose(disposing);
+		}
 
 		/// <summary>Makes the link clicked, or the whole page, the active element and raises the document's Click.</summary>
 		protected override void OnElementClick(HtmlTextElement link)

@@ -172,6 +172,7 @@ namespace QuataTro.UI.Reports
             this.m_WbReportClientArea.MinimumSize = new System.Drawing.Size(20, 20);
             this.m_WbReportClientArea.Name = "m_WbReportClientArea";
             this.m_WbReportClientArea.WebBrowserShortcutsEnabled = false;
+            this.m_WbReportClientArea.DocumentCompleted += new System.Windows.Forms.WebBrowserDocumentCompletedEventHandler(this.m_WbReportClientArea_DocumentCompleted);
             // 
             // ToolbarToolStrip
             // 
@@ -707,8 +708,6 @@ namespace QuataTro.UI.Reports
 			m_HtmlReport = CreateReport(tableRows);
             MemoryStream fileStream = new MemoryStream(UTF8Encoding.UTF8.GetBytes(m_HtmlReport));
             m_WbReportClientArea.DocumentStream = fileStream;
-
-            m_WbReportClientArea.Document.Click += new HtmlElementEventHandler(Document_Click);
             
 			// Save a copy of the table rows (for printing)
 			m_tableRows = tableRows;
@@ -1266,6 +1265,14 @@ namespace QuataTro.UI.Reports
 		#endregion
 
         #region web_DocumentComplete
+        /// <summary>
+        /// The page loads after DocumentStream is set, into a new Document: its clicks go to Document_Click.
+        /// </summary>
+        private void m_WbReportClientArea_DocumentCompleted(object sender, WebBrowserDocumentCompletedEventArgs e)
+        {
+            m_WbReportClientArea.Document.Click += new HtmlElementEventHandler(Document_Click);
+        }
+
         /// <summary>
         /// This function is located in the HTMLReportWindow because it calls LocateSelectedItem().
         /// </summary>

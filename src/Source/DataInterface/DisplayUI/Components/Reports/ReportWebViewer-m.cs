@@ -156,6 +156,7 @@ namespace QuataTro.UI.Reports
 
 			object o = null;
 			webBrowser.Navigate("file://" + htmlGen.FileDirectory  + strFile, ref o, ref o, ref o, ref o);
+			webBrowser.BeforeNavigate2 -= new DWebBrowserEvents2_BeforeNavigate2EventHandler(OnBeforeNavigate2);
 			webBrowser.BeforeNavigate2 += new DWebBrowserEvents2_BeforeNavigate2EventHandler(OnBeforeNavigate2);
 			
 			this.BringToFront();
