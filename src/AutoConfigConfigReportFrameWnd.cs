@@ -211,6 +211,7 @@ namespace QuataTro.Util
                         ExportToCSV(userFileName);
                     }
                 }
+                saveFileDialog.Dispose();
             }
             catch (System.Exception x)
             {
@@ -288,39 +289,38 @@ namespace QuataTro.Util
 
         private void WriteSubItemTextToCSV(CsvFileWriter csvFileWriter, GTLTreeNode node)
         {
-            string Str = node.Text;
+            List<string> CSVStr = new List<string> { node.Text };
 
             if ((node.SubItems[0] != null) && (!string.IsNullOrEmpty(node.SubItems[0].Text)))
             {
-                if (Str != node.SubItems[0].Text)
+                if (node.Text != node.SubItems[0].Text)
                 {
-                    Str = Str + "," + node.SubItems[0].Text;
+                    CSVStr.Add(node.SubItems[0].Text);
                 }
             }
             else
-                Str += ",";
+                CSVStr.Add("");
             if ((node.SubItems[1] != null) && (!string.IsNullOrEmpty(node.SubItems[1].Text)))
             {
-                Str = Str + "," + node.SubItems[1].Text;
+                CSVStr.Add(node.SubItems[1].Text);
             }
             else
-                Str += ",";
+                CSVStr.Add("");
             if ((node.SubItems[2] != null) && (!string.IsNullOrEmpty(node.SubItems[2].Text)))
             {
-                Str = Str + "," + node.SubItems[2].Text;
+                CSVStr.Add(node.SubItems[2].Text);
             }
             else
-                Str += ",";
+                CSVStr.Add("");
 
             if ((node.SubItems[3] != null) && (!string.IsNullOrEmpty(node.SubItems[3].Text)))
             {
-                Str = Str + "," + node.SubItems[3].Text;
+                CSVStr.Add(node.SubItems[3].Text);
             }
             else
-                Str += ",";
+                CSVStr.Add("");
 
-            string[] CSVStr = Str.Split(',');
-            csvFileWriter.WriteLine(CSVStr);
+            csvFileWriter.WriteLine(CSVStr.ToArray());
         }
 
         private void OnPrint(UICommand cmd)
@@ -494,7 +494,7 @@ namespace QuataTro.Util
 
         private string GetSpaces(string firstColumn, Dictionary<string, int> nodeNameDepth)
         {
-            string sapces = " ";
+            string sapces = "";
             int depth = nodeNameDepth[firstColumn];
 
             if (depth == 0)
@@ -503,7 +503,7 @@ namespace QuataTro.Util
             }
             for (int index = 0; index < depth; index++)
             {
-                sapces = sapces + sapces;
+                sapces = sapces + "  ";
             }
 
 

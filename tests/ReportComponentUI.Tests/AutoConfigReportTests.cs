@@ -173,5 +173,19 @@ namespace QuataTro.UI.Reports.Tests
 				Assert.Equal(rows, Rows(wnd, true));
 			}
 		}
+
+		/// <summary>A text with a comma stays one field of its row in the exported file.</summary>
+		[Fact]
+		public void FileSizeReportExportsATextWithACommaAsOneField()
+		{
+			IControllerDevice device = Sample(false);
+			CompareResultNodeCollection results = AutoConfigFileSizeInfo.GetFileSizes(device);
+			((CompareResultNode)results[1]).Differences.Add(new CompareResultNode("Parameters, tuned", "PAICH1A_1.tun", "1", CompareResult.Equal, CompareLevel.Child));
+			using (AutoConfigConfigReportFrameWnd wnd = new AutoConfigConfigReportFrameWnd((IMarkVIeDevice)device))
+			{
+				wnd.ShowReport(results);
+				Assert.Contains("\"Parameters, tuned\",PAICH1A_1.tun,1,", Export(wnd, "ExportToCSV"));
+			}
+		}
 	}
 }

@@ -25,6 +25,11 @@ namespace QuataTro.UI
 		protected CompareResultNodeCollection m_ResultsToDisplay = null;
 
 		/// <summary>
+		/// The bold font of the total download size row, made once for the control.
+		/// </summary>
+		private Font m_BoldFont = null;
+
+		/// <summary>
 		/// Gets the GlacialTreeList contained in this control.
 		/// </summary>
 		public GlacialTreeList GLTreeList
@@ -49,6 +54,10 @@ namespace QuataTro.UI
 				if (components != null) 
 				{
 					components.Dispose();
+				}
+				if (m_BoldFont != null)
+				{
+					m_BoldFont.Dispose();
 				}
 			}
 			base.Dispose( disposing );
@@ -190,8 +199,9 @@ namespace QuataTro.UI
 		   if(objectModelNode.Description != null && objectModelNode.Description.Length >0 &&
 				objectModelNode.Description.Equals("Total Auto Configuration Download Size"))
 		   {
-				Font f = new Font(treeList.Font, FontStyle.Bold);
-				rootTreeNode.Font = (Font)f;
+				if (m_BoldFont == null)
+					m_BoldFont = new Font(treeList.Font, FontStyle.Bold);
+				rootTreeNode.Font = m_BoldFont;
 		   }
 		   
 		   //Determine node's checked state and set the property accordingly.
@@ -288,7 +298,7 @@ namespace QuataTro.UI
 				  if(treeNode.Text != null && treeNode.Text.Length >0 &&
 						treeNode.Text.Equals("Total Auto Configuration Download Size"))
 				  {
-                            Font f1 = new Font((Font)treeNode.Font, FontStyle.Bold);
+                            Font f1 = (Font)treeNode.Font;
 						gtlItem3.Font = (Font)f1;
 				  }
 		   

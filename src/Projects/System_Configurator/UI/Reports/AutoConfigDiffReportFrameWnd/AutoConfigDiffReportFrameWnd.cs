@@ -23,7 +23,7 @@ namespace QuataTro.UI.Reports
         /// <summary>
         /// Switch for knowing ths single or multiple configuration;
         /// </summary>
-        private static bool bSingleOrMultiple = false;
+        private bool bSingleOrMultiple = false;
 
         /// <summary>
         /// Used to Pass Redundancy Info to the <see cref="PrePrint"/> Method.
@@ -33,8 +33,8 @@ namespace QuataTro.UI.Reports
         private bool rChecked = false;
         private bool sChecked = false;
         private bool tChecked = false;
-        private static int channelType =0;
-        private static string ColumnHeader = string.Empty; 
+        private int channelType =0;
+        private string ColumnHeader = string.Empty; 
         private bool onlyDifference = true;
         private bool fullReport = false;
 
@@ -112,6 +112,8 @@ namespace QuataTro.UI.Reports
         /// <param name="redundancy"></param>
         private void IntializeCompareControl(int redundancy)
         {
+            if (m_UserControlCompareManifest != null)
+                m_UserControlCompareManifest.Dispose();
             m_UserControlCompareManifest = null;
             m_UserControlCompareManifest = new CompareControlManifest(redundancy);
 
@@ -205,6 +207,7 @@ namespace QuataTro.UI.Reports
                     MessageBox.Show("Error has occured while exporting the report");
                 }
             }
+            saveFileDialog.Dispose();
         }
 
 		/// <summary>
@@ -309,48 +312,46 @@ namespace QuataTro.UI.Reports
         /// <param name="node">Result node.</param>
         public void WriteChildNodes(CsvFileWriter csvFile, IAutoConfigReportResultNode node)
         {
-            string record = null;
+            List<string> record = null;
             if (node.Differences.Count > 0)
             {
                 foreach (ICompareResultNode rec in node.Differences)
                 {
                     IAutoConfigReportResultNode diffrec = (IAutoConfigReportResultNode)rec;
-                    record = (string)diffrec.Description.ToString();
+                    record = new List<string> { (string)diffrec.Description.ToString() };
                     if ((diffrec.Value1 != null) && (diffrec.Value1 != string.Empty))
                     {
-                        record = record + ',' + (string)diffrec.Value1.ToString();
+                        record.Add((string)diffrec.Value1.ToString());
                     }
                     else
                     {
-                        record += ',';
+                        record.Add("");
                     }
                     if ((diffrec.Value2 != null) && (diffrec.Value2 != string.Empty))
                     {
-                        record = record + ',' + (string)diffrec.Value2.ToString();
+                        record.Add((string)diffrec.Value2.ToString());
                     }
                     else
                     {
-                        record += ',';
+                        record.Add("");
                     }
                     if ((diffrec.Value3 != null) && (diffrec.Value3 != string.Empty))
                     {
-                        record = record + ',' + (string)diffrec.Value3.ToString();
+                        record.Add((string)diffrec.Value3.ToString());
                     }
                     else
                     {
-                        record += ',';
+                        record.Add("");
                     }
                     if ((diffrec.Value4 != null) && (diffrec.Value4 != string.Empty))
                     {
-                        record = record + ',' + (string)diffrec.Value4.ToString();
+                        record.Add((string)diffrec.Value4.ToString());
                     }
                     else
                     {
-                        record += ',';
+                        record.Add("");
                     }
-                    char[] chr = { ',' };
-                    string[] recordNode = record.Split(chr);
-                    csvFile.WriteLine(recordNode);
+                    csvFile.WriteLine(record.ToArray());
 
                     WriteChildNodes(csvFile, diffrec);
                 }
@@ -1374,7 +1375,7 @@ namespace QuataTro.UI.Reports
 
         private string GetSpaces(string firstColumn, Dictionary<string, int> nodeNameDepth)
         {
-            string firstCol = " ";
+            string firstCol = "";
             int nodeLevelCnt = nodeNameDepth[firstColumn];
             if (nodeLevelCnt == 0)
             {
@@ -1382,7 +1383,7 @@ namespace QuataTro.UI.Reports
             }
             for (int spaceCount = 0; spaceCount < nodeLevelCnt; spaceCount++)
             {
-                firstCol = firstCol + firstCol;
+                firstCol = firstCol + "  ";
             }
             return firstCol;
         }
