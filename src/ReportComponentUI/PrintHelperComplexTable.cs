@@ -331,7 +331,7 @@ namespace QuataTro.UI.Reports
 			
             if ( bMoveToNewPage || ( StartOnNewPage && fMaxY != c.Settings.PaperSettings.AdjustedMargins.Top ) ) 
             {
-                c.CurrentSection.Pages.Add( new PrintPage( c.CurrentSection, PrintOrientation.Portrait ) );
+                c.CurrentSection.Pages.Add( new PrintPage( c.CurrentSection, c.CurrentSection.Orientation ) );
                 m_nRowsOnPage[0] = 0;
                 m_nColsOnPage[0] = 0;
             }
@@ -355,7 +355,7 @@ namespace QuataTro.UI.Reports
                 m_nColsOnPage = temp;
 
                 // Calculate how many rows fit on this page
-                float fCurrentTop = pagenum==0 && !bMoveToNewPage ?  fMaxY : fMaxY;
+                float fCurrentTop = pagenum==0 && !bMoveToNewPage ?  fMaxY : c.Settings.PaperSettings.AdjustedMargins.Top;
                 float fRemainingY = c.Settings.PaperSettings.AdjustedMargins.Height-m_fHeadingHeight- fCurrentTop;
                 for( int row = totalrows; row < m_fHeights.Length; row++ )
                 {
@@ -365,6 +365,9 @@ namespace QuataTro.UI.Reports
                     fRemainingY -= m_fHeights[row];
                     m_nRowsOnPage[pagenum]++;
                 } 
+                // A row taller than an empty page gets a page of its own
+                if ( m_nRowsOnPage[pagenum] == 0 && fCurrentTop == c.Settings.PaperSettings.AdjustedMargins.Top )
+                    m_nRowsOnPage[pagenum] = 1;
                 int numberofrows = m_nRowsOnPage[pagenum];
 
                 
@@ -374,7 +377,7 @@ namespace QuataTro.UI.Reports
                 {
                     // Calculate how many columns fit on this page
                     float fLeft = c.Settings.PaperSettings.AdjustedMargins.Left;
-                    fCurrentTop = pagenum==0 && !bMoveToNewPage ?  fMaxY : fMaxY;
+                    fCurrentTop = pagenum==0 && !bMoveToNewPage ?  fMaxY : c.Settings.PaperSettings.AdjustedMargins.Top;
                     float fHeading = pagenum==0 && !bMoveToNewPage ? this.m_fHeadingHeight : 0;
                  
                     float fRemainingX = c.Settings.PaperSettings.AdjustedMargins.Width;
@@ -415,13 +418,13 @@ namespace QuataTro.UI.Reports
                     temp[m_nColsOnPage.Length] = 0;
                     m_nColsOnPage = temp;
                     if(colsleft > 0)
-                        c.CurrentSection.Pages.Add( new PrintPage(c.CurrentSection, PrintOrientation.Portrait ) );
+                        c.CurrentSection.Pages.Add( new PrintPage(c.CurrentSection, c.CurrentSection.Orientation ) );
                 }
                 rowsleft -= m_nRowsOnPage[pagenum-1];
                 totalrows += m_nRowsOnPage[pagenum-1];
 
                 if ( rowsleft > 0 ) 
-                    c.CurrentSection.Pages.Add( new PrintPage(c.CurrentSection, PrintOrientation.Portrait ) );
+                    c.CurrentSection.Pages.Add( new PrintPage(c.CurrentSection, c.CurrentSection.Orientation ) );
             }
         }
 

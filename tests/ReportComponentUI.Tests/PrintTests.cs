@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Drawing.Printing;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using Microsoft.Win32;
 using QuataTro.Util.Printing;
 using Xunit;
@@ -64,15 +65,24 @@ namespace QuataTro.UI.Reports.Tests
 		}
 
 		/// <summary>
+		/// A table of numbered rows, as the report window builds it.
+		/// </summary>
+		private static PrintHelperComplexTable NumberedTable()
+		{
+			char sep = (char)195;
+			PrintHelperComplexTable table = new PrintHelperComplexTable("Row" + sep + "Name", false, true);
+			for (int n = 0; n < Rows; n++)
+				table.AddRow(n.ToString() + sep + "Signal " + n);
+			return table;
+		}
+
+		/// <summary>
 		/// Prints a title and a table of numbered rows as the report window does.
 		/// </summary>
 		private static Printout PrintTable(PrintStandardFooter footer, PrintProfile profile)
 		{
-			char sep = (char)195;
 			Printout printout = new Printout();
-			printout.Table = new PrintHelperComplexTable("Row" + sep + "Name", false, true);
-			for (int n = 0; n < Rows; n++)
-				printout.Table.AddRow(n.ToString() + sep + "Signal " + n);
+			printout.Table = NumberedTable();
 			using (PrintDocument document = new PrintDocument())
 			{
 				PreviewPrintController controller = new PreviewPrintController();
@@ -95,6 +105,43 @@ namespace QuataTro.UI.Reports.Tests
 				printout.Images = controller.GetPreviewPageInfo();
 			}
 			return printout;
+		}
+
+		/// <summary>
+		/// Builds the pages of the targets on a thread of its own, as BeginPrint does; stops it and fails, rather than
+		/// hangs, when that does not end.
+		/// </summary>
+		private static PrintManager Paginate(params QuataTro.Util.IPrintable[] targets)
+		{
+			PrintDocument document = new PrintDocument();
+			PrintManager manager = new PrintManager(document);
+			manager.Sections.Add(new PrintSection("", "Report", "", manager));
+			manager.CurrentSection.Targets.AddRange(targets);
+			Exception error = null;
+			Thread thread = new Thread(() => { try { manager.GeneratePrintout(null); } catch (Exception e) { error = e; } });
+			thread.IsBackground = true;
+			thread.Start();
+			bool bEnded = thread.Join(TimeSpan.FromSeconds(20));
+			if (!bEnded)
+				thread.Abort();
+			Assert.True(bEnded, "the pages are still being made");
+			Assert.Null(error);
+			document.Dispose();
+			return manager;
+		}
+
+		/// <summary>The parts of a table on the pages of a printout, page by page; each row once, in order.</summary>
+		private static List<PrintHelperComplexTablePage> TableParts(PrintManager manager, int nRows)
+		{
+			List<PrintHelperComplexTablePage> parts = manager.Sections[0].Pages.SelectMany(page => page.Panels.OfType<PrintHelperComplexTablePage>()).ToList();
+			int nNextRow = 0;
+			foreach (PrintHelperComplexTablePage part in parts)
+			{
+				Assert.Equal(nNextRow, Field(part, "m_nFirstRow"));
+				nNextRow += Field(part, "m_nNumberOfRows");
+			}
+			Assert.Equal(nRows, nNextRow);
+			return parts;
 		}
 
 		private static int Field(object o, string sName)
@@ -135,6 +182,52 @@ namespace QuataTro.UI.Reports.Tests
 				Assert.True(nGray > 30, "no heading on page " + pages[n].PageNumber);
 			}
 			Assert.Equal(Rows, nNextRow);
+		}
+
+		[Fact]
+		public void ATableWhoseHeadingDoesNotFitOnAFilledPageStartsAtTheTopOfTheNext()
+		{
+			PrintHelperComplexTable table = NumberedTable();
+			PageSettings page = new PageSettings();
+			// a blank space that leaves a tenth of an inch of the first page
+			PrintManager manager = Paginate(new PrintHelperWhitespace((page.PaperSize.Height - page.Margins.Top - page.Margins.Bottom) / 100f - 0.1f, false), table);
+
+			List<PrintHelperComplexTablePage> parts = TableParts(manager, Rows);
+			Assert.Empty(manager.Sections[0].Pages[0].Panels.OfType<PrintHelperComplexTablePage>());
+			Assert.Same(parts[0], manager.Sections[0].Pages[1].Panels.Single());
+			Assert.Equal(manager.Settings.PaperSettings.AdjustedMargins.Top, parts[0].Location.Y);
+			Assert.True(Field(parts[0], "m_nNumberOfRows") > 2);
+		}
+
+		[Fact]
+		public void ARowTallerThanAPageGetsAPageOfItsOwn()
+		{
+			char sep = (char)195;
+			PrintHelperComplexTable table = new PrintHelperComplexTable("Row" + sep + "Notes", false, true);
+			for (int n = 0; n < 6; n++)
+				table.AddRow(n.ToString() + sep + (n == 3 ? string.Join("\n", Enumerable.Repeat("Note", 200)) : "Note"));
+			PrintManager manager = Paginate(new PrintHelperSectionTitle("Report", "", "", true), table);
+
+			List<PrintHelperComplexTablePage> parts = TableParts(manager, 6);
+			Assert.True(table.Heights[3] > manager.Settings.PaperSettings.AdjustedMargins.Height);
+			PrintHelperComplexTablePage tall = parts.Single(part => Field(part, "m_nFirstRow") == 3);
+			Assert.Equal(1, Field(tall, "m_nNumberOfRows"));
+		}
+
+		[Fact]
+		public void ASecondGeneratePrintoutMakesTheSamePages()
+		{
+			PrintManager manager = Paginate(new PrintHelperSectionTitle("Report", "", "", true), NumberedTable());
+			List<PrintPage> pages = manager.Sections[0].Pages;
+			int[] panels = pages.Select(page => page.Panels.Count).ToArray();
+			Assert.True(panels.Length > 1);
+
+			// as a print after a preview of the same sections
+			manager.GeneratePrintout(null);
+			Assert.Equal(panels, pages.Select(page => page.Panels.Count));
+			Assert.Equal(Enumerable.Range(1, panels.Length), pages.Select(page => page.PageNumber));
+			Assert.Equal(2, manager.Sections[0].Panels.Count);
+			TableParts(manager, Rows);
 		}
 
 		[Fact]

@@ -140,8 +140,8 @@ namespace QuataTro.Util.Printing
 
 		#region Methods
 		/// <summary>
-		/// Builds the pages: applies the profile, then for each section asks its targets to PrePrint and
-		/// paginates the panels they added.
+		/// Builds the pages: applies the profile, drops the pages and panels of an earlier build, then for each
+		/// section asks its targets to PrePrint and paginates the panels they added.
 		/// </summary>
 		/// <param name="profile">The profile applied to the document's page settings; null for the one
 		/// given to the constructor.</param>
@@ -150,6 +150,11 @@ namespace QuataTro.Util.Printing
 			ApplyProfile(profile ?? m_Profile);
 			m_Settings = new PrintSettings(m_Document.DefaultPageSettings, m_Footer == null ? 0f : m_Footer.Extent.Height);
 			m_nPagesPrinted = 0;
+			foreach (PrintSection section in m_Sections)
+			{
+				section.Pages.Clear();
+				section.Panels.Clear();
+			}
 			using (Bitmap bitmap = new Bitmap(1, 1))
 			{
 				bitmap.SetResolution(96f, 96f);
