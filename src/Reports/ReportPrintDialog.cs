@@ -45,6 +45,7 @@ namespace QuataTro.UI.Reports
 			dlg.DocumentTitle = printDocument.DocumentName;
 			dlg.PrintDocument = printDocument;
 			dlg.ShowDialog(this);
+			dlg.Dispose();
 		}
 	}
 }

@@ -788,6 +788,7 @@ namespace QuataTro.UI.Reports
             ppd.PrintDocument = printout;
             ppd.DocumentTitle = sDocName;
             ppd.ShowDialog();
+            ppd.Dispose();
             m_bPreview = false;
         }
 
@@ -961,12 +962,14 @@ namespace QuataTro.UI.Reports
             while (true)
             {
                 // prompt for profile name
-                InputBox inpBox = new InputBox("Print profile name:",
-                    "Save Print Profile", sNewProfile, this);
-                DialogResult dRet = inpBox.ShowDialog(this);
-                if (dRet != DialogResult.OK)
-                    return;
-                sNewProfile = inpBox.Input;
+                using (InputBox inpBox = new InputBox("Print profile name:",
+                    "Save Print Profile", sNewProfile, this))
+                {
+                    DialogResult dRet = inpBox.ShowDialog(this);
+                    if (dRet != DialogResult.OK)
+                        return;
+                    sNewProfile = inpBox.Input;
+                }
                 // check for valid characters
                 string sBadChrs = ";'~{}";
                 if (sNewProfile.IndexOfAny(sBadChrs.ToCharArray()) >= 0)
