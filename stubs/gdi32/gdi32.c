@@ -5,9 +5,9 @@
    are not asked by the code. Built by src/ReportComponentUI.csproj into libgdi32.so beside ReportComponentUI;
    the dllmap in ReportComponentUI's .config sends DllImport("gdi32.dll") here instead of Mono's libgdiplus. */
 
-/* hdc: the handle Graphics.GetHdc gave (under Mono a truncated GpGraphics pointer, not readable here);
+/* hdc: the handle Graphics.GetHdc gave, whole (under Mono a GpGraphics pointer, not readable here);
    index: PHYSICALOFFSETX (112) or PHYSICALOFFSETY (113), the only ones the code asks. */
-int GetDeviceCaps(int hdc, int index)
+int GetDeviceCaps(void *hdc, int index)
 {
 	return 0;
 }

@@ -65,7 +65,7 @@ namespace QuataTro.UI.Reports
         private bool m_bPhysicalOffsetNeeded = true;
         private PointF m_ptPhysicalTranslate = PointF.Empty;
         [System.Runtime.InteropServices.DllImport("gdi32.dll")]
-        public static extern int GetDeviceCaps(int hdc, int capindex);
+        public static extern int GetDeviceCaps(IntPtr hdc, int capindex);
 
 		#region HTMLReportWindow
 		public HTMLReportWindow(string reportTitle, IDevice Device, Form CntrlFrmWnd)
@@ -951,8 +951,8 @@ namespace QuataTro.UI.Reports
             {
                 // compensate for the printer's physical offset
                 IntPtr hdc = e.Graphics.GetHdc();
-                int nOfX = GetDeviceCaps(hdc.ToInt32(), PHYSICALOFFSETX);
-                int nOfY = GetDeviceCaps(hdc.ToInt32(), PHYSICALOFFSETY);
+                int nOfX = GetDeviceCaps(hdc, PHYSICALOFFSETX);
+                int nOfY = GetDeviceCaps(hdc, PHYSICALOFFSETY);
                 
                 e.Graphics.ReleaseHdc(hdc);
                 m_ptPhysicalTranslate = new PointF(

@@ -21,7 +21,7 @@ namespace QuataTro.UI.Reports
         private const int PHYSICALOFFSETY = 113;
 
         [DllImport("gdi32.dll")]
-        public static extern int GetDeviceCaps(int hdc, int capindex);
+        public static extern int GetDeviceCaps(IntPtr hdc, int capindex);
 
         //config device panel fields
         private IDevice m_Device;
@@ -910,8 +910,8 @@ namespace QuataTro.UI.Reports
             if (m_bPhysicalOffsetNeeded)
             {
                 System.IntPtr ptrDevice = e.Graphics.GetHdc();
-                int nPhysOffsetX = GetDeviceCaps(ptrDevice.ToInt32(), PHYSICALOFFSETX);
-                int nPhysOffsetY = GetDeviceCaps(ptrDevice.ToInt32(), PHYSICALOFFSETY);
+                int nPhysOffsetX = GetDeviceCaps(ptrDevice, PHYSICALOFFSETX);
+                int nPhysOffsetY = GetDeviceCaps(ptrDevice, PHYSICALOFFSETY);
                 e.Graphics.ReleaseHdc(ptrDevice);
                 m_ptPhysicalTranslate = new PointF(-nPhysOffsetX / e.Graphics.DpiX,
                     -nPhysOffsetY / e.Graphics.DpiY);
