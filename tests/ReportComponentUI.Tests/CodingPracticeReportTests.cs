@@ -204,6 +204,25 @@ namespace QuataTro.UI.Reports.Tests
 			}
 		}
 
+		[Fact]
+		public void CsvKeepsACellWithACommaAsOneField()
+		{
+			ControllerFrameWnd frame = TestHelpers.Frame();
+			StringDictionary locators = new StringDictionary();
+			ArrayList rows = new ArrayList { Row("CH", "Unused I/O"), Row("H", "IO Point ", "Module Name", "Module Location", "TB Name", "Hardware Form", "Connected Variable", "Description") };
+			rows.AddRange(DataRows(frame.Device, "UnusedIO", locators));
+			((StringCollection)rows[3])[7] = "Spare input, \"channel 3\"";
+			using (HTMLReportWindow window = new HTMLReportWindow("Coding Practice Reports for G1 (Plant1)", frame.Device, frame))
+			{
+				window.LocatorStrings = locators;
+				window.SelectedReports = new[] { "Unused I/O" };
+				window.PopulateHtmlReport(rows);
+
+				Assert.Contains("PAICH1A.TBAIH1C.AnalogInput03,PAICH1A_1,C1-R2,TBAIH1C,Simplex,,\"Spare input, \"\"channel 3\"\"\",",
+					Field(window, "m_CsvReport").Split(new[] { "\r\n" }, StringSplitOptions.None));
+			}
+		}
+
 		/// <summary>
 		/// A link locates what the report recorded for it: an unused point, its connected variable, the pin that
 		/// reads an unwritten variable; a text that is no link leaves the frame as it was.

@@ -473,7 +473,7 @@ namespace QuataTro.UI.Reports
 							if(sc[columnInRowIdx].Length > 0)
 							{
 								sbCreateReport.Append(sc[columnInRowIdx]);
-								sbcsvReport.Append(sc[columnInRowIdx] + ",");
+								sbcsvReport.Append(CsvField(sc[columnInRowIdx]) + ",");
 							}
 							else
 							{
@@ -497,7 +497,7 @@ namespace QuataTro.UI.Reports
 						for(int columnInRowIdx = 1; columnInRowIdx < sc.Count; columnInRowIdx++)
 						{
 							sbCreateReport.Append(hUtil.GetHTMLElementTag("th", "class=data_header" ) + sc[columnInRowIdx] + hUtil.GetHTMLElementTag("/th", "") + hUtil.AddRNToFormatTag());
-							sbcsvReport.Append(sc[columnInRowIdx] + ",");
+							sbcsvReport.Append(CsvField(sc[columnInRowIdx]) + ",");
 						}
 						
 						sbCreateReport.Append(hUtil.GetHTMLElementTag("/tr", "" ) + hUtil.AddRNToFormatTag());
@@ -528,7 +528,7 @@ namespace QuataTro.UI.Reports
 										sbCreateReport.Append(sc[columnInRowIdx]);
 										sbCreateReport.Append(hUtil.GetHTMLElementTag("/a", ""));
 										sbCreateReport.Append(hUtil.GetHTMLElementTag("/td", "") + hUtil.AddRNToFormatTag());
-										sbcsvReport.Append(sc[columnInRowIdx] + ",");
+										sbcsvReport.Append(CsvField(sc[columnInRowIdx]) + ",");
 									}
 									continue;
 								}
@@ -553,7 +553,7 @@ namespace QuataTro.UI.Reports
 										sbCreateReport.Append(sc[columnInRowIdx]);
 										sbCreateReport.Append(hUtil.GetHTMLElementTag("/a", ""));
 										sbCreateReport.Append(hUtil.GetHTMLElementTag("/td", "") + hUtil.AddRNToFormatTag());
-										sbcsvReport.Append(sc[columnInRowIdx] + ",");
+										sbcsvReport.Append(CsvField(sc[columnInRowIdx]) + ",");
 									}
 									continue;
 								}
@@ -577,7 +577,7 @@ namespace QuataTro.UI.Reports
 										sbCreateReport.Append(sc[columnInRowIdx]);
 										sbCreateReport.Append(hUtil.GetHTMLElementTag("/a", ""));
 										sbCreateReport.Append(hUtil.GetHTMLElementTag("/td", "") + hUtil.AddRNToFormatTag());
-										sbcsvReport.Append(sc[columnInRowIdx] + ",");
+										sbcsvReport.Append(CsvField(sc[columnInRowIdx]) + ",");
 									}
 									continue;
 								}
@@ -601,7 +601,7 @@ namespace QuataTro.UI.Reports
 										sbCreateReport.Append(sc[columnInRowIdx]);
 										sbCreateReport.Append(hUtil.GetHTMLElementTag("/a", ""));
 										sbCreateReport.Append(hUtil.GetHTMLElementTag("/td", "") + hUtil.AddRNToFormatTag());
-										sbcsvReport.Append(sc[columnInRowIdx] + ",");
+										sbcsvReport.Append(CsvField(sc[columnInRowIdx]) + ",");
 									}
 									continue;
 								}
@@ -610,7 +610,7 @@ namespace QuataTro.UI.Reports
 							if(sc[columnInRowIdx].Length > 0)
 							{
 								sbCreateReport.Append(sc[columnInRowIdx]);
-								sbcsvReport.Append(sc[columnInRowIdx] + ",");
+								sbcsvReport.Append(CsvField(sc[columnInRowIdx]) + ",");
 							}
 							else
 							{
@@ -631,7 +631,7 @@ namespace QuataTro.UI.Reports
 							if(sc[columnInRowIdx].Length > 0)
 							{
 								sbCreateReport.Append(sc[columnInRowIdx]);
-								sbcsvReport.Append(sc[columnInRowIdx] + ",");
+								sbcsvReport.Append(CsvField(sc[columnInRowIdx]) + ",");
 							}
 							else
 							{
@@ -653,7 +653,7 @@ namespace QuataTro.UI.Reports
 							if(sc[columnInRowIdx].Length > 0)
 							{
 								sbCreateReport.Append(sc[columnInRowIdx]);
-								sbcsvReport.Append(sc[columnInRowIdx] + ",");
+								sbcsvReport.Append(CsvField(sc[columnInRowIdx]) + ",");
 							}
 							else
 							{
@@ -696,6 +696,18 @@ namespace QuataTro.UI.Reports
 
 			m_CsvReport = sbcsvReport.ToString();
 			return sbCreateReport.ToString();
+		}
+		#endregion
+
+		#region CsvField
+		/// <summary>
+		/// A cell as one CSV field: quoted, its quotes doubled, when it holds a comma or a quote.
+		/// </summary>
+		private static string CsvField(string sCell)
+		{
+			if (sCell.IndexOf(',') < 0 && sCell.IndexOf('"') < 0)
+				return sCell;
+			return "\"" + sCell.Replace("\"", "\"\"") + "\"";
 		}
 		#endregion
 
