@@ -65,12 +65,15 @@ namespace QuataTro.Util
 		{
 			string[] fields = new string[values.Length];
 			for (int i = 0; i < values.Length; i++)
-			{
-				string value = values[i];
-				bool quote = m_QuoteAll || value.Contains(m_Delimiter) || value.IndexOf('"') >= 0 || (value.Length > 0 && value[0] == m_CommentChar);
-				fields[i] = quote ? "\"" + value.Replace("\"", "\"\"") + "\"" : value;
-			}
+				fields[i] = Field(values[i]);
 			m_Writer.WriteLine(string.Join(m_Delimiter, fields));
+		}
+
+		/// <summary>A value as one field of a line, quoted where it has to be.</summary>
+		public string Field(string value)
+		{
+			bool quote = m_QuoteAll || value.Contains(m_Delimiter) || value.IndexOf('"') >= 0 || (value.Length > 0 && value[0] == m_CommentChar);
+			return quote ? "\"" + value.Replace("\"", "\"\"") + "\"" : value;
 		}
 
 		/// <summary>Closes the file, if it is open.</summary>

@@ -30,6 +30,7 @@ namespace QuataTro.UI.Reports
 		private SaveFileDialog m_RptHtmlSaveFileDialog;
 		private string m_HtmlReport;
 		private string m_CsvReport;
+		private CsvFileWriter m_CsvFields = new CsvFileWriter();	// quotes a CSV cell that holds a comma or a quote
 		private string m_ReportTitle;
 		private string m_ReportHeader;
 		private string[] m_ColumnDescriptions;
@@ -473,7 +474,7 @@ namespace QuataTro.UI.Reports
 							if(sc[columnInRowIdx].Length > 0)
 							{
 								sbCreateReport.Append(sc[columnInRowIdx]);
-								sbcsvReport.Append(CsvField(sc[columnInRowIdx]) + ",");
+								sbcsvReport.Append(m_CsvFields.Field(sc[columnInRowIdx]) + ",");
 							}
 							else
 							{
@@ -497,7 +498,7 @@ namespace QuataTro.UI.Reports
 						for(int columnInRowIdx = 1; columnInRowIdx < sc.Count; columnInRowIdx++)
 						{
 							sbCreateReport.Append(hUtil.GetHTMLElementTag("th", "class=data_header" ) + sc[columnInRowIdx] + hUtil.GetHTMLElementTag("/th", "") + hUtil.AddRNToFormatTag());
-							sbcsvReport.Append(CsvField(sc[columnInRowIdx]) + ",");
+							sbcsvReport.Append(m_CsvFields.Field(sc[columnInRowIdx]) + ",");
 						}
 						
 						sbCreateReport.Append(hUtil.GetHTMLElementTag("/tr", "" ) + hUtil.AddRNToFormatTag());
@@ -528,7 +529,7 @@ namespace QuataTro.UI.Reports
 										sbCreateReport.Append(sc[columnInRowIdx]);
 										sbCreateReport.Append(hUtil.GetHTMLElementTag("/a", ""));
 										sbCreateReport.Append(hUtil.GetHTMLElementTag("/td", "") + hUtil.AddRNToFormatTag());
-										sbcsvReport.Append(CsvField(sc[columnInRowIdx]) + ",");
+										sbcsvReport.Append(m_CsvFields.Field(sc[columnInRowIdx]) + ",");
 									}
 									continue;
 								}
@@ -553,7 +554,7 @@ namespace QuataTro.UI.Reports
 										sbCreateReport.Append(sc[columnInRowIdx]);
 										sbCreateReport.Append(hUtil.GetHTMLElementTag("/a", ""));
 										sbCreateReport.Append(hUtil.GetHTMLElementTag("/td", "") + hUtil.AddRNToFormatTag());
-										sbcsvReport.Append(CsvField(sc[columnInRowIdx]) + ",");
+										sbcsvReport.Append(m_CsvFields.Field(sc[columnInRowIdx]) + ",");
 									}
 									continue;
 								}
@@ -577,7 +578,7 @@ namespace QuataTro.UI.Reports
 										sbCreateReport.Append(sc[columnInRowIdx]);
 										sbCreateReport.Append(hUtil.GetHTMLElementTag("/a", ""));
 										sbCreateReport.Append(hUtil.GetHTMLElementTag("/td", "") + hUtil.AddRNToFormatTag());
-										sbcsvReport.Append(CsvField(sc[columnInRowIdx]) + ",");
+										sbcsvReport.Append(m_CsvFields.Field(sc[columnInRowIdx]) + ",");
 									}
 									continue;
 								}
@@ -601,7 +602,7 @@ namespace QuataTro.UI.Reports
 										sbCreateReport.Append(sc[columnInRowIdx]);
 										sbCreateReport.Append(hUtil.GetHTMLElementTag("/a", ""));
 										sbCreateReport.Append(hUtil.GetHTMLElementTag("/td", "") + hUtil.AddRNToFormatTag());
-										sbcsvReport.Append(CsvField(sc[columnInRowIdx]) + ",");
+										sbcsvReport.Append(m_CsvFields.Field(sc[columnInRowIdx]) + ",");
 									}
 									continue;
 								}
@@ -610,7 +611,7 @@ namespace QuataTro.UI.Reports
 							if(sc[columnInRowIdx].Length > 0)
 							{
 								sbCreateReport.Append(sc[columnInRowIdx]);
-								sbcsvReport.Append(CsvField(sc[columnInRowIdx]) + ",");
+								sbcsvReport.Append(m_CsvFields.Field(sc[columnInRowIdx]) + ",");
 							}
 							else
 							{
@@ -631,7 +632,7 @@ namespace QuataTro.UI.Reports
 							if(sc[columnInRowIdx].Length > 0)
 							{
 								sbCreateReport.Append(sc[columnInRowIdx]);
-								sbcsvReport.Append(CsvField(sc[columnInRowIdx]) + ",");
+								sbcsvReport.Append(m_CsvFields.Field(sc[columnInRowIdx]) + ",");
 							}
 							else
 							{
@@ -653,7 +654,7 @@ namespace QuataTro.UI.Reports
 							if(sc[columnInRowIdx].Length > 0)
 							{
 								sbCreateReport.Append(sc[columnInRowIdx]);
-								sbcsvReport.Append(CsvField(sc[columnInRowIdx]) + ",");
+								sbcsvReport.Append(m_CsvFields.Field(sc[columnInRowIdx]) + ",");
 							}
 							else
 							{
@@ -696,18 +697,6 @@ namespace QuataTro.UI.Reports
 
 			m_CsvReport = sbcsvReport.ToString();
 			return sbCreateReport.ToString();
-		}
-		#endregion
-
-		#region CsvField
-		/// <summary>
-		/// A cell as one CSV field: quoted, its quotes doubled, when it holds a comma or a quote.
-		/// </summary>
-		private static string CsvField(string sCell)
-		{
-			if (sCell.IndexOf(',') < 0 && sCell.IndexOf('"') < 0)
-				return sCell;
-			return "\"" + sCell.Replace("\"", "\"\"") + "\"";
 		}
 		#endregion
 
