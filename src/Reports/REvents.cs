@@ -480,7 +480,7 @@ namespace QuataTro.UI.Reports
         {
             get
             {
-                return m_PropType as System.Enum;
+                return m_PropType;
             }
         }
 
@@ -590,22 +590,22 @@ namespace QuataTro.UI.Reports
             System.Drawing.Brush gridBackBrush = backBrush, gridForeBrush = foreBrush;
             try
             {
-                Color newcolor = (Color)_getRowColor.Invoke(rowNum, this.HeaderText);
+                Color newcolor = _getRowColor.Invoke(rowNum, this.HeaderText);
 
                 if (newcolor != System.Drawing.Color.Empty)
                 {            
                     backBrush = new SolidBrush( newcolor );
                 }
 
-                Color newForeColor = (Color)_getCellForeColor.Invoke(rowNum, this.HeaderText);
+                Color newForeColor = _getCellForeColor.Invoke(rowNum, this.HeaderText);
 
                 if (newForeColor != System.Drawing.Color.Empty)
                 {            
                     foreBrush = new SolidBrush( newForeColor );
                 }
 
-                DataRowImg newImg = (DataRowImg)_getImgForRow.Invoke(g, rowNum, this.HeaderText);
-                ImageList ImgList = (ImageList)newImg.m_ImgList;
+                DataRowImg newImg = _getImgForRow.Invoke(g, rowNum, this.HeaderText);
+                ImageList ImgList = newImg.m_ImgList;
                 int iImageIndex = newImg.m_iImgIndex;
 
                 if (ImgList != null && iImageIndex >= 0 && iImageIndex < ImgList.Images.Count)
@@ -637,7 +637,7 @@ namespace QuataTro.UI.Reports
 
         protected override void Edit(System.Windows.Forms.CurrencyManager source, int rowNum, System.Drawing.Rectangle bounds, bool readOnly, string instantText, bool cellIsVisible)
         {
-            DataGridFind objDataGridFind = _getFindActive() as DataGridFind;
+            DataGridFind objDataGridFind = _getFindActive();
             if (objDataGridFind != null && objDataGridFind.m_bFindMode && objDataGridFind.m_iSelectionRow == rowNum && objDataGridFind.m_sHeaderText == this.HeaderText)
             {
                 base.Edit(source, rowNum, bounds, readOnly, instantText, cellIsVisible);

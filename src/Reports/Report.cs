@@ -94,7 +94,7 @@ namespace QuataTro.UI.Reports
 
             m_RDataGridTableStyle.AlternatingBackColor = System.Drawing.Color.WhiteSmoke;
             m_RDataGridTableStyle.DataGrid = null;
-            m_RDataGridTableStyle.HeaderFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, ((System.Drawing.FontStyle)(System.Drawing.FontStyle.Bold)), System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
+            m_RDataGridTableStyle.HeaderFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
             m_RDataGridTableStyle.HeaderForeColor = System.Drawing.SystemColors.ControlText;
             m_RDataGridTableStyle.MappingName = "ReportViewerDataTable";
             m_RDataGridTableStyle.ReadOnly = true;
@@ -115,8 +115,7 @@ namespace QuataTro.UI.Reports
             m_DefaultImgList = new System.Windows.Forms.ImageList();
             m_DefaultImgList.ImageSize = new System.Drawing.Size(12, 12);
 
-            Bitmap ImgStrip = (Bitmap)ReportComponentUIResources.ReportDefaultImageSymbols;
-            m_DefaultImgList.Images.AddStrip(ImgStrip);
+            m_DefaultImgList.Images.AddStrip(ReportComponentUIResources.ReportDefaultImageSymbols);
 
             ReportName = "Untitled Report";
             ReportVersion = Application.ProductVersion;
@@ -149,9 +148,9 @@ namespace QuataTro.UI.Reports
                 return false;
 
             //Rearrange items in this list
-            object o = this.m_iIncludedColNums[nFrom];
+            object movedColNum = this.m_iIncludedColNums[nFrom];
             this.m_iIncludedColNums.RemoveAt(nFrom);
-            this.m_iIncludedColNums.Insert(nTo, o);
+            this.m_iIncludedColNums.Insert(nTo, movedColNum);
 
             //rearrange items in the datagridstyle
             if (m_iIncludedColNums.Count > 0)
@@ -187,7 +186,7 @@ namespace QuataTro.UI.Reports
             dlg.Caption = string.Format(ReportComponentUIResources.ColumnSelectionDialogCaption, ReportName);
             dlg.Column1Label = ReportComponentUIResources.SelectableColumnsLabel;
             dlg.Column2Label = ReportComponentUIResources.ReportColumnsLabel;
-            dlg.Owner = (Form)Frame;
+            dlg.Owner = Frame;
 
             StringCollection slShown = new StringCollection();
             StringCollection slSelected = new StringCollection();
@@ -346,7 +345,7 @@ namespace QuataTro.UI.Reports
             {
                 //create arrays of strings for the columns to be shown and hidden
                 aShowItems = new object[dlg.SelectedList.Length];
-                string[] aSelected2 = new string[dlg.SelectedList.Length];
+                string[] aSelectedHeadings = new string[dlg.SelectedList.Length];
                 dlg.SelectedList.CopyTo(aShowItems, 0);
 
                 int Count = dlg.SelectableItemsList.Length - dlg.SelectedList.Length;
@@ -354,11 +353,11 @@ namespace QuataTro.UI.Reports
                 object[] aHideItems = new object[Count];
                 string[] aSelectable = new string[Count];
 
-                System.Array.Copy((Array)dlg.SelectableItemsList, 0, (Array)aHideItems, 0, Count);
+                System.Array.Copy(dlg.SelectableItemsList, 0, aHideItems, 0, Count);
 
                 for (int i = 0; i < dlg.SelectedList.Length; i++)
                 {
-                    aSelected2[i] = aShowItems[i].ToString();
+                    aSelectedHeadings[i] = aShowItems[i].ToString();
                 }
 
                 for (int i = 0; i < Count; i++)
@@ -366,11 +365,11 @@ namespace QuataTro.UI.Reports
                     aSelectable[i] = aHideItems[i].ToString();
                 }
 
-                UserViewableColumns = (aSelected2.Length == 0 ? string.Empty : string.Join(",", aSelected2));
+                UserViewableColumns = (aSelectedHeadings.Length == 0 ? string.Empty : string.Join(",", aSelectedHeadings));
                 UserSelectableColumns = (aSelectable.Length == 0 ? string.Empty : string.Join(",", aSelectable));
 
                 slSelected.Clear();
-                slSelected.AddRange(aSelected2);
+                slSelected.AddRange(aSelectedHeadings);
                 aSelected.Clear();
                 aSelected.AddRange(aShowItems);
             }
@@ -1456,17 +1455,17 @@ namespace QuataTro.UI.Reports
                     TmpMiddleRow.Add("");
                     TmpMiddleRow.AddRange(csvReader.LineValues);
 
-                    int i = csvReader.LineValues.Length + 1;
+                    int nValues = csvReader.LineValues.Length + 1;
 
-                    string[] st = new string[ColumnCount];
+                    string[] saRow = new string[ColumnCount];
                     char[] charsToTrim = { '"' };
 
-                    for (int count = 0; count < i; count++)
+                    for (int iCol = 0; iCol < nValues; iCol++)
                     {
-                        st[count] = TmpMiddleRow[count].TrimStart(charsToTrim).TrimEnd(charsToTrim);
+                        saRow[iCol] = TmpMiddleRow[iCol].TrimStart(charsToTrim).TrimEnd(charsToTrim);
                     }
 
-                    if (!AddRow(st))
+                    if (!AddRow(saRow))
                     {
                         MessageBox.Show(string.Format(ReportComponentUIResources.InvalidCSVFileMsg, csvReader.Linenumber), ReportComponentUIResources.InvalidCSVFile, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         csvReader.Close();
@@ -1547,7 +1546,6 @@ namespace QuataTro.UI.Reports
                 csvWrtr.Open(sFilename, Encoding.UTF8);
                 // Generate Headings based on column names
 
-                DataColumnCollection colList = ReportDataTable.Columns;
                 try
                 {
                     string temp = string.Empty;
@@ -1961,17 +1959,17 @@ namespace QuataTro.UI.Reports
                                                     barcodeValues[2] = barcodeValues[0];
                                                 }
 
-                                                bool equal = false;
+                                                bool changed = false;
                                                 for (int count = 0; count < barcodeValues.Length; ++count)
                                                 {
                                                     if (currentPt.PointsLanModule.BarCodes[count] != barcodeValues[count])
                                                     {
-                                                        equal = true;
+                                                        changed = true;
                                                         break;
                                                     }
                                                 }
 
-                                                if (equal)
+                                                if (changed)
                                                 {
                                                     currentPt.PointsLanModule.BarCodes = barcodeValues;
 
@@ -2156,17 +2154,17 @@ namespace QuataTro.UI.Reports
                                             positionValues[2] = terminalLocations[0];
                                         }
 
-                                        bool equal = false;
+                                        bool changed = false;
                                         for (int count = 0; count < positionValues.Length; ++count)
                                         {
                                             if (currentPt.PointsTerminalBoard.PositionInGroup[count] != positionValues[count])
                                             {
-                                                equal = true;
+                                                changed = true;
                                                 break;
                                             }
                                         }
 
-                                        if (equal)
+                                        if (changed)
                                         {
                                             currentPt.PointsTerminalBoard.PositionInGroup = positionValues;
 
@@ -2255,9 +2253,9 @@ namespace QuataTro.UI.Reports
                                     parameterString = currentPt.IOTypeDir == IOTypeDirs.AI ? "Parameter:InputType" : "Parameter:Output_MA";
                                     componentChanged |= report.ImportParameter(currentPt, currentLoc, parameterString, colName, report.GetCellValue(i, colName), controllerDevice);
                                 }
-                                catch (Exception e3)
+                                catch (Exception e)
                                 {
-                                    report.ReportError(currentLoc, colName, e3.Message, i, errorContext, reportType);
+                                    report.ReportError(currentLoc, colName, e.Message, i, errorContext, reportType);
                                     if (report.IsMaxWrnErrCount(ref errorWarningCount))
                                     {
                                         return report.CheckForSuccess(errorContext, report, reportType, ref reportImportResults);
@@ -2273,9 +2271,9 @@ namespace QuataTro.UI.Reports
                                     parameterString = currentPt.IOTypeDir == IOTypeDirs.AI ? "Parameter:Low_Input" : "Parameter:Low_MA";
                                     componentChanged |= report.ImportParameter(currentPt, currentLoc, parameterString, colName, report.GetCellValue(i, colName), controllerDevice);
                                 }
-                                catch (Exception e3)
+                                catch (Exception e)
                                 {
-                                    report.ReportError(currentLoc, colName, e3.Message, i, errorContext, reportType);
+                                    report.ReportError(currentLoc, colName, e.Message, i, errorContext, reportType);
                                     if (report.IsMaxWrnErrCount(ref errorWarningCount))
                                     {
                                         return report.CheckForSuccess(errorContext, report, reportType, ref reportImportResults);
@@ -2291,9 +2289,9 @@ namespace QuataTro.UI.Reports
                                     parameterString = "Parameter:Low_Value";
                                     componentChanged |= report.ImportParameter(currentPt, currentLoc, parameterString, colName, report.GetCellValue(i, colName), controllerDevice);
                                 }
-                                catch (Exception e3)
+                                catch (Exception e)
                                 {
-                                    report.ReportError(currentLoc, colName, e3.Message, i, errorContext, reportType);
+                                    report.ReportError(currentLoc, colName, e.Message, i, errorContext, reportType);
                                     if (report.IsMaxWrnErrCount(ref errorWarningCount))
                                     {
                                         return report.CheckForSuccess(errorContext, report, reportType, ref reportImportResults);
@@ -2309,9 +2307,9 @@ namespace QuataTro.UI.Reports
                                     parameterString = currentPt.IOTypeDir == IOTypeDirs.AI ? "Parameter:High_Input" : "Parameter:High_MA";
                                     componentChanged |= report.ImportParameter(currentPt, currentLoc, parameterString, colName, report.GetCellValue(i, colName), controllerDevice);
                                 }
-                                catch (Exception e3)
+                                catch (Exception e)
                                 {
-                                    report.ReportError(currentLoc, colName, e3.Message, i, errorContext, reportType);
+                                    report.ReportError(currentLoc, colName, e.Message, i, errorContext, reportType);
                                     if (report.IsMaxWrnErrCount(ref errorWarningCount))
                                     {
                                         return report.CheckForSuccess(errorContext, report, reportType, ref reportImportResults);
@@ -2327,9 +2325,9 @@ namespace QuataTro.UI.Reports
                                     parameterString = "Parameter:High_Value";
                                     componentChanged |= report.ImportParameter(currentPt, currentLoc, parameterString, colName, report.GetCellValue(i, colName), controllerDevice);
                                 }
-                                catch (Exception e3)
+                                catch (Exception e)
                                 {
-                                    report.ReportError(currentLoc, colName, e3.Message, i, errorContext, reportType);
+                                    report.ReportError(currentLoc, colName, e.Message, i, errorContext, reportType);
                                     if (report.IsMaxWrnErrCount(ref errorWarningCount))
                                     {
                                         return report.CheckForSuccess(errorContext, report, reportType, ref reportImportResults);
@@ -2349,9 +2347,9 @@ namespace QuataTro.UI.Reports
                                 parameterString = "Parameter:SeqOfEvents";
                                 componentChanged |= report.ImportParameter(currentPt, currentLoc, parameterString, colName, report.GetCellValue(i, colName), controllerDevice);
                             }
-                            catch (Exception e3)
+                            catch (Exception e)
                             {
-                                report.ReportError(currentLoc, colName, e3.Message, i, errorContext, reportType);
+                                report.ReportError(currentLoc, colName, e.Message, i, errorContext, reportType);
                                 if (report.IsMaxWrnErrCount(ref errorWarningCount))
                                 {
                                     return report.CheckForSuccess(errorContext, report, reportType, ref reportImportResults);
@@ -2609,7 +2607,7 @@ namespace QuataTro.UI.Reports
                             if (currentPt.PointsTerminalBoard != null && report.HasRowItemChanged(loc, prevLocatorValues, "TerminalBoard", isPointAttachedToSubAssembly, iAuxPosition))
                             {
                                 prevLocatorValues[2] = loc.IDInstanceName(report.IndexOfIDTypeName(loc, "TerminalBoard", 1)).Trim();
-                                prevLocatorValues[3] = currentPt.PointsTerminalBoard != null ? currentPt.PointsTerminalBoard.AuxPosition.ToString() : int.Parse("0").ToString();
+                                prevLocatorValues[3] = currentPt.PointsTerminalBoard != null ? currentPt.PointsTerminalBoard.AuxPosition.ToString() : "0";
                             }
 
                             if (report.HasRowItemChanged(loc, prevLocatorValues, "LanModule", isPointAttachedToSubAssembly, iAuxPosition))
@@ -2638,8 +2636,8 @@ namespace QuataTro.UI.Reports
                                     ILocatable parentPoint = null;
                                     if (currentParam.SearchHeritage != null)
                                     {
-                                        Locator loc2 = new Locator(controllerDevice.Location.ToString() + "|" + currentParam.SearchHeritage.Location.ToString(2));
-                                        parentPoint = dio.Find(loc2, 2);
+                                        Locator parentLoc = new Locator(controllerDevice.Location.ToString() + "|" + currentParam.SearchHeritage.Location.ToString(2));
+                                        parentPoint = dio.Find(parentLoc, 2);
                                     }
 
                                     if (parentPoint is IPoint)
@@ -2782,21 +2780,21 @@ namespace QuataTro.UI.Reports
                                                     // Check to make sure value string exists in enumeration list
                                                     if (!currentParam.Enumerations.Contains(strTemp))
                                                     {
-                                                        string configValue = string.Empty;
+                                                        string validNames = string.Empty;
                                                         bool addComma = false;
-                                                        foreach (IEnumeration configValues in currentParam.Enumerations)
+                                                        foreach (IEnumeration enumeration in currentParam.Enumerations)
                                                         {
                                                             if (!addComma)
                                                             {
-                                                                configValue = configValues.Name;
+                                                                validNames = enumeration.Name;
                                                                 addComma = true;
                                                             }
                                                             else
                                                             {
-                                                                configValue = configValue + ", " + configValues.Name;
+                                                                validNames = validNames + ", " + enumeration.Name;
                                                             }
                                                         }
-                                                        errMsg = string.Format(ReportComponentUIResources.IoImportErrorInvalidEnumeratedName, strTemp, configValue);
+                                                        errMsg = string.Format(ReportComponentUIResources.IoImportErrorInvalidEnumeratedName, strTemp, validNames);
                                                         report.ReportError(currentLoc, colName, errMsg, i, errorContext, reportType);
                                                         if (report.IsMaxWrnErrCount(ref errorWarningCount))
                                                         {
@@ -2836,9 +2834,9 @@ namespace QuataTro.UI.Reports
                                                         currentParam.Value = currentParam.DataType.ValueStringToInvariantString(strTemp);
                                                         componentChanged = true;
                                                     }
-                                                    catch (Exception expression)
+                                                    catch (Exception e)
                                                     {
-                                                        report.ReportError(currentLoc, colName, expression.Message, i, errorContext, reportType);
+                                                        report.ReportError(currentLoc, colName, e.Message, i, errorContext, reportType);
                                                         if (report.IsMaxWrnErrCount(ref errorWarningCount))
                                                         {
                                                             return report.CheckForSuccess(errorContext, report, reportType, ref reportImportResults);
@@ -3221,21 +3219,21 @@ namespace QuataTro.UI.Reports
 
         private int IndexOfIDTypeName(Locator loc, string typeName, int occurrenceToReturn)
         {
-            int j = 0;
-            int k = -1;
+            int occurrences = 0;
+            int index = -1;
             for (int i = 0; i < loc.Count; i++)
             {
                 if (loc.IDTypeName(i) == typeName)
                 {
-                    j++;
-                    if (j >= occurrenceToReturn)
+                    occurrences++;
+                    if (occurrences >= occurrenceToReturn)
                     {
-                        k = i;
+                        index = i;
                         break;
                     }
                 }
             }
-            return k;
+            return index;
         }
 
         private bool HasRowItemChanged(Locator loc, string[] currentValues, string valueTypeName, bool pointIsAttachedToSubAssembly)

@@ -141,8 +141,7 @@ namespace QuataTro.UI.Reports
             using (StringFormat stringFormat = new StringFormat(StringFormat.GenericTypographic))
             {
                 stringFormat.Trimming = StringTrimming.None;
-                int iSize = (int)g.MeasureString(sTestString, this.m_RVDataGrid.Font, iMaxColumnWidth, stringFormat).Width + iImgOffset;
-                return iSize;
+                return (int)g.MeasureString(sTestString, this.m_RVDataGrid.Font, iMaxColumnWidth, stringFormat).Width + iImgOffset;
             }
         }
 
