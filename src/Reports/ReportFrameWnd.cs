@@ -6,9 +6,6 @@ using System.Drawing.Printing;
 using System.Data;
 using System.Windows.Forms;
 
-using TorbeRia;
-using LanmeVio;
-
 namespace QuataTro.UI.Reports
 {
 	/// <summary>
@@ -221,10 +218,10 @@ namespace QuataTro.UI.Reports
             m_Footer.UpdateFooterContent
                  += new EventHandler(this.OnUpdateFooterContent);
             
-			m_printDocument.DefaultPageSettings.Margins.Left = ZOOM_MIN_VALUE;
-			m_printDocument.DefaultPageSettings.Margins.Right = ZOOM_MIN_VALUE;
-			m_printDocument.DefaultPageSettings.Margins.Top = ZOOM_MIN_VALUE;
-			m_printDocument.DefaultPageSettings.Margins.Bottom = ZOOM_MIN_VALUE;
+			m_printDocument.DefaultPageSettings.Margins.Left = 50;
+			m_printDocument.DefaultPageSettings.Margins.Right = 50;
+			m_printDocument.DefaultPageSettings.Margins.Top = 50;
+			m_printDocument.DefaultPageSettings.Margins.Bottom = 50;
 
 			Title   = ReportName = DEFAULT_REPORT_NAME;
 
@@ -862,8 +859,7 @@ namespace QuataTro.UI.Reports
 		{
 			get 
 			{
-				float f = (float)ZoomValue/100.0f;
-				return f;
+				return ZoomValue/100.0f;
 			}
 		}
 		#endregion
@@ -1377,10 +1373,9 @@ namespace QuataTro.UI.Reports
             // update this Frame
             this.Update();
             // update all child windows
-            Form[] previewFormArr = this.OwnedForms;
-            foreach (Form forms in previewFormArr)
+            foreach (Form form in this.OwnedForms)
             {
-                forms.Update();
+                form.Update();
             }
         }
 
@@ -1563,7 +1558,7 @@ namespace QuataTro.UI.Reports
 			DataGridTableStyle dataGridTableStyle	= this.XReport.ReportDataTableStyle;
 
 			// determine whether we are clicking the zoom in/out buttons or setting a fixed value
-			bool b = false;
+			bool bZoomChanged = false;
 			if (m_OrigCellFont == null)
 				m_OrigCellFont = dataGrid.Font;
 			if (m_OrigHeaderFont == null)
@@ -1579,7 +1574,7 @@ namespace QuataTro.UI.Reports
 						{
 							// set zoom value
 							this.ZoomValue = int.Parse(mnZoomValues.MenuItems[mi.Index+1].Text.Replace("%", ""));
-							b = true;
+							bZoomChanged = true;
 							break;
 						}
 					}
@@ -1592,7 +1587,7 @@ namespace QuataTro.UI.Reports
 						{
 							// set zoom value
 							this.ZoomValue = int.Parse(mnZoomValues.MenuItems[mi.Index-1].Text.Replace("%", ""));
-							b = true;
+							bZoomChanged = true;
 							break;
 						}
 					}
@@ -1601,11 +1596,11 @@ namespace QuataTro.UI.Reports
 				{
 					try
 					{
-						int iTemp = int.Parse(sZoom);
-						if (iTemp >= ZOOM_MIN_VALUE && iTemp <= ZOOM_MAX_VALUE && iTemp != this.ZoomValue)
+						int iNewZoom = int.Parse(sZoom);
+						if (iNewZoom >= ZOOM_MIN_VALUE && iNewZoom <= ZOOM_MAX_VALUE && iNewZoom != this.ZoomValue)
 						{
-							this.ZoomValue = iTemp;
-							b = true;
+							this.ZoomValue = iNewZoom;
+							bZoomChanged = true;
 						}
 					}
 					catch
@@ -1614,10 +1609,10 @@ namespace QuataTro.UI.Reports
 				}
 
 				// break early if zoom value has not been prepared for transition
-				if (!b)
+				if (!bZoomChanged)
 				{
 					UpdateZoomToolBarButtons();
-					return b;
+					return bZoomChanged;
 				}
 
 				Update();
@@ -1640,7 +1635,7 @@ namespace QuataTro.UI.Reports
 			// enable/disable toolbar zoom buttons
 			UpdateZoomToolBarButtons();
 			
-			return b;
+			return bZoomChanged;
 		}
 
 		/// <summary>
@@ -2324,7 +2319,7 @@ namespace QuataTro.UI.Reports
 			m_ReportViewer.SuspendLayout();
 			m_ReportViewer.GetDataGrid.SuspendLayout();
 
-			using (new QuataTro.Util.WaitCursor((Form)this))
+			using (new QuataTro.Util.WaitCursor(this))
 			{
 				if (!XReport.ColumnSelectionDialog())
 				{
@@ -2602,17 +2597,17 @@ namespace QuataTro.UI.Reports
 
 		protected void mnReport_Popup(object sender, EventArgs e)
 		{
-			bool b = (this.XReport.ViewRowCount > 0);
-			bool c = (this.XReport.RowCount > 0);
+			bool bHasViewRows = (this.XReport.ViewRowCount > 0);
+			bool bHasRows = (this.XReport.RowCount > 0);
 
-			mnFind.Enabled				= b;
-			tbFind.Enabled				= b;
-			mnChangeColumns.Enabled		= c;
-			tbChange.Enabled			= c;
-			mnApplyFilter.Enabled		= c;
-			tbFilter.Enabled			= c;
-			tbNoFilter.Enabled			= (!ReportFiltered)? false : c;
-			mnRemoveFilter.Enabled		= (!ReportFiltered)? false : c;
+			mnFind.Enabled				= bHasViewRows;
+			tbFind.Enabled				= bHasViewRows;
+			mnChangeColumns.Enabled		= bHasRows;
+			tbChange.Enabled			= bHasRows;
+			mnApplyFilter.Enabled		= bHasRows;
+			tbFilter.Enabled			= bHasRows;
+			tbNoFilter.Enabled			= (!ReportFiltered)? false : bHasRows;
+			mnRemoveFilter.Enabled		= (!ReportFiltered)? false : bHasRows;
 			mnRefresh.Enabled			= m_ReportQuery != null 
 										  && XReport.ControllerForm != null 
 										  && XReport.IsRefreshable;
@@ -2625,17 +2620,17 @@ namespace QuataTro.UI.Reports
 				sbpnlFiltered.Text = string.Format(ReportComponentUIResources.MenuPopupLabelFiltered, 0.0);
 			else
 			{
-				float fPercentFiltered = ((float)(XReport.RowCount - XReport.ReportDefaultView.Count)/(float)(XReport.RowCount))*100;
+				float fPercentFiltered = ((float)(XReport.RowCount - XReport.ReportDefaultView.Count)/XReport.RowCount)*100;
 				sbpnlFiltered.Text = string.Format(ReportComponentUIResources.MenuPopupLabelFiltered, fPercentFiltered);
 			}
 		}
 
 		protected void mnFile_Popup(object sender, EventArgs e)
 		{
-			bool b = (this.XReport.ViewRowCount > 0);
+			bool bHasViewRows = (this.XReport.ViewRowCount > 0);
 
-			mnFileSave.Enabled		= b;
-			tbSave.Enabled			= b;
+			mnFileSave.Enabled		= bHasViewRows;
+			tbSave.Enabled			= bHasViewRows;
 		}
 
 		protected void mnView_Popup(object sender, EventArgs e)
@@ -2658,9 +2653,9 @@ namespace QuataTro.UI.Reports
 								  && XReport.IsRefreshable;
 			tbRefresh.Enabled	= mnRefresh.Enabled;
 
-			bool b = (this.XReport.RowCount > 0);
+			bool bHasRows = (this.XReport.RowCount > 0);
 			
-			mnRemoveFilter.Enabled		= (!ReportFiltered)? false : b;
+			mnRemoveFilter.Enabled		= (!ReportFiltered)? false : bHasRows;
 		}
 
 		public void OnUpdateFooterContent(object sender, System.EventArgs e)
@@ -2710,7 +2705,7 @@ namespace QuataTro.UI.Reports
 				m_Footer.MachineSize = device.ReqInfo.MachineSize;
 			}
 			m_Footer.Title = string.Format("{0}   (Device {1})", this.XReport.ReportName, deviceName);
-			m_Footer.Continued = string.Format("{0:0000}", (int)(m_Footer.LastPagePrinted.PageNumber + 1));
+			m_Footer.Continued = string.Format("{0:0000}", m_Footer.LastPagePrinted.PageNumber + 1);
 			
 			// WARNING: no version APIs for these values
 			// simply left as their default values
@@ -2720,7 +2715,7 @@ namespace QuataTro.UI.Reports
 			m_Footer.PrintDate = DateTime.Now.ToString();
 			
 			// fill in sheet number data
-			m_Footer.Sheet = string.Format("{0:0000}", (int)m_Footer.LastPagePrinted.PageNumber);
+			m_Footer.Sheet = string.Format("{0:0000}", m_Footer.LastPagePrinted.PageNumber);
 
 			// WARNING: no version APIs for these values
 			// simply left as their default values
@@ -2804,10 +2799,9 @@ namespace QuataTro.UI.Reports
 			{
 				graphics = this.CreateGraphics();
 				float dpiX = graphics.DpiX;
-				float reportFontSize = (float)(iManager.Settings.TableFont.SizeInPoints);
-				float windowFontSize = (float)(this.Viewer.GetDataGrid.Font.SizeInPoints);
-				float scale = reportFontSize / windowFontSize / dpiX;
-				return scale;
+				float reportFontSize = iManager.Settings.TableFont.SizeInPoints;
+				float windowFontSize = this.Viewer.GetDataGrid.Font.SizeInPoints;
+				return reportFontSize / windowFontSize / dpiX;
 			}
 			catch
 			{
@@ -2860,8 +2854,7 @@ namespace QuataTro.UI.Reports
 			// get number of columns for this printout
 			int iHeader = 0;
 			string sHeader = "";
-			char cSeperator = (char)pageBorder;
-			string strSeperator = new string(cSeperator, 1);
+			string strSeperator = new string(pageBorder, 1);
 			for (int i = 0; i < this.XReport.ViewColumnCount; i++)
 			{
 				if (!this.XReport.ViewColumnProperties(i).Hidden)
@@ -2970,9 +2963,9 @@ namespace QuataTro.UI.Reports
         /// <param name="flags">Event type of IDocument interface</param>
         public void OnUpdate(object sender, object hint, System.Enum flags)
         {
-            if (!(flags is QuataTro.DocumentView.UpdateFlag) || flags == null)
+            if (!(flags is QuataTro.DocumentView.UpdateFlag))
                 return;
-            QuataTro.DocumentView.UpdateFlag uflags = (QuataTro.DocumentView.UpdateFlag)(object)flags;
+            QuataTro.DocumentView.UpdateFlag uflags = (QuataTro.DocumentView.UpdateFlag)flags;
 
             // handle "SHOW"
             if ((uflags & QuataTro.DocumentView.UpdateFlag.UPDATE_DOC_FLAG_WINDOW_STATE) == QuataTro.DocumentView.UpdateFlag.UPDATE_DOC_FLAG_WINDOW_STATE)

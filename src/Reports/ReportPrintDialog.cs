@@ -36,8 +36,7 @@ namespace QuataTro.UI.Reports
 			// If the printer doesn't exist (or is useless), error and return
 			if ( !printDocument.PrinterSettings.IsValid )
 			{
-				string err = GlobalResources.ErrorNoValidPrinter;
-				PrintErrorMessage.ShowMessage( err, this );
+				PrintErrorMessage.ShowMessage( GlobalResources.ErrorNoValidPrinter, this );
 				return;
 			}
 
