@@ -123,9 +123,7 @@ namespace QuataTro.UI.Reports
 					}
 				}
 				
-				IDiagnosticMsgDefs defs = table.GeDiagnoticMsgDefs;
-
-				XmlDocWriterEx.WriteToFile(defs, filePath);
+				XmlDocWriterEx.WriteToFile(table.GeDiagnoticMsgDefs, filePath);
 
 				BrabeLorDiagnoticMsgDefs reloadDefs = new BrabeLorDiagnoticMsgDefs();
 				XmlDocReaderEx.ReadFile(filePath, null, reloadDefs, null);
@@ -133,10 +131,10 @@ namespace QuataTro.UI.Reports
 		}
 
 
-		private void LoadTabPtNameOffset(ILanModule m, BrabeLorIoModulePointInfo modulePointInfo)
+		private void LoadTabPtNameOffset(ILanModule lanModule, BrabeLorIoModulePointInfo modulePointInfo)
 		{
 
-			ITerminalBoard[] boards = m.AvailableTerminalBoards(IoRedundancy.Both);
+			ITerminalBoard[] boards = lanModule.AvailableTerminalBoards(IoRedundancy.Both);
 			foreach( ITerminalBoard board in boards )
 			{	
 				foreach( IPoint point in board.TerminalBoardPoints )
@@ -145,10 +143,10 @@ namespace QuataTro.UI.Reports
 					modulePointInfo.AddPointInfo(info);
 				}
 
-				ITerminalBoard[] auxBoards = m.AvailableAuxTerminalBoards(board.Name,-1);
-				foreach( ITerminalBoard auxBoar in auxBoards )
+				ITerminalBoard[] auxBoards = lanModule.AvailableAuxTerminalBoards(board.Name,-1);
+				foreach( ITerminalBoard auxBoard in auxBoards )
 				{	
-					foreach( IPoint point in auxBoar.TerminalBoardPoints )
+					foreach( IPoint point in auxBoard.TerminalBoardPoints )
 					{
 						BrabeLorIoPointInfo info =  new BrabeLorIoPointInfo(point.Name, point.ByteOffset, point.BitOffset);
 						modulePointInfo.AddPointInfo(info);

@@ -74,7 +74,7 @@ namespace QuataTro.UI.Reports
 				if(m_strIsWritten != null)
 					return m_strIsWritten;
 				m_strIsWritten = "";
-				return m_strIsWritten = "";
+				return m_strIsWritten;
 			}
 			set
 			{
@@ -89,7 +89,7 @@ namespace QuataTro.UI.Reports
 				if(m_strIsRead != null)
 					return m_strIsRead;
 				m_strIsRead = "";
-				return m_strIsRead = "";
+				return m_strIsRead;
 			}
 			set
 			{
@@ -104,7 +104,7 @@ namespace QuataTro.UI.Reports
 				if(m_IsIntrinsic != null)
 					return m_IsIntrinsic;
 				m_IsIntrinsic = "";
-				return m_IsIntrinsic = "";
+				return m_IsIntrinsic;
 			}
 			set
 			{
@@ -119,7 +119,7 @@ namespace QuataTro.UI.Reports
 				if(m_strIsConnectedToIO != null)
 					return m_strIsConnectedToIO;
 				m_strIsConnectedToIO = "";
-				return m_strIsConnectedToIO = "";
+				return m_strIsConnectedToIO;
 			}
 			set
 			{
@@ -134,7 +134,7 @@ namespace QuataTro.UI.Reports
 				if(m_RawUnit != null)
 					return m_RawUnit;
 				m_RawUnit = "";
-				return m_RawUnit = "";
+				return m_RawUnit;
 			}
 		}
 
@@ -734,27 +734,25 @@ namespace QuataTro.UI.Reports
 		{
 			if(strSwConfigVal != null)
 			{
-				string strTempVal;
 				int iStrLength = strSwConfigVal.Length;
 				int iIndex = -1;
 				Char[] chTempArray = strSwConfigVal.ToCharArray(0,iStrLength);
 				for(int i=iStrLength-1;i>=0;i--)
 				{
 					Char chTemp = chTempArray[i];
-					if(_1stdigit(chTemp) || chTemp == '.' || chTemp == '+' || chTemp=='-')
+					if(IsDigit(chTemp) || chTemp == '.' || chTemp == '+' || chTemp=='-')
 						break;
 					iIndex = i;
 				}
 
 				if(iIndex > 0)
 				{
-					strTempVal = strSwConfigVal.Substring(iIndex);
-					m_RawUnit = strTempVal.Trim();
+					m_RawUnit = strSwConfigVal.Substring(iIndex).Trim();
 				}
 			}
 		}
 
-		private bool _1stdigit(Char c)
+		private bool IsDigit(Char c)
 		{
 			bool rt = false;
 			string str = c.ToString();

@@ -404,7 +404,7 @@ namespace QuataTro.UI.Reports
 			{
 				try 
 				{
-					if (PropData.GetValue(objTarget, null).GetType() == Type.GetType("System.String[]"))
+					if (PropData.GetValue(objTarget, null).GetType() == typeof(string[]))
 					{
 						if (PropData.GetValue(objTarget, BindingFlags.GetProperty, null, null, CultureInfo.CurrentCulture) is string[] retStrArray)
 						{
@@ -658,8 +658,7 @@ namespace QuataTro.UI.Reports
 								}
 								else if (tagName == "USED IN CODE")
 								{
-									bool ret = point.IsUsedInCode; 
-									retStr = ret.ToString();
+									retStr = point.IsUsedInCode.ToString();
 								}
 
 							}
@@ -797,7 +796,7 @@ namespace QuataTro.UI.Reports
 								}
 								else if (tagName == "BARCODE")
                                 {
-									ITerminalBoard tb = (object)((ObjectGroup)objArray).GetObject(ObjectGroup.GetObjectIndex("TERMINALBOARD", IOLIST)) as ITerminalBoard;
+									ITerminalBoard tb = ((ObjectGroup)objArray).GetObject(ObjectGroup.GetObjectIndex("TERMINALBOARD", IOLIST)) as ITerminalBoard;
 
 									if (tb != null && tb.AuxPosition == 0)
                                     {
@@ -1036,7 +1035,7 @@ namespace QuataTro.UI.Reports
             //skiping the existing user block 
             if (bk is IUserBlock)
             {
-                if (((ILinkable)(IUserBlock)bk).IsLinked() != true)
+                if (((ILinkable)bk).IsLinked() != true)
                 {
                     foreach (IBlock blk in ((IUserBlock)bk).Blocks)
                     {
@@ -1134,7 +1133,7 @@ namespace QuataTro.UI.Reports
 			// Filter tag Query = "$iline$V9P_TR047_REDUNDANT$" CauseError"  
 			int iIndexOfFilter = 0;
 			int iIndexOfElementClose;
-			string bStrToBeRep = "";
+			string sStrToBeRep = "";
 			string sRepStr;
 
 			string sSearchStr  = "<" + ReportComponentUIResources.FilterElementName;
@@ -1170,12 +1169,12 @@ namespace QuataTro.UI.Reports
 				return sInput;
 			}
 
-			bStrToBeRep = sInput.Substring(iIndexOfFilter, (iIndexOfElementClose + 1 -iIndexOfFilter) );
+			sStrToBeRep = sInput.Substring(iIndexOfFilter, (iIndexOfElementClose + 1 -iIndexOfFilter) );
 
-			sRepStr = bStrToBeRep.Replace("<", "&lt;");
+			sRepStr = sStrToBeRep.Replace("<", "&lt;");
 			sRepStr = sRepStr.Replace(">", "&gt;");
 
-			return sInput.Replace(bStrToBeRep, sRepStr);
+			return sInput.Replace(sStrToBeRep, sRepStr);
 		}
 		private string RemoveLFCR(string sInput)
 		{
@@ -1729,9 +1728,9 @@ namespace QuataTro.UI.Reports
 								ObjectType.AddRange(new string[]{ "MARKVI_RACK" , "MARKVI_BOARD" , "MARKVI_TB" , "MARKVI_IO_POINT", "MARKVI_SIGNAL", "REPORT_EXTRA_FIELDS" });
 
 								ArrayList unusedIoGroups = new ArrayList();							
-								bool oneSigInList = false;
-								bool multiSigInList = false;
-								bool noSigInList = false;
+								bool anyVerified = false;
+								bool anyIncomplete = false;
+								bool anyUntested = false;
 								IMarkVIIo mkvIo = uppc2.MarkVIIo;
 								if (mkvIo == null)
 								{
@@ -1805,41 +1804,41 @@ namespace QuataTro.UI.Reports
 																}
 																else
 																{
-																	noSigInList = false;
-																	oneSigInList = false;
-																	multiSigInList = false;
+																	anyUntested = false;
+																	anyVerified = false;
+																	anyIncomplete = false;
 																	foreach (IScrew screw in screws)
 																	{
 																		if (screw.CheckoutStatus.ToString().ToUpper().Equals("VERIFIED"))
 																		{
-																			oneSigInList = true;
+																			anyVerified = true;
 																		}
 																	
 																		else if (screw.CheckoutStatus.ToString().ToUpper().Equals("INCOMPLETE"))
 																		{
-																			multiSigInList = true;
+																			anyIncomplete = true;
 																		}
 																	
 																		else if (screw.CheckoutStatus.ToString().ToUpper().Equals("UNTESTED"))
 																		{
-																			noSigInList = true;
+																			anyUntested = true;
 																		}
 																	
 																	} // for loop of screws.
 
-																	if (oneSigInList == true && 
-																		multiSigInList == false &&
-																		noSigInList == false)
+																	if (anyVerified == true && 
+																		anyIncomplete == false &&
+																		anyUntested == false)
 																	{
 																		reportExtraFields.CheckOutStatus = "Verified";
 																	}
-																	else if (multiSigInList == true || 
-																		(oneSigInList == true && noSigInList == true))
+																	else if (anyIncomplete == true || 
+																		(anyVerified == true && anyUntested == true))
 																	{
 																		reportExtraFields.CheckOutStatus = "Incomplete";
 																	}
-																	else if (multiSigInList == false && 
-																		oneSigInList == false && noSigInList == true)
+																	else if (anyIncomplete == false && 
+																		anyVerified == false && anyUntested == true)
 																	{
 																		reportExtraFields.CheckOutStatus = "Untested";
 																	}
@@ -2741,7 +2740,6 @@ namespace QuataTro.UI.Reports
                                     }
 								}
 								retSource = alrms1;
-								retSource = alrms1;
 								break;
 							case "HOLDLIST":
 								ArrayList holds1 = new ArrayList();
@@ -2788,16 +2786,16 @@ namespace QuataTro.UI.Reports
 								retSource = ltchs1;
 								break;
 							case "VARIABLELIST":
-								ArrayList nvrms1 = new ArrayList();
+								ArrayList allVars = new ArrayList();
 								ObjectType.AddRange(new string[]{ "VARIABLE" });
 
 								SymbolListFlattener variableNvList = new SymbolListFlattener(device.Symbols, typeof(IVariable));
 								foreach (IVariable var in variableNvList)
 								{
 									ObjectGroup vsigvg = new ObjectGroup(var);
-									nvrms1.Add(vsigvg);
+									allVars.Add(vsigvg);
 								}
-								retSource = nvrms1;
+								retSource = allVars;
 								break;
 							case "NOVRAMLIST":
 								ArrayList nvrms = new ArrayList();

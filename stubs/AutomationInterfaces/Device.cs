@@ -82,7 +82,7 @@ namespace QuataTro.Automation
 		ISymbolTable Symbols { get; }
 		IRootProgramList Programs { get; }
 		IDistributedIO DistributedIO { get; }
-		void LoadAllDemandLoadObjects(ref bool cancelled);
+		void LoadAllDemandLoadObjects(ref bool configUploaded);
 	}
 
 	/// <summary>A Mark VI controller.</summary>
