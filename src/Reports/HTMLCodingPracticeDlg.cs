@@ -372,9 +372,9 @@ namespace QuataTro.UI.Reports
             InstallInfo.Versions( "ToolBoxST" );
             string path = System.IO.Path.Combine( InstallInfo.ToolboxST, Application.ProductVersion );
             string chmFileName =  deviceType+"_Editor.chm";
-            string htmlPath = System.IO.Path.Combine( path, chmFileName );
+            string helpFilePath = System.IO.Path.Combine( path, chmFileName );
             string htmlfile = "CodingPracticesReport.htm";
-            Help.ShowHelp( this, htmlPath, htmlfile);
+            Help.ShowHelp( this, helpFilePath, htmlfile);
             return;  
 
         }

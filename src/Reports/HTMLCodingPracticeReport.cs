@@ -46,7 +46,7 @@ namespace QuataTro.UI.Reports
 				m_Document = value;
 			}
 		}
-		private static System.Collections.Specialized.StringCollection m_strCollReportTyes = new StringCollection();
+		private static System.Collections.Specialized.StringCollection m_strCollReportTypes = new StringCollection();
 		private static Form m_CntrlFrmWnd;
 		private static IDocument m_Document;
 		private HTMLCodingPracticeReport()
@@ -66,7 +66,7 @@ namespace QuataTro.UI.Reports
 			{
 				m_LocatorStrings = new StringDictionary();
 				m_strArrReportTypes = null;
-				m_strCollReportTyes.Clear();
+				m_strCollReportTypes.Clear();
 				HTMLCodingPracticeDlg dlgCodingPracticeReport = new HTMLCodingPracticeDlg(Device.DeviceType.ToString().Trim());
 				dlgCodingPracticeReport.ShowDialog();
 				if(dlgCodingPracticeReport.DialogResult == DialogResult.OK)
@@ -82,7 +82,7 @@ namespace QuataTro.UI.Reports
 					// Add contents for "Unwritten Variables" Report
 					if(bIsUnwrittenVarsSelected) 
 					{
-						m_strCollReportTyes.Add("Unwritten Variables");
+						m_strCollReportTypes.Add("Unwritten Variables");
 						AddHeaderInfo(arrLstTableRows, "Unwritten Variables");
 						AddColumnHeaders(arrLstTableRows, new string[]{"Variable", "Data Type", "Where Used", "Description"});
 						AddDataToTable(M6eDevice, arrLstTableRows, CodingPracticeReportType.UnwrittenVars);
@@ -92,7 +92,7 @@ namespace QuataTro.UI.Reports
 					{
 						if(bIsUnwrittenVarsSelected)
 							AddNewTable(arrLstTableRows);
-						m_strCollReportTyes.Add("Multiple Writes");
+						m_strCollReportTypes.Add("Multiple Writes");
 						AddHeaderInfo(arrLstTableRows, "Multiple Writes");
 						AddColumnHeaders(arrLstTableRows, new string[]{"Variable", "Data Type", "Where Written", "Networked Point", "IO Point", "Modbus", "Description"});
 						AddDataToTable(M6eDevice, arrLstTableRows, CodingPracticeReportType.MultipleWrites);
@@ -102,7 +102,7 @@ namespace QuataTro.UI.Reports
 					{
 						if(bIsUnwrittenVarsSelected || bIsMultipleWritVarsSelected)
 							AddNewTable(arrLstTableRows);
-						m_strCollReportTyes.Add("Multiple Output Assigned Variables");
+						m_strCollReportTypes.Add("Multiple Output Assigned Variables");
 						AddHeaderInfo(arrLstTableRows, "Multiple Output Assigned Variables");
 						AddColumnHeaders(arrLstTableRows, new string[]{"Variable", "Data Type", "Module Output", "Description"});
 						AddDataToTable(M6eDevice, arrLstTableRows, CodingPracticeReportType.MultipleOutAssignedVar);
@@ -112,7 +112,7 @@ namespace QuataTro.UI.Reports
 					{
 						if(bIsMultipleWritVarsSelected || bIsUnwrittenVarsSelected || bIsMultiOutAssignedVarSelected)
 							AddNewTable(arrLstTableRows);
-						m_strCollReportTyes.Add("Unused I/O");
+						m_strCollReportTypes.Add("Unused I/O");
 						AddHeaderInfo(arrLstTableRows, "Unused I/O");
 						AddColumnHeaders(arrLstTableRows, new string[]{"IO Point ", "Module Name", "Module Location", "TB Name", "Hardware Form", "Connected Variable", "Description"});
 						if(bIsShowSparesSelected)
@@ -121,8 +121,8 @@ namespace QuataTro.UI.Reports
 							AddDataToTable(M6eDevice, arrLstTableRows, CodingPracticeReportType.UnusedIOWithVarConnected);
 						
 					}					
-					m_strArrReportTypes = new string[m_strCollReportTyes.Count];
-					m_strCollReportTyes.CopyTo(m_strArrReportTypes,0);
+					m_strArrReportTypes = new string[m_strCollReportTypes.Count];
+					m_strCollReportTypes.CopyTo(m_strArrReportTypes,0);
 					ShowReport(M6eDevice,arrLstTableRows);
 					M6eDevice = null;
 				}
@@ -193,8 +193,8 @@ namespace QuataTro.UI.Reports
 						}
 						else if(CntrlrVar is IPinVariable)
 						{
-							IPinVariable PIinVar = (IPinVariable)CntrlrVar;
-							if(PIinVar.Block is ITopUserBlock)
+							IPinVariable pinVar = (IPinVariable)CntrlrVar;
+							if(pinVar.Block is ITopUserBlock)
 							{
 								if(!strConnectedVarColl.Contains(CntrlrVar.FullName))
 								{
@@ -226,8 +226,8 @@ namespace QuataTro.UI.Reports
 						}
 						else if(CntrlrVar is IPinVariable)
 						{
-							IPinVariable PIinVar = (IPinVariable)CntrlrVar;
-							if(PIinVar.Block is ITopUserBlock)
+							IPinVariable pinVar = (IPinVariable)CntrlrVar;
+							if(pinVar.Block is ITopUserBlock)
 							{
 								if(!strConnectedVarColl.Contains(CntrlrVar.FullName))
 								{
@@ -252,8 +252,8 @@ namespace QuataTro.UI.Reports
 						}
 						else if(CntrlrVar is IPinVariable)
 						{
-							IPinVariable PIinVar = (IPinVariable)CntrlrVar;
-							if(PIinVar.Block is ITopUserBlock)
+							IPinVariable pinVar = (IPinVariable)CntrlrVar;
+							if(pinVar.Block is ITopUserBlock)
 							{
 								if(!strConnectedVarColl.Contains(CntrlrVar.FullName))
 								{
@@ -285,9 +285,9 @@ namespace QuataTro.UI.Reports
 									{
 										if(oPoint.ConnectedVariable == null || oPoint.ConnectedVariable.ChildConnections == null)
 										{
-											strResultsCol = new StringCollection();;
+											strResultsCol = new StringCollection();
 											strResultsCol.Add("D");
-											oLocatable = (ILocatable)oPoint;
+											oLocatable = oPoint;
 											sDefaultPointName = ((ISymbol)oPoint).FullName;
 											sDefaultPointName = sDefaultPointName.Replace("DistributedIO.","");
 											if(!m_LocatorStrings.ContainsKey(sDefaultPointName))
@@ -303,14 +303,14 @@ namespace QuataTro.UI.Reports
 											strResultsCol.Add(oTB.Name);
 											strResultsCol.Add(oTB.HardwareForm);
 											strResultsCol.Add("");
-											strResultsCol.Add(((ISymbol)oPoint).Description);
+											strResultsCol.Add(oPoint.Description);
 											arrLstTableRows.Add(strResultsCol);
 										}
 										else if(oPoint.ConnectedVariable.ChildConnections.Length == 1)
 										{
-											strResultsCol = new StringCollection();;
+											strResultsCol = new StringCollection();
 											strResultsCol.Add("D");
-											oLocatable = (ILocatable)oPoint;
+											oLocatable = oPoint;
 											sDefaultPointName = ((ISymbol)oPoint).FullName;
 											sDefaultPointName = sDefaultPointName.Replace("DistributedIO.","");
 											if(!m_LocatorStrings.ContainsKey(sDefaultPointName))
@@ -334,7 +334,7 @@ namespace QuataTro.UI.Reports
 													m_LocatorStrings.Add(((ISymbol)oPoint.ConnectedVariable).FullName,"Variable_Not_Defined");
 											}
 											strResultsCol.Add(((ISymbol)oPoint.ConnectedVariable).FullName);
-											strResultsCol.Add(((ISymbol)oPoint).Description);
+											strResultsCol.Add(oPoint.Description);
 											arrLstTableRows.Add(strResultsCol);
 										}
 									}
@@ -364,9 +364,9 @@ namespace QuataTro.UI.Reports
 									{
 										if(oPoint.ConnectedVariable != null && oPoint.ConnectedVariable.ChildConnections != null && oPoint.ConnectedVariable.ChildConnections.Length == 1)
 										{
-											strResultsCol = new StringCollection();;
+											strResultsCol = new StringCollection();
 											strResultsCol.Add("D");
-											oLocatable = (ILocatable)oPoint;
+											oLocatable = oPoint;
 											sDefaultPointName = ((ISymbol)oPoint).FullName;
 											sDefaultPointName = sDefaultPointName.Replace("DistributedIO.","");
 											if(!m_LocatorStrings.ContainsKey(sDefaultPointName))
@@ -390,7 +390,7 @@ namespace QuataTro.UI.Reports
 													m_LocatorStrings.Add(((ISymbol)oPoint.ConnectedVariable).FullName,"Variable_Not_Defined");
 											}
 											strResultsCol.Add(((ISymbol)oPoint.ConnectedVariable).FullName);
-											strResultsCol.Add(((ISymbol)oPoint).Description);
+											strResultsCol.Add(oPoint.Description);
 											arrLstTableRows.Add(strResultsCol);
 										}
 									}
@@ -421,13 +421,13 @@ namespace QuataTro.UI.Reports
 						m_LocatorStrings.Add(currVar.FullName,"Variable_Not_Defined");
 				}
 				strCollCell.Add(currVar.FullName);
-				strCollCell.Add(((IConfigurableSymbol)currVar).DataType.ToString());
+				strCollCell.Add(currVar.DataType.ToString());
 				if(Var is IEgdVariable)
 				{
 					IEgdVariable oEgdvar = Var as IEgdVariable;
 					if(oEgdvar != null)
 					{
-						oLocatable = (ILocatable)oEgdvar;
+						oLocatable = oEgdvar;
 						if(!m_LocatorStrings.ContainsKey(oEgdvar.FullName))
 						{
 							if(oLocatable != null && oLocatable.Location != null)
@@ -487,7 +487,7 @@ namespace QuataTro.UI.Reports
 							m_LocatorStrings.Add(CntrlrVar.FullName,"Variable_Not_Defined");
 					}
 					strCollCell.Add(CntrlrVar.FullName);
-					strCollCell.Add(((IConfigurableSymbol)CntrlrVar).DataType.ToString());
+					strCollCell.Add(CntrlrVar.DataType.ToString());
 					oLocatable = (ILocatable)Var;
 					if(!m_LocatorStrings.ContainsKey(Var.FullName))
 					{
@@ -526,7 +526,7 @@ namespace QuataTro.UI.Reports
 							m_LocatorStrings.Add(CntrlrVar.FullName,"Variable_Not_Defined");
 					}
 					strCollCell.Add(CntrlrVar.FullName);
-					strCollCell.Add(((IConfigurableSymbol)CntrlrVar).DataType.ToString());
+					strCollCell.Add(CntrlrVar.DataType.ToString());
 					oLocatable = (ILocatable)Var;
 					if(!m_LocatorStrings.ContainsKey(Var.FullName))
 					{

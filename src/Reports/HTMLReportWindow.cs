@@ -370,7 +370,7 @@ namespace QuataTro.UI.Reports
 			{
 				return;
 			}
-			Locator l = null;
+			Locator locator = null;
 			ComponentFrameWnd window = m_CntrlFrmWnd as ComponentFrameWnd;	
 			if(window == null)
 			{
@@ -382,8 +382,8 @@ namespace QuataTro.UI.Reports
 				MessageBox.Show(ReportComponentUIResources.UndefinedVariableErrorMsg, ReportComponentUIResources.NavigationErrorMsg);
 				return;
 			}
-			l = new Locator(locatorStr);		
-			if(l == null)
+			locator = new Locator(locatorStr);		
+			if(locator == null)
 			{
 				return;
 			}					 
@@ -398,7 +398,7 @@ namespace QuataTro.UI.Reports
 				}
 
 				//Now Navigate to the locator
-				if(!window.NavigateToPhase2(l, 1))
+				if(!window.NavigateToPhase2(locator, 1))
 				{
 					return;
 				}
@@ -855,8 +855,7 @@ namespace QuataTro.UI.Reports
 			displayContextHeader = null;
 			displayContext = null;
 			string[] vars, index;
-			string temp1  = contexttemp;
-			string[] split =  temp1.Split(new char[]{'^'}, contexttemp.Length );
+			string[] split =  contexttemp.Split(new char[]{'^'}, contexttemp.Length );
 			for (int i=0; i<split.Length; i++)
 			{
 				if(i == 0)
@@ -871,17 +870,13 @@ namespace QuataTro.UI.Reports
 				}
 				if( i >= 2)
 				{
-					string temp2 = split[i];
 					//checks context has index
-					if (temp2.IndexOfAny(new char[] {'['}) >= 0)
+					if (split[i].IndexOfAny(new char[] {'['}) >= 0)
 					{
-						string temp3 = split[i];
-						vars = temp3.Split(new char[]{'['},2);
-						string temp4 = vars[1];
-						index = temp4.Split(new char[]{'\''},3);
+						vars = split[i].Split(new char[]{'['},2);
+						index = vars[1].Split(new char[]{'\''},3);
 						displayContextHeader = displayContextHeader + '.' + vars[0];
-						string temp5 = index[1];
-						if ( temp5.IndexOfAny(new char[]{'.'}) < 0)
+						if ( index[1].IndexOfAny(new char[]{'.'}) < 0)
 						{
 							displayContext = displayContext + '.' + index[1];
 						}
@@ -988,11 +983,9 @@ namespace QuataTro.UI.Reports
                 g = CreateGraphics();
 
                 float dpiX = g.DpiX;
-                float rawFontSize = (float)printManager.Settings.TableFont.SizeInPoints;
+                float rawFontSize = printManager.Settings.TableFont.SizeInPoints;
                 float rawFixedWidth = 12;
-                float fCalcScale = rawFontSize / rawFixedWidth / dpiX;
-
-                return fCalcScale;
+                return rawFontSize / rawFixedWidth / dpiX;
             }
             catch
             {
@@ -1059,11 +1052,11 @@ namespace QuataTro.UI.Reports
 					{
                         if (sColumns.Length > 0)
                         {
-                            sColumns = sColumns + sColumnsD + sc[columnInRowIdx].ToString(); ;
+                            sColumns = sColumns + sColumnsD + sc[columnInRowIdx].ToString();
                         }
                         else
                         {
-                            sColumns = sColumns + sc[columnInRowIdx].ToString(); ;
+                            sColumns = sColumns + sc[columnInRowIdx].ToString();
                         }
                         iCount++;
                         columnNames.Add(sc[columnInRowIdx].ToString());
@@ -1230,8 +1223,7 @@ namespace QuataTro.UI.Reports
 							// Remove the <A href="javascript:">, since that's just for navigation
 							if( m_HtmlReport != null && m_HtmlReport.Trim().Length != 0)
 							{
-								string tempReport = null;
-								tempReport = m_HtmlReport.Replace("<A href=\"JavaScript:\">", "");
+								string tempReport = m_HtmlReport.Replace("<A href=\"JavaScript:\">", "");
 								tempReport = tempReport.Replace("</A>", "");
 
                                 

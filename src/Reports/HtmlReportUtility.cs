@@ -59,9 +59,7 @@ namespace QuataTro.UI.Reports
 
 		public string CloseHtml()
 		{
-			string strCloseTabels;
-			strCloseTabels = "</HTML>" + AddRNToFormatTag();
-			return strCloseTabels;
+			return "</HTML>" + AddRNToFormatTag();
 		}
 
 		//
@@ -84,9 +82,7 @@ namespace QuataTro.UI.Reports
 				//
 				// take care of any =string that needs quotes around the string
 				//
-				string szTempElementTag = AddQuotesToHTMLTag(HTMLElementAttrib);
-
-				szHTMLElementTag = szHTMLElementTag + " " + szTempElementTag;
+				szHTMLElementTag = szHTMLElementTag + " " + AddQuotesToHTMLTag(HTMLElementAttrib);
 			}
 			//
 			// END OF EACH HTML ELEMENT

@@ -232,7 +232,7 @@ namespace QuataTro.UI.Reports
 		{
 			// The event args cast to a string definitively shows the URL that we're leaving.
 			// get a string rep of it
-			string strNavigatedSite = HttpUtility.UrlDecode( ((object) e.uRL).ToString() );
+			string strNavigatedSite = HttpUtility.UrlDecode( e.uRL.ToString() );
 
             // file:// as a protocol may be prepended and we want to conditionalize it out.
             if (strNavigatedSite.StartsWith("file:///"))
@@ -257,9 +257,7 @@ namespace QuataTro.UI.Reports
 				int total = strNavigatedSite.Length;
 				int start = htmlGen.FileDirectory.Length;
 
-				string strFile = null;
-
-				strFile = strNavigatedSite.Substring(start, total - start);
+				string strFile = strNavigatedSite.Substring(start, total - start);
 				htmlGen.OpenLink(strFile);
 			}
 		}
