@@ -386,11 +386,6 @@ namespace QuataTro.Util
             char tableColumnCharSearateor = '\u00C3';
             string strTableColumns = "";
 
-            string columnItem = ReportComponentUIResources.AutoReconfigConfigReportColumnItem;
-            string columnFiles = ReportComponentUIResources.AutoReconfigConfigReportColumnFiles;
-            string columnSizeInKB = ReportComponentUIResources.AutoReconfigConfigReportColumnSizeKB;
-            string columnDownlodSizeInKB = ReportComponentUIResources.AutoReconfigConfigReportColumnDownloadSizeKB;
-
             // Adding a column in first place - for the first column data sign
             string columnAxisData = new string(tableColumnCharSearateor, 1);
 
@@ -494,7 +489,7 @@ namespace QuataTro.Util
 
         private string GetSpaces(string firstColumn, Dictionary<string, int> nodeNameDepth)
         {
-            string sapces = "";
+            string spaces = "";
             int depth = nodeNameDepth[firstColumn];
 
             if (depth == 0)
@@ -503,11 +498,11 @@ namespace QuataTro.Util
             }
             for (int index = 0; index < depth; index++)
             {
-                sapces = sapces + "  ";
+                spaces = spaces + "  ";
             }
 
 
-            return sapces;
+            return spaces;
         }
 
         float CalculateScale(IPrintManager printCtrl)
@@ -517,11 +512,9 @@ namespace QuataTro.Util
             {
                 graph = this.CreateGraphics();
                 float horizontalDPI = graph.DpiX;
-                float tableFontSizeInPoints = (float)printCtrl.Settings.TableFont.SizeInPoints;
+                float tableFontSizeInPoints = printCtrl.Settings.TableFont.SizeInPoints;
                 float preferredFontSize = 12.0f;
-                float zoom = (tableFontSizeInPoints / preferredFontSize) / horizontalDPI;
-
-                return zoom;
+                return (tableFontSizeInPoints / preferredFontSize) / horizontalDPI;
             }
             catch
             {

@@ -166,7 +166,7 @@ namespace QuataTro.UI
 				foreach(QuataTro.Util.Compare.ICompareResultNode cNode in m_ResultsToDisplay)
 				{
 					xmlNode = (QuataTro.Util.Compare.IAutoConfigReportResultNode)cNode;
-					AddRootNode(m_GLTreeList, (QuataTro.Util.Compare.IAutoConfigReportResultNode)xmlNode); 
+					AddRootNode(m_GLTreeList, xmlNode); 
 				}
 			}
 		   //See note before m_GLTreeList.BeginUpdate() call.
@@ -229,7 +229,7 @@ namespace QuataTro.UI
 		   foreach(QuataTro.Util.Compare.ICompareResultNode childCNode in objectModelNode.Differences)
 		   {
 				childXmlNode = (QuataTro.Util.Compare.IAutoConfigReportResultNode)childCNode;
-				AddNodes(rootTreeNode, (QuataTro.Util.Compare.IAutoConfigReportResultNode)childXmlNode);
+				AddNodes(rootTreeNode, childXmlNode);
 		   }
 		}
 
@@ -271,7 +271,7 @@ namespace QuataTro.UI
 		   foreach(QuataTro.Util.Compare.ICompareResultNode childCNode in objectModelNode.Differences)
 		   {
 				childXmlNode = (QuataTro.Util.Compare.IAutoConfigReportResultNode)childCNode;
-				AddNodes(thisTreeNode, (QuataTro.Util.Compare.IAutoConfigReportResultNode)childXmlNode);
+				AddNodes(thisTreeNode, childXmlNode);
 		   }
 		}
 
@@ -298,8 +298,7 @@ namespace QuataTro.UI
 				  if(treeNode.Text != null && treeNode.Text.Length >0 &&
 						treeNode.Text.Equals("Total Auto Configuration Download Size"))
 				  {
-                            Font f1 = (Font)treeNode.Font;
-						gtlItem3.Font = (Font)f1;
+						gtlItem3.Font = treeNode.Font;
 				  }
 		   
 

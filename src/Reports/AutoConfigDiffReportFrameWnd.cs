@@ -318,10 +318,10 @@ namespace QuataTro.UI.Reports
                 foreach (ICompareResultNode rec in node.Differences)
                 {
                     IAutoConfigReportResultNode diffrec = (IAutoConfigReportResultNode)rec;
-                    record = new List<string> { (string)diffrec.Description.ToString() };
+                    record = new List<string> { diffrec.Description.ToString() };
                     if ((diffrec.Value1 != null) && (diffrec.Value1 != string.Empty))
                     {
-                        record.Add((string)diffrec.Value1.ToString());
+                        record.Add(diffrec.Value1.ToString());
                     }
                     else
                     {
@@ -329,7 +329,7 @@ namespace QuataTro.UI.Reports
                     }
                     if ((diffrec.Value2 != null) && (diffrec.Value2 != string.Empty))
                     {
-                        record.Add((string)diffrec.Value2.ToString());
+                        record.Add(diffrec.Value2.ToString());
                     }
                     else
                     {
@@ -337,7 +337,7 @@ namespace QuataTro.UI.Reports
                     }
                     if ((diffrec.Value3 != null) && (diffrec.Value3 != string.Empty))
                     {
-                        record.Add((string)diffrec.Value3.ToString());
+                        record.Add(diffrec.Value3.ToString());
                     }
                     else
                     {
@@ -345,7 +345,7 @@ namespace QuataTro.UI.Reports
                     }
                     if ((diffrec.Value4 != null) && (diffrec.Value4 != string.Empty))
                     {
-                        record.Add((string)diffrec.Value4.ToString());
+                        record.Add(diffrec.Value4.ToString());
                     }
                     else
                     {
@@ -506,8 +506,7 @@ namespace QuataTro.UI.Reports
         /// <param name="cmd"></param>
         private void OnAllConnect(UICommand cmd)
         {
-            CompareResultNode results = null;
-            results = new CompareResultNode("Compare Results", "ToolBox Config", "R Controller Config", CompareResult.Different, CompareLevel.Root);
+            CompareResultNode results = new CompareResultNode("Compare Results", "ToolBox Config", "R Controller Config", CompareResult.Different, CompareLevel.Root);
             AutoReConfigComparisionInfo ReConfigComparisionInfo = new AutoReConfigComparisionInfo();
             bool isCompareSuccess = false;
             bool bNoDifferenceFoundFlag = false;
@@ -527,9 +526,9 @@ namespace QuataTro.UI.Reports
                             bNoDifferenceFoundFlag = true;
                         }
                         pnlReport.Controls.Remove(m_UserControlCompareManifest);
-                        int m_RedundancyCount = (int) Device.Redundancy-1;
-                        m_RedundancyForPrint = m_RedundancyCount;
-                        IntializeCompareControl(m_RedundancyCount); 
+                        int redundancy = (int) Device.Redundancy-1;
+                        m_RedundancyForPrint = redundancy;
+                        IntializeCompareControl(redundancy); 
 
                         ShowCompare(results.Differences);
                         if (ReConfigComparisionInfo.IsDeviceBuildRequired == true)
@@ -598,8 +597,7 @@ namespace QuataTro.UI.Reports
 
             if (bSingleOrMultiple == true)
             {
-                CompareResultNode results = null;
-                results = new CompareResultNode("Compare Results", "ToolBox Config", "R Controller Config", CompareResult.Different, CompareLevel.Root);
+                CompareResultNode results = new CompareResultNode("Compare Results", "ToolBox Config", "R Controller Config", CompareResult.Different, CompareLevel.Root);
                 AutoReConfigComparisionInfo ReConfigComparisionInfo = new AutoReConfigComparisionInfo();
                 try
                 {
@@ -615,9 +613,9 @@ namespace QuataTro.UI.Reports
                             }
                             pnlReport.Controls.Remove(m_UserControlCompareManifest);
 
-                            int m_RedundancyCount = (int)Device.Redundancy - 1;
-                            m_RedundancyForPrint = m_RedundancyCount;
-                            IntializeCompareControl(m_RedundancyCount); 
+                            int redundancy = (int)Device.Redundancy - 1;
+                            m_RedundancyForPrint = redundancy;
+                            IntializeCompareControl(redundancy); 
 
                             ShowCompare(results.Differences);
                             if (ReConfigComparisionInfo.IsDeviceBuildRequired == true)
@@ -660,8 +658,7 @@ namespace QuataTro.UI.Reports
             }
             else
             {
-                CompareResultNode results = null;
-                results = new CompareResultNode("Compare Results", "ToolBox Config", "R Controller Config", CompareResult.Different, CompareLevel.Root);
+                CompareResultNode results = new CompareResultNode("Compare Results", "ToolBox Config", "R Controller Config", CompareResult.Different, CompareLevel.Root);
                 AutoReConfigComparisionInfo ReConfigComparisionInfo = new AutoReConfigComparisionInfo();
 
                 try
@@ -739,8 +736,7 @@ namespace QuataTro.UI.Reports
             bool bNoDifferenceFoundFlag = false;
             MessageBoxEx lgMessageBox;
             Button advancedOKButton;
-            CompareResultNode results = null;
-            results = new CompareResultNode("Compare Results", "ToolBox Config", "R Controller Config", CompareResult.Different, CompareLevel.Root);
+            CompareResultNode results = new CompareResultNode("Compare Results", "ToolBox Config", "R Controller Config", CompareResult.Different, CompareLevel.Root);
             AutoReConfigComparisionInfo ReConfigComparisionInfo = new AutoReConfigComparisionInfo();
             channelType = 0;
 
@@ -825,8 +821,7 @@ namespace QuataTro.UI.Reports
             bool bNoDifferenceFoundFlag = false;
             MessageBoxEx lgMessageBox;
             Button advancedOKButton;
-            CompareResultNode results = null;
-            results = new CompareResultNode("Compare Results", "ToolBox Config", "R Controller Config", CompareResult.Different, CompareLevel.Root);
+            CompareResultNode results = new CompareResultNode("Compare Results", "ToolBox Config", "R Controller Config", CompareResult.Different, CompareLevel.Root);
             AutoReConfigComparisionInfo ReConfigComparisionInfo = new AutoReConfigComparisionInfo();
             channelType = 1;
 
@@ -918,8 +913,7 @@ namespace QuataTro.UI.Reports
             bool bNoDifferenceFoundFlag = false;
             MessageBoxEx lgMessageBox;
             Button advancedOKButton;
-            CompareResultNode results = null;
-            results = new CompareResultNode("Compare Results", "ToolBox Config", "R Controller Config", CompareResult.Different, CompareLevel.Root);
+            CompareResultNode results = new CompareResultNode("Compare Results", "ToolBox Config", "R Controller Config", CompareResult.Different, CompareLevel.Root);
             AutoReConfigComparisionInfo ReConfigComparisionInfo = new AutoReConfigComparisionInfo();
             channelType = 2;
 
@@ -1013,8 +1007,7 @@ namespace QuataTro.UI.Reports
 
             if (bSingleOrMultiple == true)
             {
-                CompareResultNode results = null;
-                results = new CompareResultNode("Compare Results", "ToolBox Config", "R Controller Config", CompareResult.Different, CompareLevel.Root);
+                CompareResultNode results = new CompareResultNode("Compare Results", "ToolBox Config", "R Controller Config", CompareResult.Different, CompareLevel.Root);
                 AutoReConfigComparisionInfo ReConfigComparisionInfo = new AutoReConfigComparisionInfo();
                 try
                 {
@@ -1030,9 +1023,9 @@ namespace QuataTro.UI.Reports
                             }
                             pnlReport.Controls.Remove(m_UserControlCompareManifest);
 
-                            int m_RedundancyCount = (int)Device.Redundancy - 1;
-                            m_RedundancyForPrint = m_RedundancyCount;
-                            IntializeCompareControl(m_RedundancyCount); 
+                            int redundancy = (int)Device.Redundancy - 1;
+                            m_RedundancyForPrint = redundancy;
+                            IntializeCompareControl(redundancy); 
 
                             ShowCompare(results.Differences);
                             if (ReConfigComparisionInfo.IsDeviceBuildRequired == true)
@@ -1077,8 +1070,7 @@ namespace QuataTro.UI.Reports
             }
             else
             {
-                CompareResultNode results = null;
-                results = new CompareResultNode("Compare Results", "ToolBox Config", "R Controller Config", CompareResult.Different, CompareLevel.Root);
+                CompareResultNode results = new CompareResultNode("Compare Results", "ToolBox Config", "R Controller Config", CompareResult.Different, CompareLevel.Root);
                 AutoReConfigComparisionInfo ReConfigComparisionInfo = new AutoReConfigComparisionInfo();
                 try
                 {
@@ -1166,7 +1158,7 @@ namespace QuataTro.UI.Reports
         /// </summary>
         private void Print()
         {
-            ComparePrintDialog dlg = new ComparePrintDialog(this as IPrintable, "");
+            ComparePrintDialog dlg = new ComparePrintDialog(this, "");
 			dlg.InitPrintout(Device, this);
             dlg.ShowDialog(this);
 		}
@@ -1184,9 +1176,9 @@ namespace QuataTro.UI.Reports
                     {
                         nodeNameDepth.Add(((GTLTreeNode)treeNode).FullPath, ((GTLTreeNode)treeNode).GetNodeDepth());
                     }
-                    foreach (GTLSubItem rowData in ((GTLTreeNode)treeNode).SubItems)
+                    foreach (GTLSubItem subItem in ((GTLTreeNode)treeNode).SubItems)
                     {
-                        strRowData = strRowData + rowData.Text.Trim() + "#";
+                        strRowData = strRowData + subItem.Text.Trim() + "#";
                     }
                     strRowData = strRowData.Remove(strRowData.LastIndexOf("#"));
                     strRowData = strRowData.Trim();
@@ -1211,14 +1203,14 @@ namespace QuataTro.UI.Reports
         {
             char delimiter = (char)195;
             string column = "";
-            string columnH = (new string(delimiter, 1));
+            string separator = new string(delimiter, 1);
             Dictionary<string, int> nodeNameDepth = new Dictionary<string, int>();
             Dictionary<string, string> nodeColumnData = new Dictionary<string, string>();
             string strRowData = "";
 
             // Create standard title/header
-            PrintHelperSectionTitle PrintHelperSectionTitle = new PrintHelperSectionTitle(ReportComponentUIResources.AutoReconfigDiffReportTitle, "", "", true);
-            PrintHelperSectionTitle.PrePrint(printManager);
+            PrintHelperSectionTitle title = new PrintHelperSectionTitle(ReportComponentUIResources.AutoReconfigDiffReportTitle, "", "", true);
+            title.PrePrint(printManager);
             // Create standard whitespace block
             PrintHelperWhitespace ws1 = new PrintHelperWhitespace(0.1f, false);
             ws1.PrePrint(printManager);
@@ -1230,44 +1222,44 @@ namespace QuataTro.UI.Reports
             {
                 if (m_RedundancyForPrint == 0)  //No Redundancy  -  "1"
                 {
-                    column = "Item" + columnH + "Tool" + columnH + "R Controller";
+                    column = "Item" + separator + "Tool" + separator + "R Controller";
                 }
                 else if (m_RedundancyForPrint == 1)  //Primary and Secondary  -  "2"
                 {
-                    column = "Item" + columnH + "Tool" + columnH + "R Controller" + columnH + "S Controller";
+                    column = "Item" + separator + "Tool" + separator + "R Controller" + separator + "S Controller";
                 }
                 else if (m_RedundancyForPrint == 2)  //Primary and Secondary and Tertiary  -  "3"
                 {
-                    column = "Item" + columnH + "Tool" + columnH + "R Controller" + columnH + "S Controller" + columnH + "T Controller";
+                    column = "Item" + separator + "Tool" + separator + "R Controller" + separator + "S Controller" + separator + "T Controller";
                 }
             }
             else
             {
-                column = "Item" + columnH + "Tool" + columnH + m_sRightTitleR ;
+                column = "Item" + separator + "Tool" + separator + m_sRightTitleR ;
             }
             table = new PrintHelperComplexTable(column, false, true);
             float printScale = CalculateScale(printManager);
-            foreach (GTLTreeNode obj in m_UserControlCompareManifest.GLTreeList.Nodes)
+            foreach (GTLTreeNode node in m_UserControlCompareManifest.GLTreeList.Nodes)
             {
                 strRowData = "";
-                if (!nodeNameDepth.ContainsKey(obj.FullPath))
+                if (!nodeNameDepth.ContainsKey(node.FullPath))
                 {
-                    nodeNameDepth.Add(obj.FullPath, obj.GetNodeDepth());
+                    nodeNameDepth.Add(node.FullPath, node.GetNodeDepth());
                 }
-                foreach (GTLSubItem subItem in obj.SubItems)
+                foreach (GTLSubItem subItem in node.SubItems)
                 {
                     strRowData = strRowData + subItem.Text.Trim() + "#";
                 }
                 strRowData = strRowData.Remove(strRowData.LastIndexOf("#"));
                 strRowData = strRowData.Trim();
-                if (!nodeColumnData.ContainsKey(obj.FullPath))
+                if (!nodeColumnData.ContainsKey(node.FullPath))
                 {
-                    nodeColumnData.Add(obj.FullPath, strRowData);
+                    nodeColumnData.Add(node.FullPath, strRowData);
                 }
-                ArrayList childNode = obj.GetAllChildNodes();
-                if ((childNode != null) && (childNode.Count > 0))
+                ArrayList childNodes = node.GetAllChildNodes();
+                if ((childNodes != null) && (childNodes.Count > 0))
                 {
-                    GetChildNodeData(childNode, nodeNameDepth, nodeColumnData);
+                    GetChildNodeData(childNodes, nodeNameDepth, nodeColumnData);
                 }
 
             }
@@ -1334,7 +1326,7 @@ namespace QuataTro.UI.Reports
                         {
                             tempStrS = rowData[3];
                         }
-                        tempStr = spaces + rowData[0] + columnH + tempStrTool + columnH + tempStrF + columnH + tempStrS;
+                        tempStr = spaces + rowData[0] + separator + tempStrTool + separator + tempStrF + separator + tempStrS;
                     }
                     else if (m_RedundancyForPrint == 2)  //Primary and Secondary  -  "3"
                     {
@@ -1354,18 +1346,18 @@ namespace QuataTro.UI.Reports
                         {
                             tempStrT = rowData[4];
                         }
-                        tempStr = spaces + rowData[0] + columnH + tempStrTool + columnH + tempStrF + columnH + tempStrS + columnH + tempStrT;
+                        tempStr = spaces + rowData[0] + separator + tempStrTool + separator + tempStrF + separator + tempStrS + separator + tempStrT;
                     }
                     else
                     {
-                        tempStr = spaces + rowData[0] + columnH + tempStrTool + columnH + tempStrF;
+                        tempStr = spaces + rowData[0] + separator + tempStrTool + separator + tempStrF;
                     }
                 }
                 else
                 {
                     if (!bSingleOrMultiple || m_RedundancyForPrint == 0)  //No Redundancy  -  "1"
                     {
-                            tempStr = spaces + rowData[0] + columnH + tempStrTool + columnH + tempStrF;
+                            tempStr = spaces + rowData[0] + separator + tempStrTool + separator + tempStrF;
                     }
                 }
                 table.AddRow(tempStr);
@@ -1375,7 +1367,7 @@ namespace QuataTro.UI.Reports
 
         private string GetSpaces(string firstColumn, Dictionary<string, int> nodeNameDepth)
         {
-            string firstCol = "";
+            string spaces = "";
             int nodeLevelCnt = nodeNameDepth[firstColumn];
             if (nodeLevelCnt == 0)
             {
@@ -1383,9 +1375,9 @@ namespace QuataTro.UI.Reports
             }
             for (int spaceCount = 0; spaceCount < nodeLevelCnt; spaceCount++)
             {
-                firstCol = firstCol + "  ";
+                spaces = spaces + "  ";
             }
-            return firstCol;
+            return spaces;
         }
         private float CalculateScale(IPrintManager printManager)
         {
@@ -1394,10 +1386,9 @@ namespace QuataTro.UI.Reports
             {
                 gr = this.CreateGraphics();
                 float paramsScreenDpi = gr.DpiX;
-                float tableFontSize = (float)printManager.Settings.TableFont.SizeInPoints;
+                float tableFontSize = printManager.Settings.TableFont.SizeInPoints;
                 float tableSizeCalcScale = 12;
-                float printScale = tableFontSize / tableSizeCalcScale / paramsScreenDpi;
-                return printScale;
+                return tableFontSize / tableSizeCalcScale / paramsScreenDpi;
             }
             catch
             {

@@ -775,11 +775,9 @@ namespace QuataTro.UI.Reports
         {
             //are we missing anything
             //
-            string sValidMessage;
             if (!printout.PrinterSettings.IsValid)
             {
-                sValidMessage = GlobalResources.ErrorNoValidPrinter;
-                PrintErrorMessage.ShowMessage(sValidMessage, this);
+                PrintErrorMessage.ShowMessage(GlobalResources.ErrorNoValidPrinter, this);
                 return;
             }
             m_bPreview = true;
@@ -866,7 +864,6 @@ namespace QuataTro.UI.Reports
                     m_Footer.SerialNumber = pDevice.ReqInfo.SerialNumber;
                     m_Footer.ShopOrderNumber = pDevice.ReqInfo.ShopOrderNo;
                     m_Footer.Site = pDevice.TheSystem.Site;
-                    string sDevID = pDevice.Name;
                     m_Footer.MachineSize = pDevice.ReqInfo.MachineSize;
                 }
             }

@@ -217,14 +217,14 @@ namespace QuataTro.UI.Reports
             for( int n = 0; n < m_fWidths.Length; n++ )
             {
                 size = c.InformationContext.MeasureString( m_sColumns[n], c.Settings.TableFont );
-                float fWidth = size.Width;//Changed to accommodate the type conversion.
+                float fWidth = size.Width;
                 if ( m_fWidths[n] == 0 )
                 {
                     m_fWidths[n] = fWidth + m_fPadding;
                 }
                 else if ( m_fWidths[n] <= 0.03 )
                 {
-                    m_fWidths[n] = (float)0.01;
+                    m_fWidths[n] = 0.01f;
                 }
                 else
                 {

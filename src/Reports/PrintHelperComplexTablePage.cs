@@ -59,7 +59,6 @@ namespace QuataTro.UI.Reports
             c.PrintContext.FillRectangle( System.Drawing.Brushes.LightGray, x, y, sumWidth, m_Table.HeadingHeight );
             for( n = 0; n < m_nNumberOfCols; n++ )
             {
-                string sColumn = m_Table.Columns[n + m_nFirstCol];
                 c.PrintContext.DrawString( m_Table.Columns[n+m_nFirstCol], c.Settings.TableFont, System.Drawing.Brushes.Black, 
                     new System.Drawing.RectangleF( (x + m_Table.Padding/2), (y + m_Table.Padding/2), m_Table.Widths[n+m_nFirstCol], m_Table.HeadingHeight),
                     m_Table.TableStringFormat);

@@ -180,7 +180,7 @@ namespace QuataTro.UI.Reports.Tests
 		{
 			IControllerDevice device = Sample(false);
 			CompareResultNodeCollection results = AutoConfigFileSizeInfo.GetFileSizes(device);
-			((CompareResultNode)results[1]).Differences.Add(new CompareResultNode("Parameters, tuned", "PAICH1A_1.tun", "1", CompareResult.Equal, CompareLevel.Child));
+			results[1].Differences.Add(new CompareResultNode("Parameters, tuned", "PAICH1A_1.tun", "1", CompareResult.Equal, CompareLevel.Child));
 			using (AutoConfigConfigReportFrameWnd wnd = new AutoConfigConfigReportFrameWnd((IMarkVIeDevice)device))
 			{
 				wnd.ShowReport(results);

@@ -11,7 +11,7 @@ namespace QuataTro.Util.Printing
 	public class PrintGraphics
 	{
 		#region Fields
-		private const float Dpi = 96f;
+		internal const float Dpi = 96f;
 		private Graphics m_Graphics;
 		#endregion
 

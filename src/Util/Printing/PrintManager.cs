@@ -157,7 +157,7 @@ namespace QuataTro.Util.Printing
 			}
 			using (Bitmap bitmap = new Bitmap(1, 1))
 			{
-				bitmap.SetResolution(96f, 96f);
+				bitmap.SetResolution(PrintGraphics.Dpi, PrintGraphics.Dpi);
 				using (Graphics graphics = Graphics.FromImage(bitmap))
 				{
 					m_InformationContext = new PrintGraphics(graphics);
